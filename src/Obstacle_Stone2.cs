@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Obstacle_Stone2 : BlockData
+{
+	public Obstacle_Stone2(int __posX,int __posY,string __colorType,string __obstacleType,bool __isfixedcolor,bool __isremoveTile = false)
+	{
+		setObject(__posX,__posY,__colorType,__obstacleType,__isfixedcolor);
+		init(false,false,false,false,true,true,false,false);
+		_effectName = "EO1";
+	}
+	
+	public override string getNextObstacleDataStr()
+	{
+		// One hit turns it into Stone1.
+		return BlockDefine.DB_BLOCK_OBSTACLE_TYPE_STONE1;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+	
+	}
+}

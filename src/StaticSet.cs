@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so nothing here affects game settings.
+/// </summary>
+public class StaticSet{
+
+}
