@@ -1,12 +1,8 @@
 using UnityEngine;
 using Holoville.HOTween;
 using System;
-using C5;
-using zpp_nape;
 using DorteRia.Global;
 using DorteRia;
-using DorteRia.UI;
-using Candy;
 
 // 실제 게임 내에서 각각의 블록 데이터
 public class BlockData{

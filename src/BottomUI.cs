@@ -4,13 +4,6 @@ using System.Collections;
 using Holoville.HOTween;
 using PathologicalGames;
 using DorteRia.Global;
-using DorteRia.GameItem.Service;
-using DorteRia.GameStart.Service;
-using DorteRia.GameItem;
-using DorteRia.TG.Service;
-using DorteRia.PopUp;
-using DorteRia.GameEvent.Service;
-using DorteRia.GameEvent;
 
 /// <summary>
 /// Bottom bar of the level. Booster counts are cached in DartNum, SapNum, WildNum and DuckNum and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using DorteRia.SA;
 /// <summary>
 /// isTween blocks reopening or closing while a slide animation runs.
 /// </summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using Holoville.HOTween;
 
-using DorteRia.PopUp; 
 
 /// <summary>
 /// Coin display that slides in from 200 units above. Tapping it routes to the coin shop, depending

@@ -6,8 +6,6 @@ using UnityEngine.UI;
 using Holoville.HOTween;
 using DorteRia.Data;
 using DorteRia.Global;
-using DorteRia.Model;
-using DorteRia.Popup;
 using PathologicalGames;
 
 

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using DorteRia.Global;
 using DorteRia.Networks;
-using DorteRia.PluginAn;
 using DorteRia.Util;
-using DorteRia.PluginShop;
 using DorteRia.Encrypt;
-using DorteRia.Popup;
 using DorteRia.Define;
 using Holoville.HOTween;
 

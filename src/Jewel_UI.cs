@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DorteRia.Global;
-using DorteRia.PlayerPrefs;
 using System.Security.Cryptography;
 using System.Text;
 using Holoville.HOTween;

@@ -4,7 +4,6 @@ using Holoville.HOTween;
 using DorteRia.Global;
 using DorteRia.Util;
 using DorteRia.Networks;
-using DorteRia.Game.Loader;
 using DorteRia.Define;
 /// <summary>
 /// Coin shop popup: slides the panel in from above, fills three coin packs from the coin info data,

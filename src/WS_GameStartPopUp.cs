@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 using DorteRia.Networks;
 using DorteRia.Global;
-using DorteRia.Event;
 using DorteRia.Data;
-using DorteRia.Localize;
 using Holoville.HOTween;
 using JsonFx.Json;
 using DorteRia.Util;

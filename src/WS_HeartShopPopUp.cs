@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using DorteRia.DataAccess;
 using DorteRia.Networks;
 using DorteRia.Define;
-using DorteRia.Animations;
 using DorteRia.Global;
 
 /// <summary>

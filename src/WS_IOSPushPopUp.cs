@@ -1,9 +1,7 @@
 using UnityEngine;
 using Holoville.HOTween;
-using DorteRia.DataAccess;
 using DorteRia.Networks;
 using DorteRia.Define;
-using DorteRia.Animations;
 using DorteRia.Global;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DorteRia.Scene;
 using DorteRia.Global;
 using DorteRia.Networks;
 using DorteRia.Data;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DorteRia.Game;
 using DorteRia.Global;
 
 /// <summary>

@@ -5,7 +5,6 @@ using DorteRia.Global.GlobalVariable;
 using DorteRia.Util;
 using DorteRia.Data;
 using System.Xml;
-using DorteRia.SceneManager;
 using System;
 
 using System.IO;

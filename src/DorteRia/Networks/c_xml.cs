@@ -4,12 +4,9 @@ using System.Xml;
 using DorteRia.Global;
 using DorteRia.Data;
 using DorteRia.Data.Model;
-using DorteRia.Msg;
 using DorteRia.Util;
-using DorteRia.Action;
 using DorteRia.Encrypt;
 using DorteRia.Define;
-using DorteRia.Data.Cohort;
 
 using DorteRia;
 
