@@ -38,6 +38,9 @@ public class BlockDefine
 	public static int BLOCK_HEIGHT = 65;
 	public static int BLOCK_WIDTH_GAP = 0;
 	public static int BLOCK_HEIGHT_GAP = 0;
+	public const int BLOCK_MAT03_COUNT = 3;
+	public const int BLOCK_MAT04_COUNT = 4;
+	public const int BLOCK_MAT05_COUNT = 5;
 
 	/// <summary>
 	/// Reasons a block can be removed. The values begin at 1, so 0 belongs to none of them.

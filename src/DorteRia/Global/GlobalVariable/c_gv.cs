@@ -112,6 +112,7 @@ namespace DorteRia.Global.GlobalVariable {
 		public static string sGuest_uid = null;
 		public static string version_check = string.Empty;
 		public static string force_update = string.Empty;
+		public static int PRESENT_VERSION = 133;
 		public static bool firstAppLaunch = false;
 		/// <summary>
 		/// Four start-item toggles, all off by default; indexes 0 to 3 are valid.

@@ -1,0 +1,4 @@
+public class localPacketGamePlay : localPacket
+{
+	public ushort gid;
+}

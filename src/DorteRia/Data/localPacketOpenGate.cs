@@ -1,0 +1,4 @@
+public class localPacketOpenGate : localPacket
+{
+	public ushort tid;
+}
