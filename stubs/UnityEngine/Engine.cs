@@ -4,6 +4,7 @@
 // reflection), blank placeholders for the missing scene layout and art, input, and the main-thread
 // queue. Not used by the game's own code.
 using System;
+using System.Threading.Tasks;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,6 +61,8 @@ namespace UnityEngine
 
 		public static bool QuitRequested;
 
+		static readonly List<Task> _tracked = new List<Task>();
+
 		public static event Action<string> SceneLoaded;
 
 		public static string CurrentScene
@@ -88,6 +91,7 @@ namespace UnityEngine
 			_frame++;
 			Time._time += Time.deltaTime;
 			ApplyInput();
+			WaitTracked();
 			RunPosted();
 			MonoBehaviour[] snapshot = _behaviours.ToArray();
 			foreach (MonoBehaviour mb in snapshot)
@@ -136,6 +140,28 @@ namespace UnityEngine
 			{
 				_posted.Add(action);
 			}
+		}
+
+		// Work on another thread (HTTP) whose result is handed over through Post: the next frame
+		// waits for it (real time, up to 30 s), so a reply always lands a frame after its request
+		// however fast the simulated clock runs.
+		public static void Track(Task task)
+		{
+			lock (_tracked)
+			{
+				_tracked.Add(task);
+			}
+		}
+
+		static void WaitTracked()
+		{
+			Task[] tasks;
+			lock (_tracked)
+			{
+				tasks = _tracked.ToArray();
+				_tracked.Clear();
+			}
+			Task.WaitAll(tasks, 30000);
 		}
 
 		public static void SetMouse(float x, float y, bool down)

@@ -35,7 +35,7 @@ namespace UnityEngine
 		{
 			_url = url;
 			_bundle = bundle;
-			Task.Run(() => Fetch(postData, headers));
+			Engine.Track(Task.Run(() => Fetch(postData, headers)));
 		}
 
 		// A download whose asset bundle is a blank one when the download succeeded.
