@@ -341,8 +341,8 @@ namespace UnityEngine
 		// Unity fills a scene component's serialized fields from the scene file, which is missing here.
 		// A null field of a game component type links to a component of that type in the scene (each
 		// such class stands for one scene object); any other GameObject/Component field gets a blank
-		// placeholder child named after the field (with a blank component of the field's type), whose
-		// own fields are filled the same way. Null strings, lists and other arrays come out empty, as
+		// placeholder child named after the field (with a blank component of the field's type, on an
+		// inactive child when the type is the game's), whose own fields are filled the same way. Null strings, lists and other arrays come out empty, as
 		// Unity deserializes them.
 		internal static void FillFields(Component comp, int depth)
 		{
@@ -414,6 +414,12 @@ namespace UnityEngine
 			if (type == typeof(Transform))
 			{
 				return go.transform;
+			}
+			if (!Object.IsStandIn(type))
+			{
+				// A game component that the scene lacks stands in for an inactive scene object: its
+				// life cycle waits until the game activates it.
+				go.SetActive(false);
 			}
 			Component c = go.AddComponentNoFill(type);
 			FillFields(c, depth + 1);

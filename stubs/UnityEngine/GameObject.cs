@@ -2,6 +2,8 @@
 // SendMessage/BroadcastMessage) and SendMessageOptions. A GameObject may be a blank placeholder for
 // missing scene layout or art (see Engine): it then answers for components and children it lacks.
 using System;
+using System.Runtime.CompilerServices;
+using System.Reflection;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -102,7 +104,9 @@ namespace UnityEngine
 
 		internal Component AddComponentNoFill(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			// Unity makes components without calling a constructor that takes arguments.
+			Component c = (Component)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+				? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type));
 			c._gameObject = this;
 			_components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
