@@ -760,7 +760,7 @@ public class MainTitle : MonoBehaviour
 				}						
 			
 			
-			c_scenemanager.instance.MoveToScene("WorldMap_Optimizing", 2);
+			StartCoroutine(waitDownloadMapData());
 			
 		}
 	}

@@ -1,3 +1,7 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
 public class TitleTests
@@ -5,9 +9,14 @@ public class TitleTests
 	[Fact]
 	public void StartShowsTheTitleWithItsTexts()
 	{
-		string output = GameRun.Play("show Title");
+		string output = GameRun.Play("wait 2", "show Title");
 		Assert.Contains("scene: MainScene", output);
 		Assert.Contains("tGuest \"text 201\"", output);
+		Assert.Contains("_verText \"1.3.3\"", output);
+		// The lobby background bundle came from the server stand-in, then the login buttons showed.
+		Assert.Contains("_guageUINumText \"100.00%\"", output);
+		Assert.Contains("g_GuestBtn", output);
+		Assert.Contains("g_LoginBtn", output);
 	}
 
 	[Fact]
@@ -15,5 +24,189 @@ public class TitleTests
 	{
 		string output = GameRun.InLobby("show LobbyUI");
 		Assert.Contains("CoinCount \"10,000\"", output);
+		Assert.Contains("JewelCount \"100\"", output);
+	}
+
+	[Fact]
+	public void ASecondStartLogsTheSameGuestIn()
+	{
+		string dir = GameRun.NewDataDir();
+		string[] login = { "send Title touchBtnGeust", "wait 5" };
+		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
+		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
+		string device = File.ReadAllText(Path.Combine(dir, "DeviceId.txt")).Trim();
+		lock (GameRun.Server.Lock)
+		{
+			Assert.Single(GameRun.Server.Users, u => u.Key.StartsWith("guest:") && u.Value.unique_id == device);
+		}
+	}
+
+	[Fact]
+	public void FacebookLoginReachesTheLobbyAndLogOutBringsBackTheLoginButtons()
+	{
+		string dir = GameRun.NewDataDir();
+		string output = GameRun.PlayIn(dir, "wait 2", "send Title touchBtnLogin", "wait 5", "show LobbyUI");
+		Assert.Contains("scene: WorldMap_Optimizing", output);
+		Assert.Contains("CoinCount", output);
+		output = GameRun.PlayIn(dir, "wait 2", "show Title", "send Title touchLogOutBtn", "wait 1", "show Title");
+		int logout = output.LastIndexOf("Title\n");
+		Assert.Contains("g_LogouyBtn", output.Substring(0, logout));
+		Assert.DoesNotContain("g_LogouyBtn", output.Substring(logout));
+		Assert.Contains("g_GuestBtn", output.Substring(logout));
+	}
+
+	[Fact]
+	public void VersionCheckShowsTheUpdatePopupWithoutCloseWhenForced()
+	{
+		GameRun.Server.VersionCheck = "1";
+		GameRun.Server.ForceUpdate = "1";
+		try
+		{
+			string output = GameRun.Play("wait 3", "show UpdatePopup");
+			Assert.Contains("buttonUpdate", output);
+			Assert.DoesNotContain("closeBtn", output);
+		}
+		finally
+		{
+			GameRun.Server.VersionCheck = "0";
+			GameRun.Server.ForceUpdate = "0";
+		}
+	}
+
+	[Fact]
+	public void QuitAsksThenEndsThePlayer()
+	{
+		string output = GameRun.Play("wait 2", "send Title QuitButton", "wait 1", "show GameOutPopUp", "send GameOutPopUp OutButton", "show Title");
+		Assert.Contains("tquit \"text 33\"", output);
+		Assert.Contains("Application.Quit", output);
+		Assert.DoesNotContain("_verText", output);
+		// Quitting runs OnApplicationQuit: LocalPushManager schedules its notices through the Android stand-in.
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void AgreementChecksToggleAndBothAgreedShowTheLoginButtons()
+	{
+		string output = GameRun.Play("wait 2", "send Title clickAgree1", "send Title clickAgree1", "show Title",
+			"send Title clickAgree1", "send Title clickAgree2", "show Title");
+		int second = output.LastIndexOf("Title\n");
+		Assert.DoesNotContain("_gameAgreeCheck1", output.Substring(0, second));
+		Assert.Contains("_gameAgreeCheck1", output.Substring(second));
+		Assert.Contains("_gameAgreeCheck2", output.Substring(second));
+		Assert.Contains("g_GuestBtn", output.Substring(second));
+	}
+
+	[Fact]
+	public void OfflinePlayFromSavedFilesIsSyncedWhenTheServerIsBack()
+	{
+		string dir = GameRun.NewDataDir();
+		string[] login = { "send Title touchBtnGeust", "wait 5" };
+		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
+		Assert.Single(Directory.GetFiles(dir, "1012*"));
+		string offline = Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
+			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 3");
+		Assert.Contains("scene: GamePlay", offline);
+		Assert.Single(Directory.GetFiles(dir, "1016*"));
+		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
+		Assert.Empty(Directory.GetFiles(dir, "1016*"));
+		string device = File.ReadAllText(Path.Combine(dir, "DeviceId.txt")).Trim();
+		lock (GameRun.Server.Lock)
+		{
+			// The synced level start took one life.
+			Assert.Equal(4, GameRun.Server.Users["guest:" + device].life);
+		}
+	}
+
+	[Fact]
+	public void ServerDownAtStartShowsConnectionLostAndRefreshRetriesTheDownload()
+	{
+		string url = DeadUrl();
+		GameServer.Server server = new GameServer.Server();
+		try
+		{
+			string output = Run(url, GameRun.NewDataDir(), new Action[] { () => server.Start(new Uri(url).Port) },
+				"wait 2", "show Title", "show ConnetLostPopup", "#text 206", "send ConnetLostPopup RefreshButton", "wait 3", "show Title");
+			int retry = output.LastIndexOf("Title\n");
+			Assert.DoesNotContain("g_GuestBtn", output.Substring(0, retry));
+			Assert.Contains("_guageUINumText \"100.00%\"", output.Substring(retry));
+			Assert.Contains("g_GuestBtn", output.Substring(retry));
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void LostConnectionAtLoginRetriesTheLoginOnRefresh()
+	{
+		string url = DeadUrl();
+		int port = new Uri(url).Port;
+		GameServer.Server server = new GameServer.Server();
+		server.Start(port);
+		string output = Run(url, GameRun.NewDataDir(), new Action[] { () => server.Stop(), () => server.Start(port) },
+			"wait 2", "show Title", "#g_GuestBtn", "send Title touchBtnGeust", "wait 2", "show ConnetLostPopup", "#text 206",
+			"send ConnetLostPopup RefreshButton", "wait 5");
+		server.Stop();
+		Assert.Contains("scene: WorldMap_Optimizing", output);
+	}
+
+	// A local address nothing listens on.
+	static string DeadUrl()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return "http://127.0.0.1:" + port + "/";
+	}
+
+	// Runs the player against url; a "#TEXT" command waits until the player has printed TEXT, then
+	// does the next of the actions (e.g. stops or starts the server).
+	static string Run(string url, string dataDir, Action[] actions, params string[] commands)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+		info.RedirectStandardInput = true;
+		info.StandardInputEncoding = new UTF8Encoding(false);
+		info.RedirectStandardOutput = true;
+		info.RedirectStandardError = true;
+		info.Environment["GAME_SERVER_URL"] = url;
+		info.Environment["GAME_DATA_DIR"] = dataDir;
+		StringBuilder output = new StringBuilder();
+		int next = 0;
+		using (Process p = Process.Start(info))
+		{
+			p.OutputDataReceived += (s, e) => { lock (output) { output.Append(e.Data).Append('\n'); } };
+			p.BeginOutputReadLine();
+			Task<string> err = p.StandardError.ReadToEndAsync();
+			foreach (string c in commands)
+			{
+				if (!c.StartsWith("#"))
+				{
+					p.StandardInput.WriteLine(c);
+					p.StandardInput.Flush();
+					continue;
+				}
+				Stopwatch watch = Stopwatch.StartNew();
+				while (!Printed(output, c.Substring(1)))
+				{
+					Assert.True(watch.Elapsed.TotalSeconds < 60, "the player did not print " + c.Substring(1));
+					Thread.Sleep(50);
+				}
+				actions[next++]();
+			}
+			p.StandardInput.Close();
+			Assert.True(p.WaitForExit(120000), "the player did not end");
+			p.WaitForExit();
+			return output + err.Result;
+		}
+	}
+
+	static bool Printed(StringBuilder output, string text)
+	{
+		lock (output)
+		{
+			return output.ToString().Contains(text);
+		}
 	}
 }

@@ -88,6 +88,7 @@ namespace DorteRia.Networks
 				needDisconnectPopup = false;
 				if(c_gv.isOfflineLogin)
 				{
+					c_xml.LocalSaveObj.SaveLocalPacketData();
 					ProcessLocalData(type);
 					if(!c_xml.needNetowrk)
 					{

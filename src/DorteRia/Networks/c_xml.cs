@@ -956,6 +956,7 @@ namespace DorteRia.Networks {
 
 			
 			if(gameInfoObj != null) {
+				GlobalVariable.c_gv.bParsingEnd = true;
 				return;	// start screen에서의 load map all 무시
 			}
 			
