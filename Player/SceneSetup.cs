@@ -2,6 +2,7 @@
 // object with the game's components on it, named as the code finds them ("A/B" = B child of A).
 // Fields left empty are filled by the engine: with an object of the scene that carries the field's
 // component, else with a blank placeholder.
+using System.Collections.Generic;
 using DorteRia.Networks;
 using UnityEngine;
 
@@ -80,6 +81,23 @@ public static class SceneSetup
 			new SceneObject("NoInternetPopUp", typeof(WS_NoInternetPopUp)),
 			new SceneObject("XmotionPopUp", typeof(WS_XmotionPopUp)));
 
+		// The lobby map's stage sections, spawned by name from the "StagePool" (WS_BackGroundScroll):
+		// Stage_1 holds levels 1-10, each later stage 15; stages past 57 reuse Stage_(stage % 55).
+		for (int stage = 1; stage <= 57; stage++)
+		{
+			string name = "Stage_" + stage;
+			string balls = name + "/Stage" + stage.ToString("D2") + "_Levelball/LevelBall";
+			int first = stage == 1 ? 1 : 10 + 15 * (stage - 2) + 1;
+			List<SceneObject> objects = new List<SceneObject>();
+			objects.Add(new SceneObject(name, typeof(WS_StageManager)));
+			objects.Add(new SceneObject(name + "/Unlock_NextStage_" + stage));
+			for (int level = first; level < first + (stage == 1 ? 10 : 15); level++)
+			{
+				objects.Add(new SceneObject(balls + level, typeof(WS_LevelBall_X)));
+			}
+			Engine.RegisterPrefab(name, objects.ToArray());
+		}
+
 		// The utilities GameManager holds in its fields sit on its own object.
 		Engine.RegisterScene("GamePlay",
 			new SceneObject("MainGame", typeof(Game)),
@@ -152,5 +170,14 @@ public static class SceneSetup
 			new SceneObject("Icon_Bringdown_br"),
 			new SceneObject("Icon_Splash"),
 			new SceneObject("target_icon_candy"));
+		// The end popup's continue window is hidden in the scene until a level is lost
+		// (GameEndPopup.showFailedPopUp opens it only while it is hidden).
+		Engine.SceneLoaded += name =>
+		{
+			if (name == "GamePlay")
+			{
+				GameObject.Find("PopUp_End").GetComponent<GameEndPopup>().Switch_Continue.SetActive(false);
+			}
+		};
 	}
 }

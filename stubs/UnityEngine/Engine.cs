@@ -36,6 +36,7 @@ namespace UnityEngine
 		internal static int _frame;
 
 		static Dictionary<string, SceneObject[]> _scenes = new Dictionary<string, SceneObject[]>();
+		static Dictionary<string, SceneObject[]> _prefabs = new Dictionary<string, SceneObject[]>();
 		static string _currentScene;
 		static string _pendingScene;
 		static bool _inFrame;
@@ -73,6 +74,38 @@ namespace UnityEngine
 		public static void RegisterScene(string name, params SceneObject[] objects)
 		{
 			_scenes[name] = objects;
+		}
+
+		// A prefab the game loads by name (Resources.Load, AssetBundle.LoadAsset, a pool's Spawn):
+		// objects and components as in a scene; the root is the object named after the prefab.
+		public static void RegisterPrefab(string name, params SceneObject[] objects)
+		{
+			_prefabs[name] = objects;
+		}
+
+		internal static GameObject LoadPrefab(string name)
+		{
+			SceneObject[] list;
+			if (!_prefabs.TryGetValue(name, out list))
+			{
+				return null;
+			}
+			Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
+			byPath[name] = CreateAsset(name);
+			List<Component> created = new List<Component>();
+			foreach (SceneObject so in list)
+			{
+				GameObject go = ScenePath(so.Path, byPath);
+				foreach (Type type in so.Components)
+				{
+					created.Add(go.AddComponentNoFill(type));
+				}
+			}
+			foreach (Component c in created)
+			{
+				FillFields(c, 0);
+			}
+			return byPath[name];
 		}
 
 		// Inside a frame (or a scene load) the load is applied at the end of it, outside at once.

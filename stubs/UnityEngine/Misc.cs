@@ -74,6 +74,10 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Console.WriteLine("Application.Quit");
+			foreach (GameObject go in Engine.RootObjects())
+			{
+				go.BroadcastMessage("OnApplicationQuit");
+			}
 			Engine.QuitRequested = true;
 		}
 	}
@@ -222,7 +226,8 @@ namespace UnityEngine
 	}
 
 	// Text assets come from the files copied beside the program (Resources/<path>.xml/.txt/.json/.bytes);
-	// anything else is a blank placeholder asset of the asked type, the same one for the same path.
+	// a prefab registered under that name (Engine.RegisterPrefab) is built as an asset; anything else
+	// is a blank placeholder asset of the asked type, the same one for the same path.
 	public static class Resources
 	{
 		static readonly string[] _extensions = { ".xml", ".txt", ".json", ".bytes", "" };
@@ -266,6 +271,11 @@ namespace UnityEngine
 
 		internal static Object Placeholder(string name, Type type)
 		{
+			GameObject prefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? Engine.LoadPrefab(name) : null;
+			if (prefab != null)
+			{
+				return type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+			}
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				return Engine.CreateAsset(name);
