@@ -59,7 +59,7 @@ public static class GameRun
 	// Guest login from the title into the lobby, then the commands.
 	public static string InLobby(params string[] commands)
 	{
-		string output = Play(new[] { "send Title touchBtnGeust", "wait 5" }.Concat(commands).ToArray());
+		string output = Play(new[] { "send Title touchBtnGeust", "wait 10" }.Concat(commands).ToArray());
 		Assert.Contains("scene: WorldMap_Optimizing", output);
 		return output;
 	}

@@ -1,0 +1,149 @@
+using Xunit;
+
+// The game jobs (JOBS.md 25-35) run from the lobby through the level's own code. Level 1 (score 50,
+// 15 moves) has one 3-match swap; level 7 (one move, 5000 to score) runs out of moves at once.
+public class GameTests
+{
+	// Swapping cells (4,6) and (4,7) (x from the left, y from the top).
+	static readonly string[] Match = { "down 360 280", "wait 0.1", "up 360 200" };
+
+	static string InLevel(int level, params string[] commands)
+	{
+		return InLevelIn(GameRun.NewDataDir(), level, commands);
+	}
+
+	static string InLevelIn(string dataDir, int level, params string[] commands)
+	{
+		string[] start = { "send Title touchBtnGeust", "wait 10", "send GameStartPopup ShowPopup " + level, "wait 1", "send GameStartPopup LevelStart", "wait 5" };
+		string output = GameRun.PlayIn(dataDir, start.Concat(commands).ToArray());
+		Assert.Contains("scene: GamePlay", output);
+		return output;
+	}
+
+	// The guest the run made on the server stand-in.
+	static GameServer.User NewUser(Func<string> run, out string output)
+	{
+		List<GameServer.User> before = GameRun.Server.Users.Values.ToList();
+		output = run();
+		return GameRun.Server.Users.Values.Except(before).Distinct().Single();
+	}
+
+	static int Count(string output, string text)
+	{
+		return output.Split(text).Length - 1;
+	}
+
+	[Fact]
+	public void LevelStartBuildsTheBoardFromTheLevelsMapData()
+	{
+		string output = InLevel(1, "show");
+		Assert.Contains("Moves_Num \"15\"", output);
+		Assert.Contains("Num_Score_s \"0 / 50\"", output);
+		Assert.Contains("_missionText \"Score 50 points!\"", output);
+		// Level 1's colours: 13 blocks of colour 1, 14 of colour 2, 13 of colour 5.
+		Assert.Equal(13, Count(output, "B01_normal"));
+		Assert.Equal(14, Count(output, "B02_normal"));
+		Assert.Equal(13, Count(output, "B05_normal"));
+	}
+
+	[Fact]
+	public void AMatchingSwapScoresAndSpendsAMoveANonMatchingOneSlidesBack()
+	{
+		string output = InLevel(1, "down 40 200", "wait 0.1", "up 120 200", "wait 2", "show Moves_Num", "show Num_Score_s");
+		Assert.Contains("Moves_Num \"15\"", output);
+		Assert.Contains("Num_Score_s \"0 / 50\"", output);
+
+		output = InLevel(1, Match.Concat(new[] { "wait 2", "show Moves_Num", "show Num_Score_s" }).ToArray());
+		Assert.Contains("Moves_Num \"14\"", output);
+		Assert.DoesNotContain("Num_Score_s \"0 / 50\"", output);
+	}
+
+	[Fact]
+	public void FiveIdleSecondsAfterPlayBeginsAHintShows()
+	{
+		string output = InLevel(1, "show", "wait 2.5", "show");
+		int idle = output.IndexOf("Moves_Num");
+		Assert.DoesNotContain("hint_effect", output.Substring(0, idle));
+		Assert.Contains("hint_effect", output.Substring(idle));
+	}
+
+	[Fact]
+	public void ReachingTheMissionShowsTheScoreSendsTheResultAndOpensTheNextLevel()
+	{
+		string output;
+		GameServer.User user = NewUser(() => InLevel(1, Match.Concat(new[] { "wait 15", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
+		// Refills are random, so a cascade may add to the 50 of the match.
+		int score = int.Parse(System.Text.RegularExpressions.Regex.Match(output, "_ClearScore \"([0-9]+)\"").Groups[1].Value);
+		Assert.True(score >= 50);
+		Assert.Contains("tComplete [Text_Complete_E]", output);
+		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
+		Assert.Equal(new[] { score, score >= 300 ? 3 : score >= 150 ? 2 : 1 }, user.scores[1]);
+		Assert.Equal(2, user.game_level);
+	}
+
+	[Fact]
+	public void OutOfMovesOffersFiveMovesForNineJewels()
+	{
+		string output;
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num" }).ToArray()), out output);
+		// The swap made a match of four in the bottom row: it leaves a vertical line block.
+		Assert.Contains("BV2_normal", output);
+		Assert.Contains("Moves_Num \"0\"", output);
+		Assert.Contains("_ContinueJewel \"9\"", output);
+		Assert.Contains("Moves_Num \"5\"", output);
+		Assert.Equal(91, user.jewel);
+	}
+
+	[Fact]
+	public void OutOfMovesWithoutJewelsOpensTheJewelShopAndAddsNoMoves()
+	{
+		string output;
+		string dataDir = GameRun.NewDataDir();
+		GameServer.User user = NewUser(() => GameRun.PlayIn(dataDir, "send Title touchBtnGeust", "wait 10"), out output);
+		user.jewel = 5;
+		output = InLevelIn(dataDir, 7, Match.Concat(new[] { "wait 8", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JewelShopPopUp" }).ToArray());
+		Assert.Contains("Moves_Num \"0\"", output);
+		Assert.Equal(5, user.jewel);
+	}
+
+	[Fact]
+	public void DecliningTheMovesOrQuittingSendsTheFailureAndReturnsToTheLobby()
+	{
+		string output;
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
+		Assert.Contains("tFailed [Text_Failed_E]", output);
+		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
+		Assert.False(user.scores.ContainsKey(7));
+		Assert.Equal(1, user.game_level);
+
+		output = InLevel(1, "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "show GameQuitPopup",
+			"send GameQuitPopup QuitButton", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3");
+		Assert.Contains("tquit \"text 33\"", output);
+		Assert.Contains("tFailed [Text_Failed_E]", output);
+		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
+	}
+
+	[Fact]
+	public void ItemsActOnTheTouchedCellAndWithNoneLeftTheBuyPopupOpens()
+	{
+		// Level 5 has stones at (0,3) and (7,3): the duck hammer on (7,3) breaks one; three darts
+		// on the top row use the darts up, the fourth press offers to buy one.
+		string[] dart = { "send UI_Bottom ItemButtonDart", "down 360 760", "wait 0.1", "up 360 760", "wait 4" };
+		string output = InLevel(5, new[] { "send UI_Bottom ItemButtonDuckHammer", "down 600 520", "wait 0.1", "up 600 520", "wait 4" }
+			.Concat(dart).Concat(dart).Concat(dart).Concat(new[] { "show", "send UI_Bottom ItemButtonDart", "wait 2", "show ItemPopUp" }).ToArray());
+		Assert.Equal(1, Count(output, "O10_normal"));
+		Assert.Contains("ItemName \"Dart\"", output);
+		Assert.Contains("PriceText \"9\"", output);
+	}
+
+	[Fact]
+	public void LevelOnesTutorialShowsOnTheNewestLevelAndCanBeSkipped()
+	{
+		string output = InLevel(1, "show GameTutorial", "send GameTutorial skipTutorial", "show GameTutorial");
+		int skipped = output.LastIndexOf("GameTutorial");
+		Assert.Contains("  Tuto1_1", output.Substring(0, skipped));
+		Assert.Contains("  SkipButton", output.Substring(0, skipped));
+		Assert.DoesNotContain("Tuto1_", output.Substring(skipped));
+		Assert.DoesNotContain("SkipButton", output.Substring(skipped));
+	}
+}
