@@ -104,16 +104,20 @@ public class TitleTests
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
 		Assert.Single(Directory.GetFiles(dir, "1012*"));
 		string offline = Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
-			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 3");
+			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 5",
+			"down 360 280", "wait 0.1", "up 360 200", "wait 8", "show PopUp_End", "send PopUp_End ClosePopup", "wait 8");
 		Assert.Contains("scene: GamePlay", offline);
+		Assert.Contains("_ClearScore \"50\"", offline);
+		Assert.Contains("scene: WorldMap_Optimizing", offline.Substring(offline.IndexOf("scene: GamePlay")));
 		Assert.Single(Directory.GetFiles(dir, "1016*"));
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
 		Assert.Empty(Directory.GetFiles(dir, "1016*"));
 		string device = File.ReadAllText(Path.Combine(dir, "DeviceId.txt")).Trim();
 		lock (GameRun.Server.Lock)
 		{
-			// The synced level start took one life.
+			// The synced level start took one life, and the synced win opened level 2.
 			Assert.Equal(4, GameRun.Server.Users["guest:" + device].life);
+			Assert.Equal(2, GameRun.Server.Users["guest:" + device].game_level);
 		}
 	}
 
