@@ -146,4 +146,50 @@ public class GameTests
 		Assert.DoesNotContain("Tuto1_", output.Substring(skipped));
 		Assert.DoesNotContain("SkipButton", output.Substring(skipped));
 	}
+
+	// A swipe from cell (x1,y1) to (x2,y2) (x from the left, y from the top).
+	static string[] Swipe(int x1, int y1, int x2, int y2)
+	{
+		return new[] { "down " + (80 * x1 + 40) + " " + (760 - 80 * y1), "wait 0.1", "up " + (80 * x2 + 40) + " " + (760 - 80 * y2) };
+	}
+
+	static string[] Then(string[] swipe, params string[] commands)
+	{
+		return swipe.Concat(commands).ToArray();
+	}
+
+	[Fact]
+	public void MatchesOfFiveAndLMakeSpecialsALineBlockClearsItsRowTwoSpecialsCombine()
+	{
+		// Level 8: stones at (7,3) and (7,7).
+		Assert.Contains("B09_special", InLevel(8, Then(Swipe(2, 6, 2, 7), "wait 0.5", "show")));
+		Assert.Contains("BC3_normal", InLevel(8, Then(Swipe(2, 1, 2, 2), "wait 4", "show")));
+		string output = InLevel(8, Then(Swipe(4, 3, 5, 3), "wait 4", "show"));
+		Assert.DoesNotContain("BH1_normal", output);
+		Assert.True(Count(output, "O10_normal") < 2);
+		output = InLevel(8, Then(Swipe(6, 0, 7, 0), "wait 4", "show"));
+		Assert.DoesNotContain("BH2_normal", output);
+		Assert.DoesNotContain("BV4_normal", output);
+		Assert.Equal(0, Count(output, "O10_normal"));
+	}
+
+	[Fact]
+	public void MissionCountersGoDown()
+	{
+		Assert.Contains("Num_Bringdown \"X 5\"", InLevel(2, Then(Swipe(4, 2, 4, 3), "wait 4", "show Num_Bringdown")));
+		Assert.Contains("Object1_Block_Num \"12\"", InLevel(4, Then(Swipe(3, 6, 3, 7), "wait 4", "show Object1_Block_Num")));
+		string output;
+		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown")), out output);
+		Assert.Contains("Num_Bringdown \"X 0\"", output);
+	}
+
+	[Fact]
+	public void AMatchHitsTheObstaclesBesideIt()
+	{
+		// Level 6: stone, ice, bomb (15 moves) and balloon beside the match.
+		string output = InLevel(6, Then(Swipe(3, 6, 3, 7), "wait 4", "show"));
+		Assert.DoesNotContain("O10_normal", output);
+		Assert.DoesNotContain("C70_normal", output);
+		Assert.Contains("Bomb_text(Clone) \"14\"", output);
+	}
 }
