@@ -81,6 +81,33 @@ public static class SceneSetup
 			new SceneObject("NoInternetPopUp", typeof(WS_NoInternetPopUp)),
 			new SceneObject("XmotionPopUp", typeof(WS_XmotionPopUp)));
 
+		// In the lobby's lists the scroll area's content object is the one the list script fills
+		// and empties (its Content).
+		Engine.SceneLoaded += name =>
+		{
+			if (name == "WorldMap_Optimizing")
+			{
+				WS_MessageScroll messages = Object.FindObjectOfType<WS_MessageScroll>();
+				messages.Panel_Scroll.contentContainer = messages.Content;
+				WS_FriendScroll friends = Object.FindObjectOfType<WS_FriendScroll>();
+				friends.Panel_Scroll.contentContainer = friends.Content;
+				WS_BadgeScroll badges = Object.FindObjectOfType<WS_BadgeScroll>();
+				badges.Panel_Scroll.contentContainer = badges.Content;
+				// The badge book's slots, one a stage, sit in its list in the scene.
+				for (int stage = 1; stage <= GAME_DEFINE.MaxStage; stage++)
+				{
+					GameObject slot = (GameObject)Object.Instantiate(Resources.Load("BadgeSlot"));
+					slot.name = "Badge" + stage;
+					slot.transform.parent = badges.Content.transform;
+				}
+				WS_RankingFriend ranking = Object.FindObjectOfType<WS_RankingFriend>();
+				ranking.Panel_Scroll.contentContainer = ranking.Content;
+			}
+		};
+
+		Engine.RegisterPrefab("BadgeSlot", new SceneObject("BadgeSlot", typeof(WS_BadgeSlot), typeof(tk2dUILayout)),
+			new SceneObject("BadgeSlot/Bt_Share", typeof(tk2dSprite)));
+
 		// The lobby map's stage sections, spawned by name from the "StagePool" (WS_BackGroundScroll):
 		// Stage_1 holds levels 1-10, each later stage 15; stages past 57 reuse Stage_(stage % 55).
 		for (int stage = 1; stage <= 57; stage++)

@@ -82,7 +82,7 @@ public class WSLobby : MonoBehaviour
 				GlobalVariable.c_gv.isCohortPopup = true;
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_COHORT);
 			}
-			if(c_xml.SorryInfoObj != null)
+			if(c_xml.SorryInfoObj != null && c_xml.SorryInfoObj.Count > 0)
 			{
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_SORRY);
 			}

@@ -161,14 +161,14 @@ namespace GameServer
 			XElement reply = Reply(_replies.UserInfo(user, user.scores.Count == 0 ? "1" : "2"));
 			if (user.facebook)
 			{
-				reply.Add(_replies.Friends(user));
+				reply.Add(_replies.Friends(user), _replies.Invites());
 			}
 			reply.Add(_replies.GameInfo(user));
 			if (user.facebook)
 			{
 				reply.Add(_replies.Messages(user));
 			}
-			reply.Add(_replies.Items(user), _replies.CoinPrices(), _replies.Gates(user), _replies.JewelPrices(), _replies.Cohort());
+			reply.Add(_replies.Items(user), _replies.CoinPrices(), _replies.Gates(user), _replies.JewelPrices(), _replies.Cohort(user));
 			if (user.facebook)
 			{
 				reply.Add(_replies.Sorry(user));
@@ -442,7 +442,7 @@ namespace GameServer
 		{
 			User user = Find(form);
 			return Reply(_replies.Status(user, "success", Replies.A("evt_sale_subject", string.Empty), Replies.A("evt_sale_percentage", 0), Replies.A("valentine_event_left_time", 0)),
-				_replies.JewelPrices(), _replies.Cohort());
+				_replies.JewelPrices(), _replies.Cohort(user));
 		}
 
 		/// <summary>Only reached after a purchase the billing stand-in let through.</summary>
@@ -451,7 +451,7 @@ namespace GameServer
 			User user = Find(form);
 			int lid = Number(form, "lid", 1);
 			user.jewel += Field(form, "buy_type") == "starterpack" ? 100 : Replies.JEWEL_PACKS[(Math.Max(lid, 1) - 1) % Replies.JEWEL_PACKS.Length];
-			return Reply(_replies.Status(user, "success"), _replies.Items(user), _replies.Cohort());
+			return Reply(_replies.Status(user, "success"), _replies.Items(user), _replies.Cohort(user));
 		}
 
 		/// <summary>

@@ -50,7 +50,7 @@ namespace GameServer
 				A("start_unix_time", user.start_unix_time), A("life_process_time", 0), A("life_reward_date", now),
 				A("unix_life_reward_date", user.start_unix_time), A("MAX_LEVEL", MAX_LEVEL), A("BONUS_TERM", 0),
 				A("dailyspin", user.dailyspin), A("days", user.days), A("dailyspin_leftTime", user.dailyspin == 1 ? 0 : 86400),
-				A("starterpack", 0), A("valentine_event_left_time", 0), A("evt_sale_subject", string.Empty), A("evt_sale_percentage", 0));
+				A("starterpack", user.starterpack), A("valentine_event_left_time", 0), A("evt_sale_subject", string.Empty), A("evt_sale_percentage", 0));
 			if (user.facebook)
 			{
 				e.Add(A("fb_credit", 0), A("fb_fname", user.name), A("fb_name", user.name), A("fb_imgsrc", string.Empty),
@@ -69,6 +69,14 @@ namespace GameServer
 			list.Add(Friend(user.uid, user.name, user.game_level, user.StarTotal(), user.coin, user.jewel));
 			list.Add(Friend(FRIEND_UID, "Friend", 4, 9, 0, 0));
 			return list;
+		}
+
+		/// <summary>Friends who don't play yet, to invite (two a slot).</summary>
+		public XElement Invites()
+		{
+			return new XElement("INVITEINFO",
+				new XElement("INVITE", A("uid", "2000001"), A("first_name", "Ann")),
+				new XElement("INVITE", A("uid", "2000002"), A("first_name", "Ben")));
 		}
 
 		private static XElement Friend(string uid, string name, int level, int stars, long coin, int jewel)
@@ -202,12 +210,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// No cohort offer running: left_time 0 (c_xml reads left_time whenever it parses a login,
-		/// a jewel refresh or a jewel purchase).
+		/// The cohort offer's time left, 0 when none runs (c_xml reads left_time whenever it parses
+		/// a login, a jewel refresh or a jewel purchase), and its pack (lid 2 at 50% more).
 		/// </summary>
-		public XElement Cohort()
+		public IEnumerable<XElement> Cohort(User user)
 		{
-			return new XElement("SPOJEWELPRICEINFO", A("left_time", 0));
+			yield return new XElement("SPOJEWELPRICEINFO", A("left_time", user.cohort_left_time));
+			if (user.cohort_left_time > 0)
+			{
+				yield return new XElement("SPOJEWELPRICE", A("lid", 2), A("jewel", 165), A("ori_jewel", JEWEL_PACKS[1]), A("bonus_percent", 50), A("dollar", 3.99));
+			}
 		}
 
 		/// <summary>
@@ -225,7 +237,7 @@ namespace GameServer
 				{
 					box.Add(A("free_key_waiting_time", 86400));
 				}
-				box.Add(new XElement("STARKEY", new XElement("KEY", A("kid", tid), A("star_requirement", GateStars(tid)), A("amount", 1))));
+				box.Add(StarKeys(tid));
 				XElement senders = new XElement("SENDERS");
 				int keys;
 				user.gate_keys.TryGetValue(tid, out keys);
@@ -237,6 +249,21 @@ namespace GameServer
 				list.Add(box);
 			}
 			return list;
+		}
+
+		/// <summary>
+		/// A stage's three star goals (kid 3 * (stage - 1) + 1..3; a third, two thirds and all of its
+		/// levels' stars) with their coin rewards, read by the star gauge and the badge book.
+		/// </summary>
+		private static XElement StarKeys(int stage)
+		{
+			int stars = (stage == 1 ? 10 : 15) * 3;
+			XElement keys = new XElement("STARKEY");
+			for (int i = 1; i <= 3; i++)
+			{
+				keys.Add(new XElement("KEY", A("kid", 3 * (stage - 1) + i), A("star_requirement", stars * i / 3), A("amount", 100 * i)));
+			}
+			return keys;
 		}
 
 		/// <summary>Stars needed for gate tid: one a level up to the gate.</summary>

@@ -85,12 +85,15 @@ public class GameTests
 	public void OutOfMovesOffersFiveMovesForNineJewels()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num" }).ToArray()), out output);
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JEWEL_UI" }).ToArray()), out output);
 		// The swap made a match of four in the bottom row: it leaves a vertical line block.
 		Assert.Contains("BV2_normal", output);
 		Assert.Contains("Moves_Num \"0\"", output);
 		Assert.Contains("_ContinueJewel \"9\"", output);
 		Assert.Contains("Moves_Num \"5\"", output);
+		// The popup's jewel counter follows the purchase (Jewel_Num_text2 belongs to the side +5
+		// moves offer, which is off screen here).
+		Assert.Contains("_NumText \"91\"", output.Substring(output.LastIndexOf("JEWEL_UI")));
 		Assert.Equal(91, user.jewel);
 	}
 
@@ -179,8 +182,13 @@ public class GameTests
 		Assert.Contains("Num_Bringdown \"X 5\"", InLevel(2, Then(Swipe(4, 2, 4, 3), "wait 4", "show Num_Bringdown")));
 		Assert.Contains("Object1_Block_Num \"12\"", InLevel(4, Then(Swipe(3, 6, 3, 7), "wait 4", "show Object1_Block_Num")));
 		string output;
-		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown")), out output);
+		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "wait 25", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3")), out output);
 		Assert.Contains("Num_Bringdown \"X 0\"", output);
+		// The finale spends the 24 moves left, then the win popup; the server keeps the clear.
+		Assert.Contains("tComplete [Text_Complete_E]", output);
+		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
+		Assert.True(user.scores[3][0] > 0);
+		Assert.Equal(4, user.game_level);
 	}
 
 	[Fact]
@@ -191,5 +199,36 @@ public class GameTests
 		Assert.DoesNotContain("O10_normal", output);
 		Assert.DoesNotContain("C70_normal", output);
 		Assert.Contains("Bomb_text(Clone) \"14\"", output);
+	}
+	[Fact]
+	public void ABoardWithNoMoveIsShuffledAndThenHasAHint()
+	{
+		// Level 9's 2x2 pattern of four colours has no move: the board is shuffled as it is built
+		// (the shuffle effect lives 0.8 s); moving its blocks may line some up, which then clear.
+		string[] start = { "send Title touchBtnGeust", "wait 10", "send GameStartPopup ShowPopup 9", "wait 1", "send GameStartPopup LevelStart", "wait 0.5", "show" };
+		string[] idle = Enumerable.Repeat(new[] { "wait 0.9", "show" }, 20).SelectMany(c => c).ToArray();
+		string output = GameRun.Play(start.Concat(idle).ToArray());
+		int first = output.IndexOf("Moves_Num \"25\"");
+		int second = output.IndexOf("Moves_Num \"25\"", first + 1);
+		Assert.Contains("shuffle(Clone)", output.Substring(0, second));
+		Assert.DoesNotContain("shuffle(Clone)", output.Substring(second));
+		// The hint (1 s after 5 idle seconds once the cascades end) finds a move on the shuffled board.
+		Assert.Contains("hint_effect", output);
+	}
+	[Fact]
+	public void OnACandyLevelTheSignedInUserHasACandyGaugeAndTheResultCountsTheCandies()
+	{
+		// Level 2 is a candy level for the Facebook user (goals 10, 30, 60), never for a guest.
+		string[] quit = { "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "send GameQuitPopup QuitButton", "wait 3" };
+		GameRun.Server.Users.Remove("fb");
+		string output = GameRun.Play(new[] { "send Title touchBtnLogin", "wait 10", "send GameStartPopup ShowPopup 2", "wait 1", "send GameStartPopup LevelStart", "wait 5", "show MainGame" }.Concat(quit).ToArray());
+		Assert.Contains("scene: GamePlay", output);
+		Assert.Contains("CandyText \"0 / 10\"", output);
+		GameServer.User user = GameRun.Server.Users["fb"];
+		Assert.Contains(2, user.played_candy_levels);
+		Assert.Equal(0, user.candy_count);
+
+		output = InLevel(2, "show MainGame");
+		Assert.DoesNotContain("CandyText \"0 / 10\"", output);
 	}
 }

@@ -1,5 +1,9 @@
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Linq;
 using Xunit;
 
 public class LobbyTests
@@ -91,5 +95,269 @@ public class LobbyTests
 		Assert.Contains("Helpshift: show FAQs", output);
 		Assert.True(output.LastIndexOf("scene: MainScene") > output.IndexOf("scene: WorldMap_Optimizing"));
 		Assert.Contains("bBg_on\t0", File.ReadAllText(Path.Combine(dataDir, "PlayerPrefs.txt")));
+	}
+
+	// The guest the last login created.
+	static GameServer.User LastGuest()
+	{
+		return GameRun.Server.Users.Values.Where(u => !u.facebook).OrderBy(u => int.Parse(u.ccid)).Last();
+	}
+
+	// A guest logs in once, the server's state for them is changed, then the player starts again
+	// with the same data folder, logs in and runs the commands.
+	static string GuestAgain(System.Action<GameServer.User> change, params string[] commands)
+	{
+		return GuestAgainWithPref(change, null, null, commands);
+	}
+
+	// The same, with one saved setting of the player's PlayerPrefs changed too.
+	static string GuestAgainWithPref(System.Action<GameServer.User> change, string pref, string value, params string[] commands)
+	{
+		string dataDir = GameRun.NewDataDir();
+		GameRun.PlayIn(dataDir, "send Title touchBtnGeust", "wait 5");
+		change(LastGuest());
+		if (pref != null)
+		{
+			string prefs = Path.Combine(dataDir, "PlayerPrefs.txt");
+			File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), pref + "\t[^\n]*", pref + "\t" + value));
+		}
+		return GameRun.PlayIn(dataDir, new[] { "send Title touchBtnGeust", "wait 5" }.Concat(commands).ToArray());
+	}
+
+	// Levels below the given one cleared with one star each.
+	static void ClearedUpTo(GameServer.User u, int level)
+	{
+		for (int gid = 1; gid < level; gid++)
+		{
+			u.Record(gid, 100, 1, true);
+		}
+	}
+
+	// The sign-in stand-in's test user, new to the server, signs in; the message centre and the
+	// sorry popup it opens with are closed unless asked not to. The game's log shows what the
+	// sign-in stand-in was asked to send.
+	static string Facebook(System.Action<GameServer.User> change, bool closeOpeningPopups, params string[] commands)
+	{
+		GameRun.Server.Users.Remove("fb");
+		string[] login = { "send Title touchBtnLogin", "wait 5" };
+		string[] close = { "send MessageCenterPopUp ClosePopUp", "wait 1", "send SorryPopUp OKButton", "wait 2" };
+		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
+		try
+		{
+			if (change != null)
+			{
+				GameRun.Play(login.Concat(close).ToArray());
+				change(GameRun.Server.Users["fb"]);
+			}
+			return GameRun.Play(login.Concat(closeOpeningPopups ? close : new string[0]).Concat(commands).ToArray());
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
+	}
+
+	[Fact]
+	public void BoostsPreviewTheCoinBalanceAndTooFewCoinsOpenTheCoinShop()
+	{
+		string output = GuestAgain(u => { ClearedUpTo(u, 13); u.coin = 5000; },
+			"send LevelBall13 clickLevelBall", "wait 1", "send GameStartPopup ClickBoostItem1", "wait 1", "show LobbyUI",
+			"send GameStartPopup ClickBoostItem2", "wait 1", "show LobbyUI", "send GameStartPopup ClickBoostItem3", "wait 2", "show CoinShopPopUp", "show LobbyUI");
+		Assert.Contains("CoinCount \"3,000\"", output);
+		Assert.Contains("CoinCount \"0\"", output);
+		// Five moves (4000) is one booster too many: the coin shop opens and the balance is shown whole.
+		Assert.Contains("Coin1Text \"5,000 Coins\"", output);
+		Assert.EndsWith("CoinCount \"5,000\"", output.Substring(0, output.LastIndexOf("JewelCount")).TrimEnd());
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void WithNoLivesLeftMoreLivesAreBoughtForJewels()
+	{
+		string output = GuestAgainWithPref(u => { }, "iLifeCnt", "0",
+			"show HeartManager", "send LevelBall1 clickLevelBall", "wait 1", "send MoreLifePopUp BuyLifeButton", "wait 2", "show HeartManager", "show LobbyUI");
+		Assert.Contains("Label_HeartCount \"0\"", output);
+		Assert.Contains("Label_HeartCount \"5\"", output);
+		Assert.Contains("JewelCount \"91\"", output);
+		Assert.Equal(91, LastGuest().jewel);
+	}
+
+	[Fact]
+	public void TooFewJewelsForLivesOrKeysOpenTheJewelShop()
+	{
+		string output = GuestAgainWithPref(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; u.jewel = 8; }, "iLifeCnt", "0",
+			"send LevelBall1 clickLevelBall", "wait 1", "send MoreLifePopUp BuyLifeButton", "wait 2", "show JewelShopPopUp", "send JewelShopPopUp ClosePopUp", "wait 2",
+			"send MoreLifePopUp Close", "wait 2", "send Stage_1 FlagButton", "wait 2", "send UnlockNextPopUp BuyAndOpenButton", "wait 2", "show JewelShopPopUp", "show LobbyUI");
+		Assert.Equal(2, Regex.Matches(output, "Pack1Text \"50 Jewels  USD 1.99\"").Count);
+		Assert.Contains("JewelCount \"8\"", output);
+		Assert.Equal(8, LastGuest().jewel);
+		Assert.Empty(LastGuest().opened_gates);
+	}
+
+	[Fact]
+	public void StarterPackAndCohortOfferPurchasesAnswerUnpaid()
+	{
+		string output = GuestAgain(u => { u.starterpack = 1; u.cohort_left_time = 600; },
+			"wait 1", "show StarterPackPopUp", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2",
+			"show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "show Loading", "show LobbyUI");
+		Assert.Contains("StarterPackPopUp", output);
+		Assert.Contains("nowJewelText \"165\"", output);
+		Assert.Contains("jewelPriceText \"USD 3.99\"", output);
+		// Billing answers unpaid: the purchase overlay is gone again and nothing is credited.
+		Assert.DoesNotContain("_Loading", output);
+		Assert.Contains("JewelCount \"100\"", output);
+		Assert.Equal(100, LastGuest().jewel);
+	}
+
+	[Fact]
+	public void TheFlagOpensTheNextAreaWithBoughtKeys()
+	{
+		string output = GuestAgain(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; },
+			"send Stage_1 FlagButton", "wait 2", "show UnlockNextPopUp", "send UnlockNextPopUp BuyAndOpenButton", "wait 2",
+			"send OpenNewStageUnlock OpenNewStage", "wait 3", "show NewStageUnlock", "show LobbyUI");
+		Assert.Contains("StarNum \"9/10\"", output);
+		Assert.Contains("JewelPrice \"18\"", output);
+		Assert.Contains("tdes2 \"text 50:\"", output);
+		Assert.Contains("JewelCount \"82\"", output);
+		Assert.Contains(1, LastGuest().opened_gates);
+	}
+
+	[Fact]
+	public void MessageCentreAcceptsLivesAndCoinsAndInvitesFriends()
+	{
+		string output = Facebook(null, false, "show MessageCenterPopUp", "show HeartManager", "send Prefab_Friend_slot(Clone) sendMessage", "wait 1", "show HeartManager",
+			"send Prefab_Friend_slot(Clone) sendMessage", "wait 2", "show MessageCenterPopUp", "send Prefab_Friend_slot(Clone) sendMessage", "wait 2");
+		Assert.Contains("Label_HeartCount \"6\"", output);
+		Assert.Contains("RecieveText \"1 friend have sent coins\"", output);
+		Assert.Contains("FB app request (normal) to 2000001,2000002: Here is a life for you.", output);
+		GameServer.User fb = GameRun.Server.Users["fb"];
+		Assert.Equal(10500, fb.coin);
+		Assert.DoesNotContain(fb.messages, m => m[0] == "coin");
+		string list = output.Substring(output.LastIndexOf("MessageCenterPopUp"));
+		Assert.DoesNotContain("sent coins", list);
+	}
+
+	[Fact]
+	public void LevelPopupRanksFriendsWhoGetLivesAndAsksFriendsForLives()
+	{
+		string output = Facebook(null, true, "send LevelBall1 clickLevelBall", "wait 3", "show RankingFriend", "send Prefab_Friend_slot(Clone) SendHeart", "wait 2",
+			"send GameStartPopup CloseButton", "wait 1", "send LobbyUI ClickHeart", "wait 1", "send HeartShopPopUp ClickAskForFriends", "wait 2", "send FriendScroll SendButton", "wait 2");
+		Assert.Contains("UserName \"Friend\"", output);
+		Assert.Contains("ScoreText \"1,000\"", output);
+		Assert.Contains("UserName \"Andrew\"", output);
+		Assert.Contains("FB app request (normal) to 1000002: Here is a life for you.", output);
+		Assert.Contains("FB app request (request) to 1000002: Please send me a life.", output);
+	}
+
+	[Fact]
+	public void BadgeBookMovesTheMapToAStage()
+	{
+		string output = GuestAgain(u => { ClearedUpTo(u, 26); u.opened_gates.Add(1); u.opened_gates.Add(2); },
+			"show BGScroll", "send BadgeBookPopUp ClickBadge", "wait 1", "show BadgeBookPopUp", "send Badge2 clickButton", "wait 2", "show BGScroll");
+		Assert.Contains("starText \"15/45\"", output);
+		// The map left the player's own stage (3) for stage 2, so the home button shows.
+		Assert.DoesNotContain("HomeButtonObj", output.Substring(0, output.IndexOf("BadgeBookPopUp")));
+		Assert.Contains("HomeButtonObj", output.Substring(output.IndexOf("BadgeBookPopUp")));
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void LobbyTutorialsPointAtLevelTwoAndTheBoostersAndCanBeSkipped()
+	{
+		string output = GuestAgain(u => ClearedUpTo(u, 2),
+			"show WSLobby", "send LevelBall2 clickLevelBall", "wait 2", "show WSLobby", "send WSLobby ClickTutorialSkip", "wait 1", "show WSLobby", "show GameStartPopup");
+		string[] parts = output.Split("WSLobby\n");
+		Assert.Contains("LobbyTuto0", parts[1]);
+		Assert.DoesNotContain("LobbyTuto0", parts[2]);
+		Assert.Contains("_TutorialSkipButton", parts[2]);
+		Assert.DoesNotContain("_TutorialSkipButton", parts[3]);
+		Assert.DoesNotContain("StartTuto", parts[3]);
+
+		// The Cross Balloon tutorial at level 5 (signed-in players): picking the booster moves on to the start button.
+		output = Facebook(u => ClearedUpTo(u, 5), true, "send LevelBall5 clickLevelBall", "wait 2", "show WSLobby", "send GameStartPopup ClickBoostItem1", "wait 1", "show GameStartPopup");
+		string popup = output.Substring(output.LastIndexOf("GameStartPopup\n"));
+		Assert.Contains("_TutorialSkipButton", output.Substring(output.LastIndexOf("WSLobby")));
+		Assert.DoesNotContain("Level5Tuto", popup);
+		Assert.Contains("StartTuto", popup);
+		Assert.Contains("_BoostItem1", popup);
+	}
+
+	[Fact]
+	public void CandyRefreshMakesAPlayedCandyLevelACandyLevelAgain()
+	{
+		string output = Facebook(u => { ClearedUpTo(u, 4); u.played_candy_levels.Add(2); }, true,
+			"send LevelBall2 clickLevelBall", "wait 2", "show GameStartPopup", "send GameStartPopup refreshCandyButton", "wait 2", "show GameStartPopup", "show LobbyUI");
+		Assert.Contains("CandyRefreshUI", output);
+		Assert.Contains("CandyText \"0 / 10\"", output);
+		Assert.Contains("JewelCount \"103\"", output);
+		Assert.DoesNotContain(2, GameRun.Server.Users["fb"].played_candy_levels);
+	}
+
+	[Fact]
+	public void PastTheLastLevelTheFlagSaysMoreLevelsAreComing()
+	{
+		string output = GuestAgain(u => ClearedUpTo(u, 1181), "send Stage_79 FlagButton", "wait 2", "show StageContinuePopUp");
+		Assert.Contains("tTitle \"text 281\"", output);
+	}
+
+	[Fact]
+	public void SorryRewardIsClaimedOnce()
+	{
+		string output = Facebook(null, false, "send MessageCenterPopUp ClosePopUp", "wait 1", "show SorryPopUp", "send SorryPopUp OKButton", "wait 2", "show LobbyUI");
+		Assert.Contains("tdes1 \"Sorry for the trouble!\"", output);
+		Assert.Contains("JewelCount \"105\"", output);
+		Assert.True(GameRun.Server.Users["fb"].sorry_claimed);
+	}
+
+	[Fact]
+	public void ClearingTheLevelBeforeABoosterAsksForAReviewAndUnlocksTheBoosterWithACoinReward()
+	{
+		// Level 12 (a bring-down level: one swap brings the piece down) replayed at level 13.
+		string output = Facebook(u => ClearedUpTo(u, 13), true, "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
+			"down 360 280", "wait 0.1", "up 360 200", "wait 40", "send PopUp_End ClosePopup", "wait 5", "send ReviewPopUp clickReview", "wait 2",
+			"show BoostItemUnlockPopUp", "wait 2", "show LobbyUI");
+		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.dorteria.watersplash", output);
+		Assert.Contains("url=" + GameRun.Server.BaseUrl + "item_reward", output);
+		Assert.Contains("CoinCount \"14,300\"", output);
+		Assert.Equal(10300 + 4000, GameRun.Server.Users["fb"].coin);
+	}
+
+	[Fact]
+	public void WithNoConnectionTheShopsSayThereIsNoInternet()
+	{
+		string dataDir = GameRun.NewDataDir();
+		GameRun.PlayIn(dataDir, "send Title touchBtnGeust", "wait 5");
+		string output = PlayOffline(dataDir, "send Title touchBtnGeust", "wait 5", "send LobbyUI ClickCoin", "wait 2", "show NoInternetPopUp", "show LobbyUI");
+		Assert.Contains("scene: WorldMap_Optimizing", output);
+		Assert.Contains("tTitle \"text 206\"", output);
+		Assert.Contains("CoinCount \"10,000\"", output);
+	}
+
+	// The player with the saved data of dataDir and the server's address a local port nothing
+	// listens on.
+	static string PlayOffline(string dataDir, params string[] commands)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Player.dll"));
+		info.RedirectStandardInput = true;
+		info.RedirectStandardOutput = true;
+		info.RedirectStandardError = true;
+		info.Environment["GAME_SERVER_URL"] = "http://127.0.0.1:" + port + "/";
+		info.Environment["GAME_DATA_DIR"] = dataDir;
+		using (Process p = Process.Start(info))
+		{
+			System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
+			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+			foreach (string c in commands)
+			{
+				p.StandardInput.WriteLine(c);
+			}
+			p.StandardInput.Close();
+			Assert.True(p.WaitForExit(120000), "the player did not end");
+			return output.Result + err.Result;
+		}
 	}
 }

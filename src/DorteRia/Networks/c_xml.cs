@@ -903,6 +903,7 @@ namespace DorteRia.Networks {
 			c_local.LocalUserKey = c_data.setLocalUserKey(LocalUserType.FBUser, userInfo["uid"]);
 			
 			loadXMLFriendsList(xmlDoc);
+			loadXMLInviteList(xmlDoc);
 			
 			loadXMLGameInfoList(xmlDoc);
 			loadXMLMessageList(xmlDoc);
