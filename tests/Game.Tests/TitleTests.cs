@@ -107,7 +107,7 @@ public class TitleTests
 			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 5",
 			"down 360 280", "wait 0.1", "up 360 200", "wait 8", "show PopUp_End", "send PopUp_End ClosePopup", "wait 8");
 		Assert.Contains("scene: GamePlay", offline);
-		Assert.Contains("_ClearScore \"50\"", offline);
+		Assert.Contains("tComplete [Text_Complete_E]", offline);
 		Assert.Contains("scene: WorldMap_Optimizing", offline.Substring(offline.IndexOf("scene: GamePlay")));
 		Assert.Single(Directory.GetFiles(dir, "1016*"));
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
