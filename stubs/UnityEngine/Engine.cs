@@ -92,19 +92,7 @@ namespace UnityEngine
 			}
 			Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
 			byPath[name] = CreateAsset(name);
-			List<Component> created = new List<Component>();
-			foreach (SceneObject so in list)
-			{
-				GameObject go = ScenePath(so.Path, byPath);
-				foreach (Type type in so.Components)
-				{
-					created.Add(go.AddComponentNoFill(type));
-				}
-			}
-			foreach (Component c in created)
-			{
-				FillFields(c, 0);
-			}
+			Build(list, byPath);
 			return byPath[name];
 		}
 
@@ -334,6 +322,19 @@ namespace UnityEngine
 			_behaviours.RemoveAll(b => b._destroyed);
 			BeginDefer();
 			Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
+			Build(list, byPath);
+			_currentScene = name;
+			EndDefer();
+			_loading = false;
+			if (SceneLoaded != null)
+			{
+				SceneLoaded(name);
+			}
+		}
+
+		// Creates the listed objects and their components, then fills the components' null fields.
+		static void Build(SceneObject[] list, Dictionary<string, GameObject> byPath)
+		{
 			List<Component> created = new List<Component>();
 			foreach (SceneObject so in list)
 			{
@@ -346,13 +347,6 @@ namespace UnityEngine
 			foreach (Component c in created)
 			{
 				FillFields(c, 0);
-			}
-			_currentScene = name;
-			EndDefer();
-			_loading = false;
-			if (SceneLoaded != null)
-			{
-				SceneLoaded(name);
 			}
 		}
 
