@@ -235,4 +235,24 @@ public class GameTests
 		output = InLevel(2, "show MainGame");
 		Assert.DoesNotContain("CandyText \"0 / 10\"", output);
 	}
+
+	[Fact]
+	public void ACandyCollectedOnACandyLevelPassesTheGoalAndShowsTheCandyReward()
+	{
+		// Level 6 (a candy level) for the Facebook user one candy short of the first goal (10):
+		// swapping (5,3) and (6,3) chains four matches of the board's own blocks, so a candy takes
+		// the place of a block; the wild blocks at (6,7) and (7,7) swapped clear the whole board.
+		GameRun.Server.Users["fb"] = new GameServer.User { facebook = true, uid = GameServer.Handlers.FB_UID, name = "Tester", candy_count = 9 };
+		string[] start = { "send Title touchBtnLogin", "wait 10", "send GameStartPopup ShowPopup 6", "wait 1", "send GameStartPopup LevelStart", "wait 5",
+			"send CandyTutorialPopUp CloseButton", "wait 1", "show MainGame" };
+		string[] play = Then(Swipe(5, 3, 6, 3), "wait 10", "show").Concat(Then(Swipe(6, 7, 7, 7), "wait 4", "show MainGame", "wait 30", "show CandyRewardPopUp")).ToArray();
+		string output = GameRun.Play(start.Concat(play).ToArray());
+		Assert.Contains("CandyText \"9 / 10\"", output);
+		Assert.Matches("B1[1-5]_normal", output);
+		Assert.Contains("CandyText \"0 / 20\"", output);
+		Assert.Contains("ItemName \"1000 Coins\"", output);
+		GameServer.User user = GameRun.Server.Users["fb"];
+		Assert.Equal(10, user.candy_count);
+		Assert.Contains(6, user.played_candy_levels);
+	}
 }
