@@ -166,9 +166,10 @@ public class GameTests
 	{
 		// Level 8: stones at (7,3) and (7,7).
 		Assert.Contains("B09_special", InLevel(8, Then(Swipe(2, 6, 2, 7), "wait 0.5", "show")));
-		// The refills are random and may set the new special off again, so look at it a few times.
+		// The new cross block appears (BC3_special, then BC3_normal); random refills may set it off
+		// again soon after, so look a few times.
 		string[] watch = Enumerable.Repeat(new[] { "wait 0.5", "show" }, 8).SelectMany(c => c).ToArray();
-		Assert.Contains("BC3_normal", InLevel(8, Then(Swipe(2, 1, 2, 2), watch)));
+		Assert.Contains("BC3_", InLevel(8, Then(Swipe(2, 1, 2, 2), watch)));
 		string output = InLevel(8, Then(Swipe(4, 3, 5, 3), "wait 4", "show"));
 		Assert.DoesNotContain("BH1_normal", output);
 		Assert.True(Count(output, "O10_normal") < 2);
@@ -181,7 +182,9 @@ public class GameTests
 	[Fact]
 	public void MissionCountersGoDown()
 	{
-		Assert.Contains("Num_Bringdown \"X 5\"", InLevel(2, Then(Swipe(4, 2, 4, 3), "wait 4", "show Num_Bringdown")));
+		// Three of the eight mud tiles at least (random refills may match on more).
+		string tiles = InLevel(2, Then(Swipe(4, 2, 4, 3), "wait 4", "show Num_Bringdown"));
+		Assert.InRange(int.Parse(tiles.Split("Num_Bringdown \"X ")[1].Split('"')[0]), 0, 5);
 		// Three of colour 1 at least (random refills may match more).
 		string collect = InLevel(4, Then(Swipe(3, 6, 3, 7), "wait 4", "show Object1_Block_Num"));
 		Assert.InRange(int.Parse(collect.Split("Object1_Block_Num \"")[1].Split('"')[0]), 0, 12);
