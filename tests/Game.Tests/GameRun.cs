@@ -3,6 +3,7 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,24 +31,55 @@ public static class GameRun
 	// What the player printed (standard output, then standard error) for these commands.
 	public static string PlayIn(string dataDir, params string[] commands)
 	{
+		return Run(Server.BaseUrl, dataDir, new Action[0], commands);
+	}
+
+	// Runs the player against url; a "#TEXT" command waits until the player has printed TEXT, then
+	// does the next of the actions (e.g. stops or starts the server).
+	public static string Run(string url, string dataDir, Action[] actions, params string[] commands)
+	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"));
 		info.RedirectStandardInput = true;
-		info.StandardInputEncoding = new System.Text.UTF8Encoding(false);
+		info.StandardInputEncoding = new UTF8Encoding(false);
 		info.RedirectStandardOutput = true;
 		info.RedirectStandardError = true;
-		info.Environment["GAME_SERVER_URL"] = Server.BaseUrl;
+		info.Environment["GAME_SERVER_URL"] = url;
 		info.Environment["GAME_DATA_DIR"] = dataDir;
+		StringBuilder output = new StringBuilder();
+		int next = 0;
 		using (Process p = Process.Start(info))
 		{
+			p.OutputDataReceived += (s, e) => { lock (output) { output.Append(e.Data).Append('\n'); } };
+			p.BeginOutputReadLine();
 			Task<string> err = p.StandardError.ReadToEndAsync();
-			Task<string> output = p.StandardOutput.ReadToEndAsync();
 			foreach (string c in commands)
 			{
-				p.StandardInput.WriteLine(c);
+				if (!c.StartsWith("#"))
+				{
+					p.StandardInput.WriteLine(c);
+					p.StandardInput.Flush();
+					continue;
+				}
+				Stopwatch watch = Stopwatch.StartNew();
+				while (!Printed(output, c.Substring(1)))
+				{
+					Assert.True(watch.Elapsed.TotalSeconds < 60, "the player did not print " + c.Substring(1));
+					Thread.Sleep(50);
+				}
+				actions[next++]();
 			}
 			p.StandardInput.Close();
 			Assert.True(p.WaitForExit(120000), "the player did not end");
-			return output.Result + err.Result;
+			p.WaitForExit();
+			return output + err.Result;
+		}
+	}
+
+	static bool Printed(StringBuilder output, string text)
+	{
+		lock (output)
+		{
+			return output.ToString().Contains(text);
 		}
 	}
 

@@ -1,7 +1,5 @@
-using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using Xunit;
 
 public class TitleTests
@@ -103,7 +101,7 @@ public class TitleTests
 		string[] login = { "send Title touchBtnGeust", "wait 5" };
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
 		Assert.Single(Directory.GetFiles(dir, "1012*"));
-		string offline = Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
+		string offline = GameRun.Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
 			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 5",
 			"down 360 280", "wait 0.1", "up 360 200", "wait 8", "show PopUp_End", "send PopUp_End ClosePopup", "wait 8");
 		Assert.Contains("scene: GamePlay", offline);
@@ -128,7 +126,7 @@ public class TitleTests
 		GameServer.Server server = new GameServer.Server();
 		try
 		{
-			string output = Run(url, GameRun.NewDataDir(), new Action[] { () => server.Start(new Uri(url).Port) },
+			string output = GameRun.Run(url, GameRun.NewDataDir(), new Action[] { () => server.Start(new Uri(url).Port) },
 				"wait 2", "show Title", "show ConnetLostPopup", "#text 206", "send ConnetLostPopup RefreshButton", "wait 3", "show Title");
 			int retry = output.LastIndexOf("Title\n");
 			Assert.DoesNotContain("g_GuestBtn", output.Substring(0, retry));
@@ -148,7 +146,7 @@ public class TitleTests
 		int port = new Uri(url).Port;
 		GameServer.Server server = new GameServer.Server();
 		server.Start(port);
-		string output = Run(url, GameRun.NewDataDir(), new Action[] { () => server.Stop(), () => server.Start(port) },
+		string output = GameRun.Run(url, GameRun.NewDataDir(), new Action[] { () => server.Stop(), () => server.Start(port) },
 			"wait 2", "show Title", "#g_GuestBtn", "send Title touchBtnGeust", "wait 2", "show ConnetLostPopup", "#text 206",
 			"send ConnetLostPopup RefreshButton", "wait 5");
 		server.Stop();
@@ -163,54 +161,5 @@ public class TitleTests
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
 		return "http://127.0.0.1:" + port + "/";
-	}
-
-	// Runs the player against url; a "#TEXT" command waits until the player has printed TEXT, then
-	// does the next of the actions (e.g. stops or starts the server).
-	static string Run(string url, string dataDir, Action[] actions, params string[] commands)
-	{
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-		info.RedirectStandardInput = true;
-		info.StandardInputEncoding = new UTF8Encoding(false);
-		info.RedirectStandardOutput = true;
-		info.RedirectStandardError = true;
-		info.Environment["GAME_SERVER_URL"] = url;
-		info.Environment["GAME_DATA_DIR"] = dataDir;
-		StringBuilder output = new StringBuilder();
-		int next = 0;
-		using (Process p = Process.Start(info))
-		{
-			p.OutputDataReceived += (s, e) => { lock (output) { output.Append(e.Data).Append('\n'); } };
-			p.BeginOutputReadLine();
-			Task<string> err = p.StandardError.ReadToEndAsync();
-			foreach (string c in commands)
-			{
-				if (!c.StartsWith("#"))
-				{
-					p.StandardInput.WriteLine(c);
-					p.StandardInput.Flush();
-					continue;
-				}
-				Stopwatch watch = Stopwatch.StartNew();
-				while (!Printed(output, c.Substring(1)))
-				{
-					Assert.True(watch.Elapsed.TotalSeconds < 60, "the player did not print " + c.Substring(1));
-					Thread.Sleep(50);
-				}
-				actions[next++]();
-			}
-			p.StandardInput.Close();
-			Assert.True(p.WaitForExit(120000), "the player did not end");
-			p.WaitForExit();
-			return output + err.Result;
-		}
-	}
-
-	static bool Printed(StringBuilder output, string text)
-	{
-		lock (output)
-		{
-			return output.ToString().Contains(text);
-		}
 	}
 }
