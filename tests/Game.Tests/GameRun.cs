@@ -35,7 +35,9 @@ public static class GameRun
 	}
 
 	// Runs the player against url; a "#TEXT" command waits until the player has printed TEXT, then
-	// does the next of the actions (e.g. stops or starts the server).
+	// does the next of the actions (e.g. stops or starts the server). A "?OBJECT TEXT" command runs
+	// the game a second at a time and shows OBJECT until TEXT shows (two minutes at most): for what
+	// comes after a random number of cascades.
 	public static string Run(string url, string dataDir, Action[] actions, params string[] commands)
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"));
@@ -54,6 +56,11 @@ public static class GameRun
 			Task<string> err = p.StandardError.ReadToEndAsync();
 			foreach (string c in commands)
 			{
+				if (c.StartsWith("?"))
+				{
+					Poll(p, output, c.Substring(1, c.IndexOf(' ') - 1), c.Substring(c.IndexOf(' ') + 1));
+					continue;
+				}
 				if (!c.StartsWith("#"))
 				{
 					p.StandardInput.WriteLine(c);
@@ -72,6 +79,34 @@ public static class GameRun
 			Assert.True(p.WaitForExit(120000), "the player did not end");
 			p.WaitForExit();
 			return output + err.Result;
+		}
+	}
+
+	static void Poll(Process p, StringBuilder output, string target, string text)
+	{
+		int from;
+		lock (output)
+		{
+			from = output.Length;
+		}
+		for (int second = 0; second < 120; second++)
+		{
+			// The player answers a show of an object that isn't there at once: the round's end.
+			string mark = "no active object: round" + second;
+			p.StandardInput.WriteLine("wait 1\nshow " + target + "\nshow round" + second);
+			p.StandardInput.Flush();
+			while (!Printed(output, mark))
+			{
+				Assert.False(p.HasExited, "the player ended");
+				Thread.Sleep(20);
+			}
+			lock (output)
+			{
+				if (output.ToString(from, output.Length - from).Contains(text))
+				{
+					return;
+				}
+			}
 		}
 	}
 

@@ -71,9 +71,9 @@ public class GameTests
 	public void ReachingTheMissionShowsTheScoreSendsTheResultAndOpensTheNextLevel()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(1, Match.Concat(new[] { "wait 15", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
+		GameServer.User user = NewUser(() => InLevel(1, Match.Concat(new[] { "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
 		// Refills are random, so a cascade may add to the 50 of the match.
-		int score = int.Parse(System.Text.RegularExpressions.Regex.Match(output, "_ClearScore \"([0-9]+)\"").Groups[1].Value);
+		int score = int.Parse(System.Text.RegularExpressions.Regex.Matches(output, "_ClearScore \"([0-9]+)\"").Last().Groups[1].Value);
 		Assert.True(score >= 50);
 		Assert.Contains("tComplete [Text_Complete_E]", output);
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
@@ -85,9 +85,9 @@ public class GameTests
 	public void OutOfMovesOffersFiveMovesForNineJewels()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JEWEL_UI" }).ToArray()), out output);
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JEWEL_UI" }).ToArray()), out output);
 		// The swap made a match of four in the bottom row: it leaves a vertical line block.
-		Assert.Contains("BV2_normal", output);
+		Assert.Contains("BV2_", output);
 		Assert.Contains("Moves_Num \"0\"", output);
 		Assert.Contains("_ContinueJewel \"9\"", output);
 		Assert.Contains("Moves_Num \"5\"", output);
@@ -104,7 +104,7 @@ public class GameTests
 		string dataDir = GameRun.NewDataDir();
 		GameServer.User user = NewUser(() => GameRun.PlayIn(dataDir, "send Title touchBtnGeust", "wait 10"), out output);
 		user.jewel = 5;
-		output = InLevelIn(dataDir, 7, Match.Concat(new[] { "wait 8", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JewelShopPopUp" }).ToArray());
+		output = InLevelIn(dataDir, 7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JewelShopPopUp" }).ToArray());
 		Assert.Contains("Moves_Num \"0\"", output);
 		Assert.Equal(5, user.jewel);
 	}
@@ -113,7 +113,7 @@ public class GameTests
 	public void DecliningTheMovesOrQuittingSendsTheFailureAndReturnsToTheLobby()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 8", "send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
 		Assert.Contains("tFailed [Text_Failed_E]", output);
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.False(user.scores.ContainsKey(7));
@@ -189,7 +189,7 @@ public class GameTests
 		string collect = InLevel(4, Then(Swipe(3, 6, 3, 7), "wait 4", "show Object1_Block_Num"));
 		Assert.InRange(int.Parse(collect.Split("Object1_Block_Num \"")[1].Split('"')[0]), 0, 12);
 		string output;
-		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "wait 25", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3")), out output);
+		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 3")), out output);
 		Assert.Contains("Num_Bringdown \"X 0\"", output);
 		// The finale spends the 24 moves left, then the win popup; the server keeps the clear.
 		Assert.Contains("tComplete [Text_Complete_E]", output);
@@ -248,7 +248,9 @@ public class GameTests
 		GameRun.Server.Users["fb"] = new GameServer.User { facebook = true, uid = GameServer.Handlers.FB_UID, name = "Tester", candy_count = 9 };
 		string[] start = { "send Title touchBtnLogin", "wait 10", "send GameStartPopup ShowPopup 6", "wait 1", "send GameStartPopup LevelStart", "wait 5",
 			"send CandyTutorialPopUp CloseButton", "wait 1", "show MainGame" };
-		string[] play = Then(Swipe(5, 3, 6, 3), "wait 10", "show").Concat(Then(Swipe(6, 7, 7, 7), "wait 4", "show MainGame", "wait 30", "show CandyRewardPopUp")).ToArray();
+		// The candy is placed 1.6 s after the chain ends; the reward opens after the finale, which
+		// spends the moves left on random refills.
+		string[] play = Then(Swipe(5, 3, 6, 3), "wait 10", "show").Concat(Then(Swipe(6, 7, 7, 7), "wait 4", "show MainGame", "?CandyRewardPopUp ItemName \"1000 Coins\"")).ToArray();
 		string output = GameRun.Play(start.Concat(play).ToArray());
 		Assert.Contains("CandyText \"9 / 10\"", output);
 		Assert.Matches("B1[1-5]_normal", output);

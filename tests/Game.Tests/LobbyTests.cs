@@ -314,7 +314,7 @@ public class LobbyTests
 	{
 		// Level 12 (a bring-down level: one swap brings the piece down) replayed at level 13.
 		string output = Facebook(u => ClearedUpTo(u, 13), true, "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
-			"down 360 280", "wait 0.1", "up 360 200", "wait 40", "send PopUp_End ClosePopup", "wait 5", "send ReviewPopUp clickReview", "wait 2",
+			"down 360 280", "wait 0.1", "up 360 200", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 5", "send ReviewPopUp clickReview", "wait 2",
 			"show BoostItemUnlockPopUp", "wait 2", "show LobbyUI");
 		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.dorteria.watersplash", output);
 		Assert.Contains("url=" + GameRun.Server.BaseUrl + "item_reward", output);

@@ -103,7 +103,7 @@ public class TitleTests
 		Assert.Single(Directory.GetFiles(dir, "1012*"));
 		string offline = GameRun.Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
 			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 5",
-			"down 360 280", "wait 0.1", "up 360 200", "wait 8", "show PopUp_End", "send PopUp_End ClosePopup", "wait 8");
+			"down 360 280", "wait 0.1", "up 360 200", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 8");
 		Assert.Contains("scene: GamePlay", offline);
 		Assert.Contains("tComplete [Text_Complete_E]", offline);
 		Assert.Contains("scene: WorldMap_Optimizing", offline.Substring(offline.IndexOf("scene: GamePlay")));
