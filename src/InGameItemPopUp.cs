@@ -17,7 +17,6 @@ public class InGameItemPopUp : MonoBehaviour
 	public GameObject Main;
 	public GameObject ItemName;
 	public GameObject PriceText;
-	public GameObject BuyButtonObj;
 
 	public Game _game;
 	public Jewel_UI _Jewel_UI;
@@ -27,10 +26,6 @@ public class InGameItemPopUp : MonoBehaviour
 	private c_item _item;
 	private bool isTween = false;
 
-	/// <summary>
-	/// flag: the item is to be bought (BottomUI opens it when none is left); false shows the item
-	/// without the buy button.
-	/// </summary>
 	public void showPopUp(int itemIndex, bool flag)
 	{
 		if(isTween) return;
@@ -45,7 +40,6 @@ public class InGameItemPopUp : MonoBehaviour
 		}
 		ItemName.GetComponent<tk2dTextMesh>().text = _item.item_name;
 		PriceText.GetComponent<tk2dTextMesh>().text = _item.price;
-		BuyButtonObj.SetActive(flag);
 
 		if(GlobalVariable.c_gv.bEff_on) AudioController.Play(SoundCommon.ONPOPUPFADEIN);
 

@@ -81,18 +81,6 @@ public static class Unibiller
 			}
 		});
 	}
-
-	// For tests only: raises a completed purchase in a later frame. Nothing in the game or the player calls it.
-	public static void CompletePurchaseForTest(PurchasableItem item, string receipt)
-	{
-		Engine.Post(() =>
-		{
-			if (onPurchaseCompleteEvent != null)
-			{
-				onPurchaseCompleteEvent(new PurchaseEvent(item, receipt));
-			}
-		});
-	}
 }
 
 namespace Unibill
@@ -101,12 +89,6 @@ namespace Unibill
 	{
 		public PurchasableItem PurchasedItem;
 		public string Receipt;
-
-		public PurchaseEvent(PurchasableItem item, string receipt)
-		{
-			PurchasedItem = item;
-			Receipt = receipt;
-		}
 	}
 
 	public class PurchaseFailedEvent

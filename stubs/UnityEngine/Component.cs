@@ -28,19 +28,9 @@ namespace UnityEngine
 			return _gameObject.GetComponent(type);
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return _gameObject.GetComponentInChildren<T>();
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
-			return _gameObject.GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			return _gameObject.GetComponentsInChildren<T>(includeInactive);
+			return _gameObject.GetComponentsInChildren<T>();
 		}
 	}
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the engine's own part, which Unity does in native code and the
-// player drives here: scenes (registered object lists), frames (Start/Update, coroutines, Invoke
-// timers, end-of-frame Destroy), the life cycle calls (Awake/OnEnable/OnDisable/OnDestroy by
+// player drives here: scenes (registered object lists), frames (Start/Update, coroutines,
+// delayed and end-of-frame Destroy), the life cycle calls (Awake/OnEnable/OnDisable/OnDestroy by
 // reflection), blank placeholders for the missing scene layout and art, input, and the main-thread
 // queue. Not used by the game's own code.
 using System;
@@ -27,17 +27,12 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		// No public object-array field exists in src/ today; the game indexes small arrays (stars
-		// [0..2], boost items [0..3]), so a null one gets four placeholder elements.
-		const int PlaceholderArrayLength = 4;
-
 		internal static List<GameObject> _objects = new List<GameObject>();
 		internal static List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
 		internal static int _frame;
 
 		static Dictionary<string, SceneObject[]> _scenes = new Dictionary<string, SceneObject[]>();
 		static Dictionary<string, SceneObject[]> _prefabs = new Dictionary<string, SceneObject[]>();
-		static string _currentScene;
 		static string _pendingScene;
 		static bool _inFrame;
 		static bool _loading;
@@ -65,11 +60,6 @@ namespace UnityEngine
 		static readonly List<Task> _tracked = new List<Task>();
 
 		public static event Action<string> SceneLoaded;
-
-		public static string CurrentScene
-		{
-			get { return _currentScene; }
-		}
 
 		public static void RegisterScene(string name, params SceneObject[] objects)
 		{
@@ -208,40 +198,6 @@ namespace UnityEngine
 			return roots;
 		}
 
-		public static void Reset()
-		{
-			foreach (GameObject go in RootObjects())
-			{
-				DestroyNow(go);
-			}
-			_objects.Clear();
-			_behaviours.Clear();
-			_destroyQueue.Clear();
-			lock (_posted)
-			{
-				_posted.Clear();
-			}
-			_coroutines.Clear();
-			_timers.Clear();
-			_pendingAwake.Clear();
-			_deferDepth = 0;
-			_placeholders.Clear();
-			_mouseQueue.Clear();
-			_keyQueue.Clear();
-			_keyDownFrame.Clear();
-			_mouse = Vector3.zero;
-			_mouseHeld = false;
-			_mouseDownFrame = -1;
-			_mouseUpFrame = -1;
-			_frame = 0;
-			Time._time = 0;
-			_currentScene = null;
-			_pendingScene = null;
-			_inFrame = false;
-			_loading = false;
-			QuitRequested = false;
-		}
-
 		static void ApplyInput()
 		{
 			if (_mouseQueue.Count > 0)
@@ -323,7 +279,6 @@ namespace UnityEngine
 			BeginDefer();
 			Dictionary<string, GameObject> byPath = new Dictionary<string, GameObject>();
 			Build(list, byPath);
-			_currentScene = name;
 			EndDefer();
 			_loading = false;
 			if (SceneLoaded != null)
@@ -369,7 +324,7 @@ namespace UnityEngine
 		// A null field of a game component type links to a component of that type in the scene (each
 		// such class stands for one scene object); any other GameObject/Component field gets a blank
 		// placeholder child named after the field (with a blank component of the field's type, on an
-		// inactive child when the type is the game's), whose own fields are filled the same way. Null strings, lists and other arrays come out empty, as
+		// inactive child when the type is the game's), whose own fields are filled the same way. Null strings, lists and arrays come out empty, as
 		// Unity deserializes them.
 		internal static void FillFields(Component comp, int depth)
 		{
@@ -393,18 +348,11 @@ namespace UnityEngine
 					}
 					else if (IsObjectType(ft))
 					{
-						value = Blank(comp.gameObject, f.Name, ft, depth, false);
+						value = Blank(comp.gameObject, f.Name, ft, depth);
 					}
 					else if (ft.IsArray && ft.GetArrayRank() == 1)
 					{
-						Type et = ft.GetElementType();
-						bool objects = IsObjectType(et);
-						Array array = Array.CreateInstance(et, objects ? PlaceholderArrayLength : 0);
-						for (int i = 0; i < array.Length; i++)
-						{
-							array.SetValue(Blank(comp.gameObject, f.Name + i, et, depth, true), i);
-						}
-						value = array;
+						value = Array.CreateInstance(ft.GetElementType(), 0);
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 					{
@@ -423,9 +371,9 @@ namespace UnityEngine
 			return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 		}
 
-		static object Blank(GameObject owner, string name, Type type, int depth, bool fresh)
+		static object Blank(GameObject owner, string name, Type type, int depth)
 		{
-			if (type != typeof(GameObject) && type != typeof(Transform) && (type.IsAbstract || (!fresh && !Object.IsStandIn(type))))
+			if (type != typeof(GameObject) && type != typeof(Transform) && (type.IsAbstract || !Object.IsStandIn(type)))
 			{
 				Component existing = FindComponent(type);
 				if (existing != null || type.IsAbstract)
@@ -721,7 +669,6 @@ namespace UnityEngine
 					Call(mb, "OnDisable");
 				}
 				StopCoroutines(mb, co => true);
-				CancelTimers(mb, null);
 				if (mb._awoken)
 				{
 					Call(mb, "OnDestroy");
@@ -826,18 +773,15 @@ namespace UnityEngine
 			Console.Error.WriteLine(e.ToString());
 		}
 
-		// ---- coroutines and timers ----
+		// ---- coroutines and delayed calls ----
 
+		// What Object.Destroy(obj, t) schedules.
 		class Timer
 		{
-			public MonoBehaviour owner;
-			public string method;
 			public Action action;
 			public double due;
-			public float repeat;
 			public int frame;
 			public long seq;
-			public bool cancelled;
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
@@ -939,31 +883,17 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddTimer(MonoBehaviour owner, string method, Action action, float delay, float repeat)
+		internal static void AddTimer(Action action, float delay)
 		{
 			Timer t = new Timer();
-			t.owner = owner;
-			t.method = method;
 			t.action = action;
 			t.due = Time._time + delay;
-			t.repeat = repeat;
 			t.frame = _frame;
 			t.seq = ++_seq;
 			_timers.Add(t);
 		}
 
-		internal static void CancelTimers(MonoBehaviour owner, string method)
-		{
-			foreach (Timer t in _timers)
-			{
-				if (t.owner == (object)owner && (method == null || t.method == method))
-				{
-					t.cancelled = true;
-				}
-			}
-		}
-
-		// Coroutines and timers that became due before this frame, in time order. What is scheduled
+		// Coroutines and delayed calls that became due before this frame, in time order. What is scheduled
 		// while they run waits for the next frame.
 		static void RunScheduled()
 		{
@@ -978,7 +908,7 @@ namespace UnityEngine
 			}
 			foreach (Timer t in _timers)
 			{
-				if (!t.cancelled && t.frame < _frame && t.due <= now)
+				if (t.frame < _frame && t.due <= now)
 				{
 					due.Add((t.due, t.seq, t));
 				}
@@ -986,38 +916,10 @@ namespace UnityEngine
 			due.Sort((a, b) => a.due != b.due ? a.due.CompareTo(b.due) : a.seq.CompareTo(b.seq));
 			foreach (var entry in due)
 			{
-				Coroutine co = entry.item as Coroutine;
-				if (co != null)
+				Timer t = entry.item as Timer;
+				if (t != null)
 				{
-					if (co._done || co._seq != entry.seq || !Ready(co))
-					{
-						continue;
-					}
-					Step(co);
-					continue;
-				}
-				Timer t = (Timer)entry.item;
-				if (t.cancelled || t.seq != entry.seq)
-				{
-					continue;
-				}
-				if (t.owner != null && t.owner._destroyed)
-				{
-					t.cancelled = true;
-					continue;
-				}
-				if (t.repeat >= 0f)
-				{
-					t.due += t.repeat;
-					t.frame = _frame;
-					t.seq = ++_seq;
-				}
-				else
-				{
-					t.cancelled = true;
-				}
-				if (t.action != null)
-				{
+					_timers.Remove(t);
 					try
 					{
 						t.action();
@@ -1026,14 +928,16 @@ namespace UnityEngine
 					{
 						LogException(e);
 					}
+					continue;
 				}
-				else
+				Coroutine co = (Coroutine)entry.item;
+				if (co._done || co._seq != entry.seq || !Ready(co))
 				{
-					Call(t.owner, t.method);
+					continue;
 				}
+				Step(co);
 			}
 			_coroutines.RemoveAll(c => c._done);
-			_timers.RemoveAll(t => t.cancelled);
 		}
 
 		static bool Ready(Coroutine co)

@@ -151,31 +151,17 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			if (all.Length > 0)
-			{
-				return all[0];
-			}
-			return _placeholder ? GetComponent<T>() : default(T);
-		}
-
+		// Of the active objects only.
 		public T[] GetComponentsInChildren<T>()
 		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
 			List<T> list = new List<T>();
-			Collect(this, includeInactive, list);
+			Collect(this, list);
 			return list.ToArray();
 		}
 
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+		static void Collect<T>(GameObject go, List<T> list)
 		{
-			if (!includeInactive && !go.activeInHierarchy)
+			if (!go.activeInHierarchy)
 			{
 				return;
 			}
@@ -188,7 +174,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in go._transform._children)
 			{
-				Collect(child._gameObject, includeInactive, list);
+				Collect(child._gameObject, list);
 			}
 		}
 
@@ -233,7 +219,7 @@ namespace UnityEngine
 
 		public void BroadcastMessage(string methodName, object value)
 		{
-			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>(false))
+			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>())
 			{
 				Engine.CallMessage(mb, methodName, value);
 			}

@@ -129,11 +129,6 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		public static Quaternion identity
-		{
-			get { return new Quaternion(0f, 0f, 0f, 1f); }
-		}
-
 		// Unity's order: Z, then X, then Y.
 		public static Quaternion Euler(Vector3 euler)
 		{

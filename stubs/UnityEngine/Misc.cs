@@ -329,11 +329,6 @@ namespace UnityEngine
 			return button == 0 && Engine._mouseUpFrame == Engine._frame;
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && Engine._mouseHeld;
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			int frame;
@@ -384,7 +379,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	// Log/LogWarning print only with env GAME_LOG=1, to keep the player's output readable; LogError always.

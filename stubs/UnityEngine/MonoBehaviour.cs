@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: MonoBehaviour (coroutines, Invoke timers, print) and the yield
-// instructions. Coroutines and timers are run by Engine.Frame (see Engine.cs).
+// Stand-in for the Unity engine: MonoBehaviour (coroutines, print) and the yield
+// instructions. Coroutines are run by Engine.Frame (see Engine.cs).
 using System;
 using System.Collections;
 using System.Reflection;
@@ -47,11 +47,6 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, c => c._methodName == methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, c => c._routine == routine);
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			Engine.StopCoroutines(this, c => c == routine);
@@ -60,26 +55,6 @@ namespace UnityEngine
 		public void StopAllCoroutines()
 		{
 			Engine.StopCoroutines(this, c => true);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Engine.AddTimer(this, methodName, null, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.AddTimer(this, methodName, null, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelTimers(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelTimers(this, methodName);
 		}
 
 		public static void print(object message)

@@ -229,7 +229,7 @@ namespace UnityEngine
 		{
 			if (obj != null)
 			{
-				Engine.AddTimer(null, null, () => Engine.QueueDestroy(obj), t, -1f);
+				Engine.AddTimer(() => Engine.QueueDestroy(obj), t);
 			}
 		}
 

@@ -1,21 +1,13 @@
-// Stand-in for the Unity engine: WWW (real HTTP(S) GET/POST and file:// reads, finished on the main
+// Stand-in for the Unity engine: WWW (file:// reads of downloaded bundles, finished on the main
 // thread in a later frame), AssetBundle (blank bundles whose assets are placeholders) and Caching.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
-		static HttpClient _http = new HttpClient();
-
-		string _url;
-		bool _bundle;
-
 		public bool isDone;
 		public float progress;
 		public float uploadProgress;
@@ -23,92 +15,34 @@ namespace UnityEngine
 		public string error;
 		public AssetBundle assetBundle;
 
-		public WWW(string url) : this(url, null, null, false)
-		{
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, false)
-		{
-		}
-
-		WWW(string url, byte[] postData, Dictionary<string, string> headers, bool bundle)
-		{
-			_url = url;
-			_bundle = bundle;
-			Engine.Track(Task.Run(() => Fetch(postData, headers)));
-		}
-
 		// A download whose asset bundle is a blank one when the download succeeded.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			return new WWW(url, null, null, true);
+			WWW www = new WWW();
+			Engine.Track(Task.Run(() => www.Fetch(url)));
+			return www;
 		}
 
-		public string url
-		{
-			get { return _url; }
-		}
-
-		public string text
-		{
-			get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); }
-		}
-
-		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
+		void Fetch(string url)
 		{
 			byte[] data = null;
 			string fault = null;
 			try
 			{
-				if (_url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
-				{
-					data = File.ReadAllBytes(new Uri(_url).LocalPath);
-				}
-				else
-				{
-					HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, _url);
-					if (postData != null)
-					{
-						request.Content = new ByteArrayContent(postData);
-						request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
-					}
-					if (headers != null)
-					{
-						foreach (KeyValuePair<string, string> h in headers)
-						{
-							if (request.Content != null && h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase))
-							{
-								request.Content.Headers.Remove("Content-Type");
-								request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-							}
-							else
-							{
-								request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-							}
-						}
-					}
-					using (HttpResponseMessage response = await _http.SendAsync(request))
-					{
-						data = await response.Content.ReadAsByteArrayAsync();
-						if (!response.IsSuccessStatusCode)
-						{
-							fault = (int)response.StatusCode + " " + response.ReasonPhrase;
-						}
-					}
-				}
+				data = File.ReadAllBytes(new Uri(url).LocalPath);
 			}
 			catch (Exception e)
 			{
-				fault = e.InnerException != null ? e.InnerException.Message : e.Message;
+				fault = e.Message;
 			}
 			Engine.Post(() =>
 			{
 				bytes = data ?? new byte[0];
 				error = fault;
-				if (_bundle && fault == null)
+				if (fault == null)
 				{
 					assetBundle = new AssetBundle();
-					assetBundle.name = Path.GetFileName(_url);
+					assetBundle.name = Path.GetFileName(url);
 				}
 				progress = 1f;
 				uploadProgress = 1f;
