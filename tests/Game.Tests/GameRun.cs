@@ -14,13 +14,19 @@ public static class GameRun
 
 	static GameServer.Server StartServer()
 	{
+		GameServer.Server server = new GameServer.Server();
+		server.Start(new Uri(DeadUrl()).Port);
+		return server;
+	}
+
+	// A local address nothing listens on.
+	public static string DeadUrl()
+	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		GameServer.Server server = new GameServer.Server();
-		server.Start(port);
-		return server;
+		return "http://127.0.0.1:" + port + "/";
 	}
 
 	public static string NewDataDir()
@@ -116,6 +122,12 @@ public static class GameRun
 		{
 			return output.ToString().Contains(text);
 		}
+	}
+
+	// What the last show of OBJECT printed (and anything after it).
+	public static string LastShow(string output, string target)
+	{
+		return output.Substring(output.LastIndexOf("\n" + target + "\n") + 1);
 	}
 
 	public static string Play(params string[] commands)

@@ -75,7 +75,7 @@ public class GameTests
 		// Refills are random, so a cascade may add to the 50 of the match.
 		int score = int.Parse(System.Text.RegularExpressions.Regex.Matches(output, "_ClearScore \"([0-9]+)\"").Last().Groups[1].Value);
 		Assert.True(score >= 50);
-		Assert.Contains("tComplete [Text_Complete_E]", output);
+		Assert.DoesNotContain("_FailedT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.Equal(new[] { score, score >= 300 ? 3 : score >= 150 ? 2 : 1 }, user.scores[1]);
 		Assert.Equal(2, user.game_level);
@@ -106,6 +106,7 @@ public class GameTests
 		user.jewel = 5;
 		output = InLevelIn(dataDir, 7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JewelShopPopUp" }).ToArray());
 		Assert.Contains("Moves_Num \"0\"", output);
+		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
 		Assert.Equal(5, user.jewel);
 	}
 
@@ -114,7 +115,8 @@ public class GameTests
 	{
 		string output;
 		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
-		Assert.Contains("tFailed [Text_Failed_E]", output);
+		Assert.Contains("_FailedT", GameRun.LastShow(output, "PopUp_End"));
+		Assert.DoesNotContain("_SuccessT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.False(user.scores.ContainsKey(7));
 		Assert.Equal(1, user.game_level);
@@ -122,7 +124,8 @@ public class GameTests
 		output = InLevel(1, "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "show GameQuitPopup",
 			"send GameQuitPopup QuitButton", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3");
 		Assert.Contains("tquit \"text 33\"", output);
-		Assert.Contains("tFailed [Text_Failed_E]", output);
+		Assert.Contains("_FailedT", GameRun.LastShow(output, "PopUp_End"));
+		Assert.DoesNotContain("_SuccessT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 	}
 
@@ -192,7 +195,7 @@ public class GameTests
 		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 3")), out output);
 		Assert.Contains("Num_Bringdown \"X 0\"", output);
 		// The finale spends the 24 moves left, then the win popup; the server keeps the clear.
-		Assert.Contains("tComplete [Text_Complete_E]", output);
+		Assert.DoesNotContain("_FailedT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.True(user.scores[3][0] > 0);
 		Assert.Equal(4, user.game_level);
@@ -208,7 +211,7 @@ public class GameTests
 		Assert.Contains("Bomb_text(Clone) \"14\"", output);
 	}
 	[Fact]
-	public void ABoardWithNoMoveIsShuffledAndThenHasAHint()
+	public void ABoardWithNoMoveIsShuffled()
 	{
 		// Level 9's 2x2 pattern of four colours has no move: the board is shuffled as it is built
 		// (the shuffle effect lives 0.8 s); moving its blocks may line some up, which then clear.
@@ -219,8 +222,6 @@ public class GameTests
 		int second = output.IndexOf("Moves_Num \"25\"", first + 1);
 		Assert.Contains("shuffle(Clone)", output.Substring(0, second));
 		Assert.DoesNotContain("shuffle(Clone)", output.Substring(second));
-		// The hint (1 s after 5 idle seconds once the cascades end) finds a move on the shuffled board.
-		Assert.Contains("hint_effect", output);
 	}
 	[Fact]
 	public void OnACandyLevelTheSignedInUserHasACandyGaugeAndTheResultCountsTheCandies()

@@ -1,7 +1,4 @@
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Linq;
 using Xunit;
@@ -68,9 +65,10 @@ public class LobbyTests
 	[Fact]
 	public void TooFewJewelsOpenTheJewelShopWhoseBillingAnswersUnpaid()
 	{
-		string output = GameRun.InLobby("send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton3", "wait 2",
-			"show JewelShopPopUp", "send JewelShopPopUp ShopButton1", "wait 2", "show LobbyUI");
+		string output = WithLog(() => GameRun.InLobby("send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton3", "wait 2",
+			"show JewelShopPopUp", "send JewelShopPopUp ShopButton1", "wait 2", "show LobbyUI"));
 		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
+		Assert.Contains("Purchase failed: ws_50_jewels", output);
 		Assert.Contains("CoinCount \"10,000\"", output);
 		Assert.Contains("JewelCount \"100\"", output);
 		Assert.DoesNotContain("Exception", output);
@@ -81,7 +79,7 @@ public class LobbyTests
 	{
 		string output = GameRun.InLobby("send DailySpinButton buttonClick", "wait 1", "send DailySpinPopUp freeSpinButton", "wait 8",
 			"show DailySpinPopUp", "show LobbyUI", "send DailySpinPopUp NoFreeSpinButton", "wait 8", "show LobbyUI");
-		Assert.Contains("NameItem \"", output);
+		Assert.Matches("NameItem \"[1-9][0-9]* [A-Z][a-z]", output);
 		Assert.Contains("JewelCount \"98\"", output);
 	}
 
@@ -141,15 +139,21 @@ public class LobbyTests
 		GameRun.Server.Users.Remove("fb");
 		string[] login = { "send Title touchBtnLogin", "wait 5" };
 		string[] close = { "send MessageCenterPopUp ClosePopUp", "wait 1", "send SorryPopUp OKButton", "wait 2" };
+		if (change != null)
+		{
+			GameRun.Play(login.Concat(close).ToArray());
+			change(GameRun.Server.Users["fb"]);
+		}
+		return WithLog(() => GameRun.Play(login.Concat(closeOpeningPopups ? close : new string[0]).Concat(commands).ToArray()));
+	}
+
+	// A run whose player prints the game's log too.
+	static string WithLog(System.Func<string> run)
+	{
 		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
 		try
 		{
-			if (change != null)
-			{
-				GameRun.Play(login.Concat(close).ToArray());
-				change(GameRun.Server.Users["fb"]);
-			}
-			return GameRun.Play(login.Concat(closeOpeningPopups ? close : new string[0]).Concat(commands).ToArray());
+			return run();
 		}
 		finally
 		{
@@ -306,7 +310,10 @@ public class LobbyTests
 		string output = Facebook(null, false, "send MessageCenterPopUp ClosePopUp", "wait 1", "show SorryPopUp", "send SorryPopUp OKButton", "wait 2", "show LobbyUI");
 		Assert.Contains("tdes1 \"Sorry for the trouble!\"", output);
 		Assert.Contains("JewelCount \"105\"", output);
-		Assert.True(GameRun.Server.Users["fb"].sorry_claimed);
+		// The next login claims again: nothing more is paid.
+		output = GameRun.Play("send Title touchBtnLogin", "wait 5", "send MessageCenterPopUp ClosePopUp", "wait 1", "send SorryPopUp OKButton", "wait 2", "show LobbyUI");
+		Assert.Contains("JewelCount \"105\"", output);
+		Assert.Equal(105, GameRun.Server.Users["fb"].jewel);
 	}
 
 	[Fact]
@@ -337,27 +344,6 @@ public class LobbyTests
 	// listens on.
 	static string PlayOffline(string dataDir, params string[] commands)
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Player.dll"));
-		info.RedirectStandardInput = true;
-		info.RedirectStandardOutput = true;
-		info.RedirectStandardError = true;
-		info.Environment["GAME_SERVER_URL"] = "http://127.0.0.1:" + port + "/";
-		info.Environment["GAME_DATA_DIR"] = dataDir;
-		using (Process p = Process.Start(info))
-		{
-			System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
-			System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
-			foreach (string c in commands)
-			{
-				p.StandardInput.WriteLine(c);
-			}
-			p.StandardInput.Close();
-			Assert.True(p.WaitForExit(120000), "the player did not end");
-			return output.Result + err.Result;
-		}
+		return GameRun.Run(GameRun.DeadUrl(), dataDir, new System.Action[0], commands);
 	}
 }

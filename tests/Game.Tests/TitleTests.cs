@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 public class TitleTests
@@ -29,14 +27,14 @@ public class TitleTests
 	public void ASecondStartLogsTheSameGuestIn()
 	{
 		string dir = GameRun.NewDataDir();
-		string[] login = { "send Title touchBtnGeust", "wait 5" };
-		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
-		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
+		string[] login = { "send Title touchBtnGeust", "wait 5", "show LobbyUI" };
+		Assert.Contains("CoinCount \"10,000\"", GameRun.PlayIn(dir, login));
 		string device = File.ReadAllText(Path.Combine(dir, "DeviceId.txt")).Trim();
 		lock (GameRun.Server.Lock)
 		{
-			Assert.Single(GameRun.Server.Users, u => u.Key.StartsWith("guest:") && u.Value.unique_id == device);
+			GameRun.Server.Users["guest:" + device].coin = 12345;
 		}
+		Assert.Contains("CoinCount \"12,345\"", GameRun.PlayIn(dir, login));
 	}
 
 	[Fact]
@@ -101,11 +99,11 @@ public class TitleTests
 		string[] login = { "send Title touchBtnGeust", "wait 5" };
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
 		Assert.Single(Directory.GetFiles(dir, "1012*"));
-		string offline = GameRun.Run(DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
+		string offline = GameRun.Run(GameRun.DeadUrl(), dir, new Action[0], "send Title touchBtnGeust", "wait 5",
 			"send GameStartPopup ShowPopup 1", "wait 1", "send GameStartPopup LevelStart", "wait 5",
 			"down 360 280", "wait 0.1", "up 360 200", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 8");
 		Assert.Contains("scene: GamePlay", offline);
-		Assert.Contains("tComplete [Text_Complete_E]", offline);
+		Assert.DoesNotContain("_FailedT", GameRun.LastShow(offline, "PopUp_End"));
 		Assert.Contains("scene: WorldMap_Optimizing", offline.Substring(offline.IndexOf("scene: GamePlay")));
 		Assert.Single(Directory.GetFiles(dir, "1016*"));
 		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, login));
@@ -122,7 +120,7 @@ public class TitleTests
 	[Fact]
 	public void ServerDownAtStartShowsConnectionLostAndRefreshRetriesTheDownload()
 	{
-		string url = DeadUrl();
+		string url = GameRun.DeadUrl();
 		GameServer.Server server = new GameServer.Server();
 		try
 		{
@@ -142,7 +140,7 @@ public class TitleTests
 	[Fact]
 	public void LostConnectionAtLoginRetriesTheLoginOnRefresh()
 	{
-		string url = DeadUrl();
+		string url = GameRun.DeadUrl();
 		int port = new Uri(url).Port;
 		GameServer.Server server = new GameServer.Server();
 		server.Start(port);
@@ -151,15 +149,5 @@ public class TitleTests
 			"send ConnetLostPopup RefreshButton", "wait 5");
 		server.Stop();
 		Assert.Contains("scene: WorldMap_Optimizing", output);
-	}
-
-	// A local address nothing listens on.
-	static string DeadUrl()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return "http://127.0.0.1:" + port + "/";
 	}
 }
