@@ -92,14 +92,15 @@ public class WSLobby : MonoBehaviour
 			}
 		}
 
-		// Back from a cleared level: the boosters unlock on reaching levels 5, 8 and 13, and the
-		// review request is made once a session.
+		// Back from a cleared level: the boosters unlock when the clear opens level 5, 8 or 13
+		// (GameEndPopup sets isNewLevelOpen; the level ball clears it later), and the review
+		// request is made once a session.
 		if(GlobalVariable.c_gv.isClear)
 		{
 			GlobalVariable.c_gv.isClear = false;
 
 			int level = GlobalVariable.c_gv.myInfo.game_level;
-			if(GAME_DEFINE.SELECT_LEVEL == level - 1 && (level == 5 || level == 8 || level == 13))
+			if(GameDefine.isNewLevelOpen && GAME_DEFINE.SELECT_LEVEL == level - 1 && (level == 5 || level == 8 || level == 13))
 			{
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_BOOSTITEMUNLOCK);
 			}

@@ -310,16 +310,19 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void ClearingTheLevelBeforeABoosterAsksForAReviewAndUnlocksTheBoosterWithACoinReward()
+	public void ClearingTheLevelBeforeABoosterAsksForAReviewAndUnlocksTheBoosterOnceWithACoinReward()
 	{
-		// Level 12 (a bring-down level: one swap brings the piece down) replayed at level 13.
-		string output = Facebook(u => ClearedUpTo(u, 13), true, "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
-			"down 360 280", "wait 0.1", "up 360 200", "wait 40", "send PopUp_End ClosePopup", "wait 5", "send ReviewPopUp clickReview", "wait 2",
-			"show BoostItemUnlockPopUp", "wait 2", "show LobbyUI");
+		// Level 12 (a bring-down level: one swap brings the piece down) cleared at level 12, then
+		// replayed at level 13.
+		string[] play12 = { "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
+			"down 360 280", "wait 0.1", "up 360 200", "wait 40", "send PopUp_End ClosePopup", "wait 5" };
+		string output = Facebook(u => ClearedUpTo(u, 12), true, play12.Concat(new[] { "send ReviewPopUp clickReview", "wait 2",
+			"show BoostItemUnlockPopUp", "send BoostItemUnlockPopUp ClosePopUp", "wait 2" }).Concat(play12).ToArray());
 		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.dorteria.watersplash", output);
-		Assert.Contains("url=" + GameRun.Server.BaseUrl + "item_reward", output);
-		Assert.Contains("CoinCount \"14,300\"", output);
-		Assert.Equal(10300 + 4000, GameRun.Server.Users["fb"].coin);
+		Assert.Contains("_ItemName \"text 37\"", output);
+		Assert.Equal(2, Regex.Matches(output, "url=" + Regex.Escape(GameRun.Server.BaseUrl) + "game_end").Count);
+		Assert.Single(Regex.Matches(output, "url=" + Regex.Escape(GameRun.Server.BaseUrl) + "item_reward"));
+		Assert.Equal(13, GameRun.Server.Users["fb"].game_level);
 	}
 
 	[Fact]
