@@ -1,11 +1,11 @@
-using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hands out the profile pictures of users by uid. There is no picture service here, so every
-/// request is answered with null (no picture) in the next frame, as a download would be.
-/// tmpTarget is the game state the last request was made in; callers drop pictures that
-/// arrive after it has changed.
+/// Hands out the profile pictures of users by uid. A picture is asked of Facebook once and kept
+/// by uid; a later request for that uid is answered from the buffer, and requests made while it
+/// is on its way are answered with it when it arrives. tmpTarget is the game state the last
+/// request was made in; callers drop pictures that arrive after it has changed.
 /// </summary>
 public class WS_BufferManager : MonoBehaviour
 {
@@ -15,6 +15,9 @@ public class WS_BufferManager : MonoBehaviour
 
 	public int tmpTarget;
 
+	private Dictionary<string, Texture2D> _pictures = new Dictionary<string, Texture2D>();
+	private Dictionary<string, ResponseImgDelegate> _waiting = new Dictionary<string, ResponseImgDelegate>();
+
 	void Awake()
 	{
 		instance = this;
@@ -23,12 +26,30 @@ public class WS_BufferManager : MonoBehaviour
 	public void GetImage(string uid, ResponseImgDelegate callback)
 	{
 		tmpTarget = GlobalVariable.c_gv.iGameState;
-		StartCoroutine(ReturnImage(callback));
-	}
 
-	private IEnumerator ReturnImage(ResponseImgDelegate callback)
-	{
-		yield return null;
-		callback(null);
+		Texture2D picture;
+		if(_pictures.TryGetValue(uid, out picture))
+		{
+			callback(picture);
+			return;
+		}
+		if(_waiting.ContainsKey(uid))
+		{
+			_waiting[uid] += callback;
+			return;
+		}
+		_waiting[uid] = callback;
+
+		FB.API(uid + "/picture?type=square", delegate(FBResult result)
+		{
+			// A failed request keeps nothing, so the next one asks again.
+			if(result.Texture != null)
+			{
+				_pictures[uid] = result.Texture;
+			}
+			ResponseImgDelegate waiting = _waiting[uid];
+			_waiting.Remove(uid);
+			waiting(result.Texture);
+		});
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK (sign-in): signs in one local test user (no friends), grants
-// the permissions asked for, answers app requests as sent and API calls with success, each
-// callback in a later frame (UnityEngine.Engine.Post). Facebook.MiniJSON.Json reads JSON into
+// the permissions asked for, answers app requests as sent, API posts with success and a user's
+// picture with a blank texture (missing art), each callback in a later frame
+// (UnityEngine.Engine.Post). Facebook.MiniJSON.Json reads JSON into
 // Dictionary<string, object> / List<object> / long / double / string / bool / null.
 using System;
 using System.Collections.Generic;
@@ -11,6 +12,7 @@ public class FBResult
 {
 	public string Text;
 	public string Error;
+	public Texture2D Texture;
 
 	public FBResult(string text)
 	{
@@ -98,6 +100,15 @@ public static class FB
 		requestCount++;
 		string text = "{\"id\":\"" + UserId + "_" + requestCount + "\"}";
 		Engine.Post(() => callback(new FBResult(text)));
+	}
+
+	/// <summary>
+	/// A Graph API GET of query; a user's picture ("UID/picture") comes as a blank texture.
+	/// </summary>
+	public static void API(string query, Action<FBResult> callback)
+	{
+		Debug.Log("FB get " + query);
+		Engine.Post(() => callback(new FBResult(string.Empty) { Texture = new Texture2D() }));
 	}
 }
 

@@ -238,6 +238,21 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void AfterAFacebookLoginTheFriendOnTheMapAndTheMessageSenderShowTheirPicture()
+	{
+		string output = Facebook(null, false, "show MessageCenterPopUp", "show LevelBall4");
+		// The slot of the life the friend sent: the picture takes the place of the frame.
+		string slot = output.Substring(output.IndexOf("RecieveText \"1 friend have sent a life\""));
+		slot = slot.Substring(0, slot.IndexOf("Prefab_Friend_slot(Clone)"));
+		Assert.Contains("        Sprite\n", slot);
+		Assert.DoesNotContain("User_frame", slot);
+		// The friend is at level 4.
+		Assert.Contains("\n  photo_v_4\n", output.Substring(output.LastIndexOf("\nLevelBall4\n")));
+		// Asked for by the level ball and both of the friend's slots, fetched once.
+		Assert.Single(Regex.Matches(output, "FB get " + GameServer.Replies.FRIEND_UID + "/picture"));
+	}
+
+	[Fact]
 	public void LevelPopupRanksFriendsWhoGetLivesAndAsksFriendsForLives()
 	{
 		string output = Facebook(null, true, "send LevelBall1 clickLevelBall", "wait 3", "show RankingFriend", "send Prefab_Friend_slot(Clone) SendHeart", "wait 2",
