@@ -183,6 +183,15 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void ClosingMoreLivesShowsTheCrossPromotionWhoseIconOpensTheStore()
+	{
+		string output = GuestAgainWithPref(u => { }, "iLifeCnt", "0",
+			"send LevelBall1 clickLevelBall", "wait 1", "send MoreLifePopUp Close2", "wait 3", "show XmotionPopUp", "send XmotionPopUp Clicktouch", "wait 1");
+		Assert.Contains("  _mainBg\n    SpriteCollection\n    Sprite\n", output);
+		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.promotedapp", output);
+	}
+
+	[Fact]
 	public void TooFewJewelsForLivesOrKeysOpenTheJewelShop()
 	{
 		string output = GuestAgainWithPref(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; u.jewel = 8; }, "iLifeCnt", "0",
