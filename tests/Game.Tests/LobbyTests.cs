@@ -187,6 +187,15 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void ClosingMoreLivesShowsTheCrossPromotionWhoseIconOpensTheStore()
+	{
+		string output = GuestAgainWithPref(u => { }, "iLifeCnt", "0",
+			"send LevelBall1 clickLevelBall", "wait 1", "send MoreLifePopUp Close2", "wait 3", "show XmotionPopUp", "send XmotionPopUp Clicktouch", "wait 1");
+		Assert.Contains("  _mainBg\n    SpriteCollection\n    Sprite\n", output);
+		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.promotedapp", output);
+	}
+
+	[Fact]
 	public void TooFewJewelsForLivesOrKeysOpenTheJewelShop()
 	{
 		string output = GuestAgainWithPref(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; u.jewel = 8; }, "iLifeCnt", "0",
@@ -239,6 +248,21 @@ public class LobbyTests
 		Assert.DoesNotContain(fb.messages, m => m[0] == "coin");
 		string list = output.Substring(output.LastIndexOf("MessageCenterPopUp"));
 		Assert.DoesNotContain("sent coins", list);
+	}
+
+	[Fact]
+	public void AfterAFacebookLoginTheFriendOnTheMapAndTheMessageSenderShowTheirPicture()
+	{
+		string output = Facebook(null, false, "show MessageCenterPopUp", "show LevelBall4");
+		// The slot of the life the friend sent: the picture takes the place of the frame.
+		string slot = output.Substring(output.IndexOf("RecieveText \"1 friend have sent a life\""));
+		slot = slot.Substring(0, slot.IndexOf("Prefab_Friend_slot(Clone)"));
+		Assert.Contains("        Sprite\n", slot);
+		Assert.DoesNotContain("User_frame", slot);
+		// The friend is at level 4.
+		Assert.Contains("\n  photo_v_4\n", output.Substring(output.LastIndexOf("\nLevelBall4\n")));
+		// Asked for by the level ball and both of the friend's slots, fetched once.
+		Assert.Single(Regex.Matches(output, "FB get " + GameServer.Replies.FRIEND_UID + "/picture"));
 	}
 
 	[Fact]
@@ -317,16 +341,19 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void ClearingTheLevelBeforeABoosterAsksForAReviewAndUnlocksTheBoosterWithACoinReward()
+	public void ClearingTheLevelBeforeABoosterAsksForAReviewAndUnlocksTheBoosterOnceWithACoinReward()
 	{
-		// Level 12 (a bring-down level: one swap brings the piece down) replayed at level 13.
-		string output = Facebook(u => ClearedUpTo(u, 13), true, "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
-			"down 360 280", "wait 0.1", "up 360 200", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 5", "send ReviewPopUp clickReview", "wait 2",
-			"show BoostItemUnlockPopUp", "wait 2", "show LobbyUI");
+		// Level 12 (a bring-down level: one swap brings the piece down) cleared at level 12, then
+		// replayed at level 13.
+		string[] play12 = { "send LevelBall12 clickLevelBall", "wait 2", "send GameStartPopup LevelStart", "wait 5",
+			"down 360 280", "wait 0.1", "up 360 200", "?PopUp_End tComplete [Text_Complete_E]", "send PopUp_End ClosePopup", "wait 5" };
+		string output = Facebook(u => ClearedUpTo(u, 12), true, play12.Concat(new[] { "send ReviewPopUp clickReview", "wait 2",
+			"show BoostItemUnlockPopUp", "send BoostItemUnlockPopUp ClosePopUp", "wait 2" }).Concat(play12).ToArray());
 		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.dorteria.watersplash", output);
-		Assert.Contains("url=" + GameRun.Server.BaseUrl + "item_reward", output);
-		Assert.Contains("CoinCount \"14,300\"", output);
-		Assert.Equal(10300 + 4000, GameRun.Server.Users["fb"].coin);
+		Assert.Contains("_ItemName \"text 37\"", output);
+		Assert.Equal(2, Regex.Matches(output, "url=" + Regex.Escape(GameRun.Server.BaseUrl) + "game_end").Count);
+		Assert.Single(Regex.Matches(output, "url=" + Regex.Escape(GameRun.Server.BaseUrl) + "item_reward"));
+		Assert.Equal(13, GameRun.Server.Users["fb"].game_level);
 	}
 
 	[Fact]
