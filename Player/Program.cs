@@ -39,6 +39,12 @@ public class Program
 				case "show":
 					Show(words.Length > 1 ? words[1] : null);
 					break;
+				case "key":
+					Key(words);
+					break;
+				case "focus":
+					Focus(words);
+					break;
 				case "quit":
 					return;
 				default:
@@ -51,6 +57,34 @@ public class Program
 	static float Number(string text)
 	{
 		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	// A key (KeyCode name, e.g. Escape: the phone's back key) held down for one frame.
+	static void Key(string[] words)
+	{
+		KeyCode key;
+		if (words.Length < 2 || !Enum.TryParse(words[1], out key))
+		{
+			Console.WriteLine("usage: key NAME (a KeyCode name, e.g. Escape)");
+			return;
+		}
+		Engine.PressKey(key);
+		Engine.Frame();
+	}
+
+	// What the device sends the active scripts when the app leaves (0) or regains (1) focus.
+	static void Focus(string[] words)
+	{
+		if (words.Length < 2 || (words[1] != "0" && words[1] != "1"))
+		{
+			Console.WriteLine("usage: focus 0|1");
+			return;
+		}
+		foreach (GameObject root in Engine.RootObjects())
+		{
+			root.BroadcastMessage("OnApplicationFocus", words[1] == "1");
+		}
+		Engine.Frame();
 	}
 
 	static void Send(string[] words)

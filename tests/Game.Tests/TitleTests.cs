@@ -83,6 +83,18 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void BackKeyAsksItsCancelClosesAndBackThenOutQuits()
+	{
+		string output = GameRun.Play("wait 2", "key Escape", "wait 1", "show GameOutPopUp", "send GameOutPopUp Close", "wait 1",
+			"show GameOutPopUp", "key Escape", "wait 1", "send GameOutPopUp OutButton");
+		string[] parts = output.Split("GameOutPopUp\n");
+		Assert.Contains("BlackBg", parts[1]);
+		Assert.Contains("tquit \"text 33\"", parts[1]);
+		Assert.DoesNotContain("BlackBg", parts[2]);
+		Assert.Contains("Application.Quit", parts[2]);
+	}
+
+	[Fact]
 	public void AgreementChecksToggleAndBothAgreedShowTheLoginButtons()
 	{
 		string output = GameRun.Play("wait 2", "send Title clickAgree1", "send Title clickAgree1", "show Title",
