@@ -516,8 +516,10 @@ namespace UnityEngine
 			return Answer<T>();
 		}
 
+		// No device: the call (e.g. a local notice scheduled or cancelled) only shows in the log.
 		public void CallStatic(string methodName, params object[] args)
 		{
+			Debug.Log("Android: " + methodName + " " + string.Join(" ", args));
 		}
 
 		public T CallStatic<T>(string methodName, params object[] args)

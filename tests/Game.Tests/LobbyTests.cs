@@ -333,6 +333,24 @@ public class LobbyTests
 		Assert.Contains("CoinCount \"10,000\"", output);
 	}
 
+	[Fact]
+	public void LeavingTheAppReschedulesTheNoticesAndComingBackLaterRefreshesTheBalance()
+	{
+		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
+		try
+		{
+			string output = GameRun.InLobby("focus 0", "wait 301", "focus 1", "wait 2");
+			int back = output.IndexOf("jewel_refresh_nf");
+			Assert.True(back > 0, "no balance refresh on coming back");
+			Assert.Contains("Oris needs you!", output.Substring(0, back));
+			Assert.Contains("Android: CancelLocalNotification", output.Substring(back));
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
+	}
+
 	// The player with the saved data of dataDir and the server's address a local port nothing
 	// listens on.
 	static string PlayOffline(string dataDir, params string[] commands)
