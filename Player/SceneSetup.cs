@@ -82,11 +82,13 @@ public static class SceneSetup
 			new SceneObject("XmotionPopUp", typeof(WS_XmotionPopUp)));
 
 		// In the lobby's lists the scroll area's content object is the one the list script fills
-		// and empties (its Content).
+		// and empties (its Content); in the map, the one that holds the stage sections.
 		Engine.SceneLoaded += name =>
 		{
 			if (name == "WorldMap_Optimizing")
 			{
+				WS_BackGroundScroll map = Object.FindObjectOfType<WS_BackGroundScroll>();
+				map.Panel_Scroll.contentContainer = map.Content;
 				WS_MessageScroll messages = Object.FindObjectOfType<WS_MessageScroll>();
 				messages.Panel_Scroll.contentContainer = messages.Content;
 				WS_FriendScroll friends = Object.FindObjectOfType<WS_FriendScroll>();

@@ -1,5 +1,6 @@
 // Stand-in for 2D Toolkit (tk2d): sprites, sliced and animated sprites, text meshes, UI scroll areas and
-// layouts. They hold the values the game sets (sprite name, text, scale, colour, layout items); nothing is drawn.
+// layouts. They hold the values the game sets (sprite name, text, scale, colour, layout items, scroll
+// value); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -196,11 +197,61 @@ public class tk2dUIScrollableArea : MonoBehaviour
 {
 	public float ContentLength;
 	public float VisibleAreaLength;
-	// Raised when the player drags the area; nothing drags it here, so it is never raised.
+	// Raised when Value changes.
 	public event Action<tk2dUIScrollableArea> OnScroll;
 
 	GameObject _contentContainer;
 	tk2dUILayout _contentLayoutContainer;
+	float _value;
+	bool _dragging;
+	float _dragY;
+	float _dragValue;
+
+	// How far the area is scrolled, 0 to 1: the content sits that part of (ContentLength -
+	// VisibleAreaLength) up.
+	public float Value
+	{
+		get { return _value; }
+		set
+		{
+			value = Math.Max(0f, Math.Min(1f, value));
+			Transform content = contentContainer.transform;
+			content.localPosition = new Vector3(content.localPosition.x, value * (ContentLength - VisibleAreaLength), content.localPosition.z);
+			if (value != _value)
+			{
+				_value = value;
+				if (OnScroll != null)
+				{
+					OnScroll(this);
+				}
+			}
+		}
+	}
+
+	// A press, drag and release (screen pixels = world units) drags the content from where it is.
+	// Nothing is laid out to hit, so every active area with something to scroll takes the drag.
+	void Update()
+	{
+		float length = ContentLength - VisibleAreaLength;
+		if (length <= 0f)
+		{
+			return;
+		}
+		if (Input.GetMouseButtonDown(0))
+		{
+			_dragging = true;
+			_dragY = Input.mousePosition.y;
+			_dragValue = contentContainer.transform.localPosition.y / length;
+		}
+		else if (_dragging)
+		{
+			if (Input.mousePosition.y != _dragY)
+			{
+				Value = _dragValue + (Input.mousePosition.y - _dragY) / length;
+			}
+			_dragging = Input.GetMouseButton(0);
+		}
+	}
 
 	// The scene holds no layout, so the content object and its layout are made when first asked for.
 	public GameObject contentContainer

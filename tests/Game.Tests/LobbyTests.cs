@@ -23,6 +23,20 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void SwipingUpTheMapLoadsTheNextStagesAndHomeBringsItBack()
+	{
+		string output = GameRun.InLobby("down 320 10", "wait 0.1", "up 320 950", "wait 1", "show BGScroll", "show StarGauge",
+			"send BGScroll HomeButton", "wait 3", "down 320 100", "wait 0.1", "up 320 700", "wait 1", "show BGScroll", "show StarGauge");
+		string[] parts = output.Split("StarGauge\n");
+		Assert.Contains("_levelText \"26\"", parts[0]);
+		Assert.Contains("HomeButtonObj", parts[0]);
+		Assert.Contains("StarNum \"0/15\"", parts[1]);
+		// Home brought the map back to the first stage, so a shorter swipe stays within it.
+		Assert.DoesNotContain("HomeButtonObj", parts[1]);
+		Assert.Contains("StarNum \"0/10\"", parts[2]);
+	}
+
+	[Fact]
 	public void LevelBallOpensTheStartPopupAndLevelStartSpendsAHeart()
 	{
 		string dataDir = GameRun.NewDataDir();
