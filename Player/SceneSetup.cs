@@ -3,6 +3,7 @@
 // Fields left empty are filled by the engine: with an object of the scene that carries the field's
 // component, else with a blank placeholder.
 using System.Collections.Generic;
+using System.Reflection;
 using DorteRia.Networks;
 using UnityEngine;
 
@@ -12,6 +13,22 @@ public static class SceneSetup
 
 	public static void Register()
 	{
+		// In every scene each popup's window (its "Switch") is hidden until the popup opens it.
+		Engine.SceneLoaded += name =>
+		{
+			foreach (GameObject root in Engine.RootObjects())
+			{
+				foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>())
+				{
+					FieldInfo window = script.GetType().GetField("Switch");
+					if (window != null && window.FieldType == typeof(GameObject))
+					{
+						((GameObject)window.GetValue(script)).SetActive(false);
+					}
+				}
+			}
+		};
+
 		Engine.RegisterScene(FirstScene,
 			new SceneObject("DontDestroy", typeof(c_dontdestroy)),
 			new SceneObject("DontDestroy/Network", typeof(c_network), typeof(c_chk_net)),
@@ -104,6 +121,12 @@ public static class SceneSetup
 				}
 				WS_RankingFriend ranking = Object.FindObjectOfType<WS_RankingFriend>();
 				ranking.Panel_Scroll.contentContainer = ranking.Content;
+				// The level popup's tutorial overlays are hidden until the popup shows one that is due.
+				WS_GameStartPopUp levelPopup = Object.FindObjectOfType<WS_GameStartPopUp>();
+				levelPopup.StartTuto.SetActive(false);
+				levelPopup.Level5Tuto.SetActive(false);
+				levelPopup.Level8Tuto.SetActive(false);
+				levelPopup.Level13Tuto.SetActive(false);
 			}
 		};
 

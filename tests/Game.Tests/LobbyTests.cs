@@ -297,6 +297,22 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void PopupWindowsAndTutorialOverlaysStayHiddenUntilDue()
+	{
+		string output = GuestAgain(u => ClearedUpTo(u, 2), "show", "send LevelBall1 clickLevelBall", "wait 2", "show GameStartPopup",
+			"send GameStartPopup CloseButton", "wait 2", "send LevelBall2 clickLevelBall", "wait 2", "show GameStartPopup");
+		string[] parts = output.Split("\nGameStartPopup\n");
+		Assert.DoesNotContain("  Switch\n", parts[0] + parts[1]);
+		Assert.Contains("  Switch\n", parts[2]);
+		foreach (string overlay in new[] { "StartTuto", "Level5Tuto", "Level8Tuto", "Level13Tuto" })
+		{
+			Assert.DoesNotContain(overlay, parts[2]);
+		}
+		// The level 2 player opening level 2 gets the lobby tutorial's overlay.
+		Assert.Contains("StartTuto", parts[3]);
+	}
+
+	[Fact]
 	public void CandyRefreshMakesAPlayedCandyLevelACandyLevelAgain()
 	{
 		string output = Facebook(u => { ClearedUpTo(u, 4); u.played_candy_levels.Add(2); }, true,
