@@ -62,14 +62,11 @@ public static class SceneSetup
 			new SceneObject("DailySpinButton", typeof(WS_DailySpinButton)),
 			new SceneObject("LoginBottom", typeof(WS_LoginBottom)),
 			new SceneObject("MyPhoto", typeof(WS_MyPhoto)),
-			new SceneObject("Depth_3"),
-			new SceneObject("Target_Coin"),
-			new SceneObject("Target_Jewel"),
-			new SceneObject("Target_Heart"),
 			new SceneObject("ConnetLostPopup", typeof(ConnetLostPopup)),
 			new SceneObject("GameStartPopup", typeof(WS_GameStartPopUp)),
 			new SceneObject("GameStartPopup/RankingFriend", typeof(WS_RankingFriend)),
 			new SceneObject("UnlockNextPopUp", typeof(WS_UnlockPopUp)),
+			// Found by name to hold the friends' photos inside their popups.
 			new SceneObject("UnlockNextPopUp/Popup_Unlock"),
 			new SceneObject("OpenNewStageUnlock", typeof(WS_OpenNewStageUnlock)),
 			new SceneObject("OpenNewStageUnlock/Popup_StageUnlock"),
@@ -142,7 +139,6 @@ public static class SceneSetup
 			int first = stage == 1 ? 1 : 10 + 15 * (stage - 2) + 1;
 			List<SceneObject> objects = new List<SceneObject>();
 			objects.Add(new SceneObject(name, typeof(WS_StageManager)));
-			objects.Add(new SceneObject(name + "/Unlock_NextStage_" + stage));
 			for (int level = first; level < first + (stage == 1 ? 10 : 15); level++)
 			{
 				objects.Add(new SceneObject(balls + level, typeof(WS_LevelBall_X)));
@@ -180,28 +176,12 @@ public static class SceneSetup
 			new SceneObject("InviteFriendPopUp", typeof(WS_InviteFriendPopUp)),
 			new SceneObject("InviteFriendPopUp/FriendScroll", typeof(WS_FriendScroll)),
 			new SceneObject("Moves_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Bt_MoreMove"),
-			new SceneObject("Bt_MoreMove1"),
-			new SceneObject("Bt_MoreMove2"),
-			new SceneObject("Popup_MyJewel2"),
 			new SceneObject("Jewel_Num_text2", typeof(tk2dTextMesh)),
-			new SceneObject("Stage_Object_Score"),
-			new SceneObject("Stage_Object_Tile"),
-			new SceneObject("Stage_Object_BringDown"),
-			new SceneObject("Stage_Object_Block"),
-			new SceneObject("Stage_Object_Splash"),
-			new SceneObject("Stage_Object_Boss"),
-			new SceneObject("Bg_Boss"),
-			new SceneObject("Bg_Boss_2"),
 			new SceneObject("Gauge_Boss", typeof(UnityEngine.UI.Image)),
 			new SceneObject("Boss_Number", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Score_s", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Bringdown", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Splash", typeof(tk2dTextMesh)),
-			new SceneObject("Frame_Object1"),
-			new SceneObject("Frame_Object2"),
-			new SceneObject("Frame_Object3"),
-			new SceneObject("Frame_Object4"),
 			new SceneObject("Object1_Block", typeof(tk2dSprite)),
 			new SceneObject("Object2_Block", typeof(tk2dSprite)),
 			new SceneObject("Object3_Block", typeof(tk2dSprite)),
@@ -213,15 +193,7 @@ public static class SceneSetup
 			new SceneObject("Object1_Block_Num", typeof(tk2dTextMesh)),
 			new SceneObject("Object2_Block_Num", typeof(tk2dTextMesh)),
 			new SceneObject("Object3_Block_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Object4_Block_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Icon_Complete_block1"),
-			new SceneObject("Icon_Complete_block2"),
-			new SceneObject("Icon_Complete_block3"),
-			new SceneObject("Icon_Complete_block4"),
-			new SceneObject("Icon_Bringdown"),
-			new SceneObject("Icon_Bringdown_br"),
-			new SceneObject("Icon_Splash"),
-			new SceneObject("target_icon_candy"));
+			new SceneObject("Object4_Block_Num", typeof(tk2dTextMesh)));
 		// The end popup's continue window is hidden in the scene until a level is lost
 		// (GameEndPopup.showFailedPopUp opens it only while it is hidden).
 		Engine.SceneLoaded += name =>
