@@ -3,6 +3,7 @@
 // Fields left empty are filled by the engine: with an object of the scene that carries the field's
 // component, else with a blank placeholder.
 using System.Collections.Generic;
+using System.Reflection;
 using DorteRia.Networks;
 using UnityEngine;
 
@@ -12,6 +13,22 @@ public static class SceneSetup
 
 	public static void Register()
 	{
+		// In every scene each popup's window (its "Switch") is hidden until the popup opens it.
+		Engine.SceneLoaded += name =>
+		{
+			foreach (GameObject root in Engine.RootObjects())
+			{
+				foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>())
+				{
+					FieldInfo window = script.GetType().GetField("Switch");
+					if (window != null && window.FieldType == typeof(GameObject))
+					{
+						((GameObject)window.GetValue(script)).SetActive(false);
+					}
+				}
+			}
+		};
+
 		Engine.RegisterScene(FirstScene,
 			new SceneObject("DontDestroy", typeof(c_dontdestroy)),
 			new SceneObject("DontDestroy/Network", typeof(c_network), typeof(c_chk_net)),
@@ -45,14 +62,11 @@ public static class SceneSetup
 			new SceneObject("DailySpinButton", typeof(WS_DailySpinButton)),
 			new SceneObject("LoginBottom", typeof(WS_LoginBottom)),
 			new SceneObject("MyPhoto", typeof(WS_MyPhoto)),
-			new SceneObject("Depth_3"),
-			new SceneObject("Target_Coin"),
-			new SceneObject("Target_Jewel"),
-			new SceneObject("Target_Heart"),
 			new SceneObject("ConnetLostPopup", typeof(ConnetLostPopup)),
 			new SceneObject("GameStartPopup", typeof(WS_GameStartPopUp)),
 			new SceneObject("GameStartPopup/RankingFriend", typeof(WS_RankingFriend)),
 			new SceneObject("UnlockNextPopUp", typeof(WS_UnlockPopUp)),
+			// Found by name to hold the friends' photos inside their popups.
 			new SceneObject("UnlockNextPopUp/Popup_Unlock"),
 			new SceneObject("OpenNewStageUnlock", typeof(WS_OpenNewStageUnlock)),
 			new SceneObject("OpenNewStageUnlock/Popup_StageUnlock"),
@@ -82,11 +96,13 @@ public static class SceneSetup
 			new SceneObject("XmotionPopUp", typeof(WS_XmotionPopUp)));
 
 		// In the lobby's lists the scroll area's content object is the one the list script fills
-		// and empties (its Content).
+		// and empties (its Content); in the map, the one that holds the stage sections.
 		Engine.SceneLoaded += name =>
 		{
 			if (name == "WorldMap_Optimizing")
 			{
+				WS_BackGroundScroll map = Object.FindObjectOfType<WS_BackGroundScroll>();
+				map.Panel_Scroll.contentContainer = map.Content;
 				WS_MessageScroll messages = Object.FindObjectOfType<WS_MessageScroll>();
 				messages.Panel_Scroll.contentContainer = messages.Content;
 				WS_FriendScroll friends = Object.FindObjectOfType<WS_FriendScroll>();
@@ -102,6 +118,12 @@ public static class SceneSetup
 				}
 				WS_RankingFriend ranking = Object.FindObjectOfType<WS_RankingFriend>();
 				ranking.Panel_Scroll.contentContainer = ranking.Content;
+				// The level popup's tutorial overlays are hidden until the popup shows one that is due.
+				WS_GameStartPopUp levelPopup = Object.FindObjectOfType<WS_GameStartPopUp>();
+				levelPopup.StartTuto.SetActive(false);
+				levelPopup.Level5Tuto.SetActive(false);
+				levelPopup.Level8Tuto.SetActive(false);
+				levelPopup.Level13Tuto.SetActive(false);
 			}
 		};
 
@@ -117,7 +139,6 @@ public static class SceneSetup
 			int first = stage == 1 ? 1 : 10 + 15 * (stage - 2) + 1;
 			List<SceneObject> objects = new List<SceneObject>();
 			objects.Add(new SceneObject(name, typeof(WS_StageManager)));
-			objects.Add(new SceneObject(name + "/Unlock_NextStage_" + stage));
 			for (int level = first; level < first + (stage == 1 ? 10 : 15); level++)
 			{
 				objects.Add(new SceneObject(balls + level, typeof(WS_LevelBall_X)));
@@ -155,28 +176,12 @@ public static class SceneSetup
 			new SceneObject("InviteFriendPopUp", typeof(WS_InviteFriendPopUp)),
 			new SceneObject("InviteFriendPopUp/FriendScroll", typeof(WS_FriendScroll)),
 			new SceneObject("Moves_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Bt_MoreMove"),
-			new SceneObject("Bt_MoreMove1"),
-			new SceneObject("Bt_MoreMove2"),
-			new SceneObject("Popup_MyJewel2"),
 			new SceneObject("Jewel_Num_text2", typeof(tk2dTextMesh)),
-			new SceneObject("Stage_Object_Score"),
-			new SceneObject("Stage_Object_Tile"),
-			new SceneObject("Stage_Object_BringDown"),
-			new SceneObject("Stage_Object_Block"),
-			new SceneObject("Stage_Object_Splash"),
-			new SceneObject("Stage_Object_Boss"),
-			new SceneObject("Bg_Boss"),
-			new SceneObject("Bg_Boss_2"),
 			new SceneObject("Gauge_Boss", typeof(UnityEngine.UI.Image)),
 			new SceneObject("Boss_Number", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Score_s", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Bringdown", typeof(tk2dTextMesh)),
 			new SceneObject("Num_Splash", typeof(tk2dTextMesh)),
-			new SceneObject("Frame_Object1"),
-			new SceneObject("Frame_Object2"),
-			new SceneObject("Frame_Object3"),
-			new SceneObject("Frame_Object4"),
 			new SceneObject("Object1_Block", typeof(tk2dSprite)),
 			new SceneObject("Object2_Block", typeof(tk2dSprite)),
 			new SceneObject("Object3_Block", typeof(tk2dSprite)),
@@ -188,15 +193,7 @@ public static class SceneSetup
 			new SceneObject("Object1_Block_Num", typeof(tk2dTextMesh)),
 			new SceneObject("Object2_Block_Num", typeof(tk2dTextMesh)),
 			new SceneObject("Object3_Block_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Object4_Block_Num", typeof(tk2dTextMesh)),
-			new SceneObject("Icon_Complete_block1"),
-			new SceneObject("Icon_Complete_block2"),
-			new SceneObject("Icon_Complete_block3"),
-			new SceneObject("Icon_Complete_block4"),
-			new SceneObject("Icon_Bringdown"),
-			new SceneObject("Icon_Bringdown_br"),
-			new SceneObject("Icon_Splash"),
-			new SceneObject("target_icon_candy"));
+			new SceneObject("Object4_Block_Num", typeof(tk2dTextMesh)));
 		// The end popup's continue window is hidden in the scene until a level is lost
 		// (GameEndPopup.showFailedPopUp opens it only while it is hidden).
 		Engine.SceneLoaded += name =>

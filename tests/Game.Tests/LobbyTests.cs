@@ -20,6 +20,20 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void SwipingUpTheMapLoadsTheNextStagesAndHomeBringsItBack()
+	{
+		string output = GameRun.InLobby("down 320 10", "wait 0.1", "up 320 950", "wait 1", "show BGScroll", "show StarGauge",
+			"send BGScroll HomeButton", "wait 3", "down 320 100", "wait 0.1", "up 320 700", "wait 1", "show BGScroll", "show StarGauge");
+		string[] parts = output.Split("StarGauge\n");
+		Assert.Contains("_levelText \"26\"", parts[0]);
+		Assert.Contains("HomeButtonObj", parts[0]);
+		Assert.Contains("StarNum \"0/15\"", parts[1]);
+		// Home brought the map back to the first stage, so a shorter swipe stays within it.
+		Assert.DoesNotContain("HomeButtonObj", parts[1]);
+		Assert.Contains("StarNum \"0/10\"", parts[2]);
+	}
+
+	[Fact]
 	public void LevelBallOpensTheStartPopupAndLevelStartSpendsAHeart()
 	{
 		string dataDir = GameRun.NewDataDir();
@@ -311,6 +325,22 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void PopupWindowsAndTutorialOverlaysStayHiddenUntilDue()
+	{
+		string output = GuestAgain(u => ClearedUpTo(u, 2), "show", "send LevelBall1 clickLevelBall", "wait 2", "show GameStartPopup",
+			"send GameStartPopup CloseButton", "wait 2", "send LevelBall2 clickLevelBall", "wait 2", "show GameStartPopup");
+		string[] parts = output.Split("\nGameStartPopup\n");
+		Assert.DoesNotContain("  Switch\n", parts[0] + parts[1]);
+		Assert.Contains("  Switch\n", parts[2]);
+		foreach (string overlay in new[] { "StartTuto", "Level5Tuto", "Level8Tuto", "Level13Tuto" })
+		{
+			Assert.DoesNotContain(overlay, parts[2]);
+		}
+		// The level 2 player opening level 2 gets the lobby tutorial's overlay.
+		Assert.Contains("StartTuto", parts[3]);
+	}
+
+	[Fact]
 	public void CandyRefreshMakesAPlayedCandyLevelACandyLevelAgain()
 	{
 		string output = Facebook(u => { ClearedUpTo(u, 4); u.played_candy_levels.Add(2); }, true,
@@ -365,6 +395,24 @@ public class LobbyTests
 		Assert.Contains("scene: WorldMap_Optimizing", output);
 		Assert.Contains("tTitle \"text 206\"", output);
 		Assert.Contains("CoinCount \"10,000\"", output);
+	}
+
+	[Fact]
+	public void LeavingTheAppReschedulesTheNoticesAndComingBackLaterRefreshesTheBalance()
+	{
+		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
+		try
+		{
+			string output = GameRun.InLobby("focus 0", "wait 301", "focus 1", "wait 2");
+			int back = output.IndexOf("jewel_refresh_nf");
+			Assert.True(back > 0, "no balance refresh on coming back");
+			Assert.Contains("Oris needs you!", output.Substring(0, back));
+			Assert.Contains("Android: CancelLocalNotification", output.Substring(back));
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
 	}
 
 	// The player with the saved data of dataDir and the server's address a local port nothing
