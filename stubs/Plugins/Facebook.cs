@@ -28,7 +28,6 @@ public static class FB
 	private static readonly List<string> permissions = new List<string>();
 	private static int requestCount = 0;
 
-	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get; private set; } = string.Empty;
 	public static string AccessToken { get; private set; } = string.Empty;
@@ -37,7 +36,6 @@ public static class FB
 	{
 		Engine.Post(() =>
 		{
-			IsInitialized = true;
 			onInitComplete();
 		});
 	}

@@ -85,7 +85,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	static List<string> _clipNames = new List<string>();
 
 	public AnimationCompleteDelegate animationCompleteDelegate;
-	public string CurrentClipName;
 	int _clipId;
 	float _playTime;
 	bool _playing;
@@ -99,7 +98,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 			_clipId = _clipNames.Count;
 			_clipNames.Add(name);
 		}
-		CurrentClipName = name;
 		_playTime = Time.time;
 		_playing = true;
 	}
@@ -249,7 +247,7 @@ public class tk2dUIScrollableArea : MonoBehaviour
 			{
 				Value = _dragValue + (Input.mousePosition.y - _dragY) / length;
 			}
-			_dragging = Input.GetMouseButton(0);
+			_dragging = !Input.GetMouseButtonUp(0);
 		}
 	}
 

@@ -85,9 +85,10 @@ public class GameTests
 	public void OutOfMovesOffersFiveMovesForNineJewels()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "show", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JEWEL_UI" }).ToArray()), out output);
-		// The swap made a match of four in the bottom row: it leaves a vertical line block.
-		Assert.Contains("BV2_", output);
+		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "wait 1", "show", "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End Buy5MovesItem", "wait 3", "show Moves_Num", "show JEWEL_UI" }).ToArray()), out output);
+		// The swap made a match of four in the bottom row: it leaves a vertical line block (which
+		// random refills may set off later).
+		Assert.Contains("BV2_special", output);
 		Assert.Contains("Moves_Num \"0\"", output);
 		Assert.Contains("_ContinueJewel \"9\"", output);
 		Assert.Contains("Moves_Num \"5\"", output);
