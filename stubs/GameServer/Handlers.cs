@@ -1,7 +1,8 @@
 // Stand-in for the game's server: what each address does to the player's state and which XML it
 // answers with (the names c_xml reads for that request's reply). A request names its player by
 // the Facebook access_token/uid (the sign-in stand-in's one test user) or by the guest's
-// unique_id/ccid; an unknown player is created on first sight. No validation beyond that.
+// unique_id/ccid; an unknown guest is created on first sight, a request naming nobody is refused
+// (Server). No validation beyond that.
 using System.Text.Json;
 using System.Xml.Linq;
 
@@ -76,6 +77,12 @@ namespace GameServer
 			return int.TryParse(Field(form, key), out value) ? value : fallback;
 		}
 
+		/// <summary>Whether the request names a player at all (a guest's daily spin sends only an empty access_token).</summary>
+		public static bool NamesPlayer(Dictionary<string, string> form)
+		{
+			return new string[] { "access_token", "uid", "ccid", "unique_id" }.Any(key => Field(form, key) != string.Empty);
+		}
+
 		private User Find(Dictionary<string, string> form)
 		{
 			User user;
@@ -145,16 +152,34 @@ namespace GameServer
 			return values;
 		}
 
-		/// <summary>Device registration and version check (MainTitle.initButton, c_xml.loadJoin).</summary>
+		/// <summary>
+		/// Device registration and version check (MainTitle.initButton, c_xml.loadJoin): state 1 a new
+		/// device, 2 a known guest, 3 the device the Facebook user signed in on (with its uid, which
+		/// the guest button then logs in with). The client's userversion below the current version
+		/// asks for an update, below the oldest allowed one forces it.
+		/// </summary>
 		private XElement Join(Dictionary<string, string> form)
 		{
+			int version = Number(form, "userversion");
+			XElement reply = new XElement("WATERSPLASH", Replies.A("result", "success"),
+				Replies.A("version_check", version < _server.CurrentVersion || version < _server.OldestVersion ? 1 : 0), Replies.A("force_update", version < _server.OldestVersion ? 1 : 0));
+			User fb;
+			if (_server.Users.TryGetValue("fb", out fb) && fb.unique_id != null && fb.unique_id == Field(form, "unique_id"))
+			{
+				reply.Add(Replies.A("ccid", string.Empty), Replies.A("state", 3), Replies.A("uid", fb.uid));
+				return Reply(reply);
+			}
 			bool known = _server.Users.ContainsKey("guest:" + Field(form, "unique_id"));
 			User user = Find(form);
-			return Reply(new XElement("WATERSPLASH", Replies.A("result", "success"), Replies.A("ccid", user.ccid),
-				Replies.A("state", known ? 2 : 1), Replies.A("version_check", _server.VersionCheck), Replies.A("force_update", _server.ForceUpdate)));
+			reply.Add(Replies.A("ccid", user.ccid), Replies.A("state", known ? 2 : 1));
+			return Reply(reply);
 		}
 
-		/// <summary>Guest (loadMyInfo_nf) or Facebook (loadMyInfo) login: everything the lobby reads.</summary>
+		/// <summary>
+		/// Guest (loadMyInfo_nf) or Facebook (loadMyInfo) login: everything the lobby reads. The
+		/// client accepts lives and answers requests without telling the server (only coin gifts come
+		/// back, as accept_gift), so every message but the coin gifts is sent once.
+		/// </summary>
 		private XElement Login(Dictionary<string, string> form)
 		{
 			User user = Find(form);
@@ -167,8 +192,9 @@ namespace GameServer
 			if (user.facebook)
 			{
 				reply.Add(_replies.Messages(user));
+				user.messages.RemoveAll(m => m[0] != "coin");
 			}
-			reply.Add(_replies.Items(user), _replies.CoinPrices(), _replies.Gates(user), _replies.JewelPrices(), _replies.Cohort(user));
+			reply.Add(_replies.Items(user), _replies.CoinPrices(), _replies.Gates(user), _replies.JewelPrices(), _replies.Cohort());
 			if (user.facebook)
 			{
 				reply.Add(_replies.Sorry(user));
@@ -179,8 +205,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Level start (getGameStartXML): a life and the chosen boosts are spent (cross 2000, wild
-		/// 3000 and five moves 4000 coins, the free three moves from the item count), and the
-		/// level's data is sent.
+		/// 3000 and five moves 4000 coins, the free three moves from the item count; the client
+		/// sends each chosen boost's own number, "0" for one not chosen), and the level's data is sent.
 		/// </summary>
 		private XElement Play(Dictionary<string, string> form)
 		{
@@ -191,17 +217,22 @@ namespace GameServer
 			int[] costs = { 2000, 3000, 4000 };
 			for (int i = 0; i < 3; i++)
 			{
-				if (Field(form, "special_ball_" + (i + 1)) == "1")
+				if (Chosen(form, "special_ball_" + (i + 1)))
 				{
 					user.coin = Math.Max(0, user.coin - costs[i]);
 				}
 			}
-			if (Field(form, "special_ball_4") == "1")
+			if (Chosen(form, "special_ball_4"))
 			{
 				user.items[4] = Math.Max(0, user.items[4] - 1);
 			}
 			return Reply(_replies.Status(user, "success", Replies.A("session_key", Guid.NewGuid().ToString("N"))),
 				new XElement("GAMEINFO", _replies.LevelRow("LEVEL", gid)));
+		}
+
+		private static bool Chosen(Dictionary<string, string> form, string key)
+		{
+			return Field(form, key) != string.Empty && Field(form, key) != "0";
 		}
 
 		/// <summary>
@@ -404,15 +435,15 @@ namespace GameServer
 			return Reply(_replies.Status(user, result));
 		}
 
-		/// <summary>A newly unlocked boost (iid 1/2/3) comes with one use's worth of coins.</summary>
+		/// <summary>A newly unlocked boost (iid 1/2/3) comes with one use's worth of coins, once a player.</summary>
 		private XElement ItemReward(Dictionary<string, string> form)
 		{
 			User user = Find(form);
 			int iid = Number(form, "iid", 1);
 			int[] coins = { 2000, 3000, 4000 };
-			int amount = iid >= 1 && iid <= 3 ? coins[iid - 1] : 0;
+			int amount = iid >= 1 && iid <= 3 && user.item_rewards.Add(iid) ? coins[iid - 1] : 0;
 			user.coin += amount;
-			return Reply(_replies.Status(user, "success", Replies.A("reward_type", "coin"), Replies.A("reward_count", amount)), _replies.Items(user));
+			return Reply(_replies.Status(user, amount > 0 ? "success" : "fail", Replies.A("reward_type", "coin"), Replies.A("reward_count", amount)), _replies.Items(user));
 		}
 
 		private XElement SorryReward(Dictionary<string, string> form)
@@ -441,8 +472,8 @@ namespace GameServer
 		private XElement JewelRefresh(Dictionary<string, string> form)
 		{
 			User user = Find(form);
-			return Reply(_replies.Status(user, "success", Replies.A("evt_sale_subject", string.Empty), Replies.A("evt_sale_percentage", 0), Replies.A("valentine_event_left_time", 0)),
-				_replies.JewelPrices(), _replies.Cohort(user));
+			return Reply(_replies.Status(user, "success", _replies.Sale()),
+				_replies.JewelPrices(), _replies.Cohort());
 		}
 
 		/// <summary>Only reached after a purchase the billing stand-in let through.</summary>
@@ -451,7 +482,7 @@ namespace GameServer
 			User user = Find(form);
 			int lid = Number(form, "lid", 1);
 			user.jewel += Field(form, "buy_type") == "starterpack" ? 100 : Replies.JEWEL_PACKS[(Math.Max(lid, 1) - 1) % Replies.JEWEL_PACKS.Length];
-			return Reply(_replies.Status(user, "success"), _replies.Items(user), _replies.Cohort(user));
+			return Reply(_replies.Status(user, "success"), _replies.Items(user), _replies.Cohort());
 		}
 
 		/// <summary>

@@ -9,6 +9,8 @@ namespace GameServer
 		public const int MAX_LEVEL = 1180;	// GAME_DEFINE.MaxLevel: every level ball of the lobby has a row
 		public const int MAX_STAGE = 79;	// GAME_DEFINE.MaxStage: every stage has a gate row
 		public const string FRIEND_UID = "1000002";
+		public const string SALE_SUBJECT = "Jewel Sale";
+		public const int SALE_PERCENT = 50;
 
 		public static readonly int[] COIN_PACKS = { 9, 5000, 59, 35000, 399, 250000 };	// jewels, coins
 		public static readonly int[] JEWEL_PACKS = { 50, 110, 170, 235, 300, 400, 550, 700, 1000, 1450, 2500, 4000 };	// by lid 1..12 (13..24 again)
@@ -50,7 +52,11 @@ namespace GameServer
 				A("start_unix_time", user.start_unix_time), A("life_process_time", 0), A("life_reward_date", now),
 				A("unix_life_reward_date", user.start_unix_time), A("MAX_LEVEL", MAX_LEVEL), A("BONUS_TERM", 0),
 				A("dailyspin", user.dailyspin), A("days", user.days), A("dailyspin_leftTime", user.dailyspin == 1 ? 0 : 86400),
-				A("starterpack", user.starterpack), A("valentine_event_left_time", 0), A("evt_sale_subject", string.Empty), A("evt_sale_percentage", 0));
+				A("starterpack", _server.StarterPack));
+			foreach (XAttribute a in Sale())
+			{
+				e.Add(a);
+			}
 			if (user.facebook)
 			{
 				e.Add(A("fb_credit", 0), A("fb_fname", user.name), A("fb_name", user.name), A("fb_imgsrc", string.Empty),
@@ -210,13 +216,23 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The sale event (login and jewel refresh): its seconds left, 0 when none runs, subject and
+		/// percent.
+		/// </summary>
+		public XAttribute[] Sale()
+		{
+			bool on = _server.SaleSeconds > 0;
+			return new XAttribute[] { A("valentine_event_left_time", _server.SaleSeconds), A("evt_sale_subject", on ? SALE_SUBJECT : string.Empty), A("evt_sale_percentage", on ? SALE_PERCENT : 0) };
+		}
+
+		/// <summary>
 		/// The cohort offer's time left, 0 when none runs (c_xml reads left_time whenever it parses
 		/// a login, a jewel refresh or a jewel purchase), and its pack (lid 2 at 50% more).
 		/// </summary>
-		public IEnumerable<XElement> Cohort(User user)
+		public IEnumerable<XElement> Cohort()
 		{
-			yield return new XElement("SPOJEWELPRICEINFO", A("left_time", user.cohort_left_time));
-			if (user.cohort_left_time > 0)
+			yield return new XElement("SPOJEWELPRICEINFO", A("left_time", _server.CohortSeconds));
+			if (_server.CohortSeconds > 0)
 			{
 				yield return new XElement("SPOJEWELPRICE", A("lid", 2), A("jewel", 165), A("ori_jewel", JEWEL_PACKS[1]), A("bonus_percent", 50), A("dollar", 3.99));
 			}

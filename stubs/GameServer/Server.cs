@@ -18,8 +18,13 @@ namespace GameServer
 		public int Port;
 		public string NetworkKey;
 		public string SignedKey;
-		public string VersionCheck = Environment.GetEnvironmentVariable("GAME_SERVER_VERSION_CHECK") ?? "0";
-		public string ForceUpdate = Environment.GetEnvironmentVariable("GAME_SERVER_FORCE_UPDATE") ?? "0";
+		/// <summary>Clients whose userversion is below CurrentVersion are asked to update, below OldestVersion they must (0: nobody).</summary>
+		public int CurrentVersion = Setting("GAME_SERVER_CURRENT_VERSION");
+		public int OldestVersion = Setting("GAME_SERVER_OLDEST_VERSION");
+		/// <summary>Offers, off by default: the starter pack (1), the cohort offer's and the sale's seconds left.</summary>
+		public int StarterPack = Setting("GAME_SERVER_STARTERPACK");
+		public int CohortSeconds = Setting("GAME_SERVER_COHORT_SECONDS");
+		public int SaleSeconds = Setting("GAME_SERVER_SALE_SECONDS");
 
 		public readonly object Lock = new object();
 		public readonly Dictionary<string, User> Users = new Dictionary<string, User>();
@@ -37,6 +42,11 @@ namespace GameServer
 			NetworkKey = Crypto.NewNetworkKey();
 			SignedKey = Crypto.Encrypt(NetworkKey, Crypto.USER_KEY);
 			_handlers = new Handlers(this);
+		}
+
+		private static int Setting(string name)
+		{
+			return int.Parse(Environment.GetEnvironmentVariable(name) ?? "0");
 		}
 
 		public string BaseUrl
@@ -108,6 +118,11 @@ namespace GameServer
 			}
 
 			Dictionary<string, string> form = ReadForm(context.Request);
+			if (path != "get_map_all" && !Handlers.NamesPlayer(form))
+			{
+				Send(context.Response, 404, "text/plain", Encoding.UTF8.GetBytes("no player named in the request"));
+				return;
+			}
 			XElement reply;
 			lock (Lock)
 			{

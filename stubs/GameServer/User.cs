@@ -22,10 +22,9 @@ namespace GameServer
 		public int game_level = 1;
 		public int dailyspin = 1;
 		public int days = 1;
-		/// <summary>Offers shown at the first lobby visit: the starter pack (1) and the cohort offer's seconds left.</summary>
-		public int starterpack;
-		public int cohort_left_time;
 		public bool sorry_claimed;
+		/// <summary>Boosts (iid) whose unlock reward has been paid.</summary>
+		public HashSet<int> item_rewards = new HashSet<int>();
 		public int candy_count;
 		public List<int> played_candy_levels = new List<int>();
 		public long start_unix_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();

@@ -79,10 +79,27 @@ public class LobbyTests
 	[Fact]
 	public void DailySpinIsFreeOnceThenCostsJewels()
 	{
-		string output = GameRun.InLobby("send DailySpinButton buttonClick", "wait 1", "send DailySpinPopUp freeSpinButton", "wait 8",
+		// The signed-in user (100 jewels and the sorry popup's 5).
+		string output = Facebook(null, true, "send DailySpinButton buttonClick", "wait 1", "send DailySpinPopUp freeSpinButton", "wait 8",
 			"show DailySpinPopUp", "show LobbyUI", "send DailySpinPopUp NoFreeSpinButton", "wait 8", "show LobbyUI");
 		Assert.Contains("NameItem \"", output);
-		Assert.Contains("JewelCount \"98\"", output);
+		Assert.Contains("JewelCount \"103\"", output);
+		Assert.Equal(103, GameRun.Server.Users["fb"].jewel);
+	}
+
+	[Fact]
+	public void AGuestsSpinNamesNoPlayerAndIsRefused()
+	{
+		// The spin sends only the (empty) access token: the server finds no player, the lobby keeps
+		// the guest's own jewels and no blank player is made.
+		int users = 0;
+		string output = GuestAgain(u => { u.jewel = 91; users = GameRun.Server.Users.Count; },
+			"show LobbyUI", "send DailySpinButton buttonClick", "wait 1", "send DailySpinPopUp freeSpinButton", "wait 8", "show ConnetLostPopup", "show LobbyUI");
+		Assert.Contains("tTitle \"text 206\"", output);
+		Assert.Contains("JewelCount \"91\"", output);
+		Assert.DoesNotContain("JewelCount \"100\"", output);
+		Assert.Equal(91, LastGuest().jewel);
+		Assert.Equal(users, GameRun.Server.Users.Count);
 	}
 
 	[Fact]
@@ -172,6 +189,16 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void EachChosenBoostIsCharged()
+	{
+		// The client sends each chosen boost's own number: five moves is special_ball_3 = "3".
+		string output = GuestAgain(u => ClearedUpTo(u, 13),
+			"send LevelBall13 clickLevelBall", "wait 1", "send GameStartPopup ClickBoostItem3", "wait 1", "send GameStartPopup LevelStart", "wait 5");
+		Assert.Contains("scene: GamePlay", output);
+		Assert.Equal(6000, LastGuest().coin);
+	}
+
+	[Fact]
 	public void WithNoLivesLeftMoreLivesAreBoughtForJewels()
 	{
 		string output = GuestAgainWithPref(u => { }, "iLifeCnt", "0",
@@ -197,16 +224,33 @@ public class LobbyTests
 	[Fact]
 	public void StarterPackAndCohortOfferPurchasesAnswerUnpaid()
 	{
-		string output = GuestAgain(u => { u.starterpack = 1; u.cohort_left_time = 600; },
-			"wait 1", "show StarterPackPopUp", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2",
-			"show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "show Loading", "show LobbyUI");
-		Assert.Contains("StarterPackPopUp", output);
-		Assert.Contains("nowJewelText \"165\"", output);
-		Assert.Contains("jewelPriceText \"USD 3.99\"", output);
-		// Billing answers unpaid: the purchase overlay is gone again and nothing is credited.
-		Assert.DoesNotContain("_Loading", output);
-		Assert.Contains("JewelCount \"100\"", output);
-		Assert.Equal(100, LastGuest().jewel);
+		GameRun.Server.StarterPack = 1;
+		GameRun.Server.CohortSeconds = 600;
+		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
+		try
+		{
+			// The offers queued at the first lobby visit show last first: the cohort offer, then the starter pack.
+			string output = GameRun.InLobby("show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "send CohortPopUp Close", "wait 2",
+				"show WSLobby", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2", "show WSLobby", "show Loading", "show LobbyUI");
+			Assert.Contains("nowJewelText \"165\"", output);
+			Assert.Contains("jewelPriceText \"USD 3.99\"", output);
+			string[] lobby = output.Split("WSLobby\n");
+			Assert.Contains("BlockAlpha", lobby[1]);
+			Assert.DoesNotContain("BlockAlpha", lobby[2]);
+			// Both purchases reached the billing stand-in, which answered unpaid: the purchase
+			// overlay is gone again and nothing is credited.
+			Assert.Contains("Purchase failed: ws_200_jewels_cohort", output);
+			Assert.Contains("Purchase failed: ws_starterpack", output);
+			Assert.DoesNotContain("_Loading", output);
+			Assert.Contains("JewelCount \"100\"", output);
+			Assert.Equal(100, LastGuest().jewel);
+		}
+		finally
+		{
+			GameRun.Server.StarterPack = 0;
+			GameRun.Server.CohortSeconds = 0;
+			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
 	}
 
 	[Fact]
@@ -235,6 +279,29 @@ public class LobbyTests
 		Assert.DoesNotContain(fb.messages, m => m[0] == "coin");
 		string list = output.Substring(output.LastIndexOf("MessageCenterPopUp"));
 		Assert.DoesNotContain("sent coins", list);
+	}
+
+	[Fact]
+	public void AnAcceptedLifeDoesNotComeBackAtTheNextLogin()
+	{
+		string output = Facebook(null, false, "show MessageCenterPopUp", "send Prefab_Friend_slot(Clone) sendMessage", "wait 1", "show HeartManager");
+		Assert.Contains("RecieveText \"1 friend have sent a life\"", output);
+		Assert.Contains("Label_HeartCount \"6\"", output);
+		output = GameRun.Play("send Title touchBtnLogin", "wait 5", "show MessageCenterPopUp");
+		Assert.DoesNotContain("sent a life", output);
+		Assert.Contains("RecieveText \"1 friend have sent coins\"", output);
+	}
+
+	[Fact]
+	public void TheBoosterUnlockRewardIsPaidOnce()
+	{
+		// At level 13 the unlock popup (as the lobby shows it after level 12) asks for the five
+		// moves' reward each time it shows.
+		string output = Facebook(u => ClearedUpTo(u, 13), true, "send BoostItemUnlockPopUp ShowPopUp", "wait 2", "send BoostItemUnlockPopUp ClosePopUp", "wait 2",
+			"send BoostItemUnlockPopUp ShowPopUp", "wait 2", "show LobbyUI");
+		Assert.Equal(3, output.Split("url=" + GameRun.Server.BaseUrl + "item_reward").Length);
+		Assert.Contains("CoinCount \"14,000\"", output);
+		Assert.Equal(14000, GameRun.Server.Users["fb"].coin);
 	}
 
 	[Fact]

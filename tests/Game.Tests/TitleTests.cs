@@ -54,10 +54,25 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void VersionCheckShowsTheUpdatePopupWithoutCloseWhenForced()
+	public void TheGuestButtonOnTheFacebookUsersDeviceLogsThatUserIn()
 	{
-		GameRun.Server.VersionCheck = "1";
-		GameRun.Server.ForceUpdate = "1";
+		GameRun.Server.Users.Remove("fb");
+		string dir = GameRun.NewDataDir();
+		Assert.Contains("scene: WorldMap_Optimizing", GameRun.PlayIn(dir, "send Title touchBtnLogin", "wait 5"));
+		GameRun.Server.Users["fb"].jewel = 77;
+		int users = GameRun.Server.Users.Count;
+		// Registration answers state 3 with the user's uid, which the guest login sends.
+		string output = GameRun.PlayIn(dir, "wait 2", "send Title touchBtnGeust", "wait 5", "show LobbyUI");
+		Assert.Contains("JewelCount \"77\"", output);
+		Assert.Equal(users, GameRun.Server.Users.Count);
+	}
+
+	[Fact]
+	public void AClientOlderThanTheOldestAllowedVersionMustUpdate()
+	{
+		// The client sends userversion 133.
+		GameRun.Server.CurrentVersion = 134;
+		GameRun.Server.OldestVersion = 134;
 		try
 		{
 			string output = GameRun.Play("wait 3", "show UpdatePopup");
@@ -66,8 +81,8 @@ public class TitleTests
 		}
 		finally
 		{
-			GameRun.Server.VersionCheck = "0";
-			GameRun.Server.ForceUpdate = "0";
+			GameRun.Server.CurrentVersion = 0;
+			GameRun.Server.OldestVersion = 0;
 		}
 	}
 
