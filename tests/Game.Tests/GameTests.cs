@@ -189,13 +189,18 @@ public class GameTests
 		string collect = InLevel(4, Then(Swipe(3, 6, 3, 7), "wait 4", "show Object1_Block_Num"));
 		Assert.InRange(int.Parse(collect.Split("Object1_Block_Num \"")[1].Split('"')[0]), 0, 12);
 		string output;
-		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "wait 25", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3")), out output);
+		GameServer.User user = NewUser(() => InLevel(3, Then(Swipe(4, 6, 4, 7), "wait 4", "show Num_Bringdown", "wait 45", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3")), out output);
 		Assert.Contains("Num_Bringdown \"X 0\"", output);
 		// The finale spends the 24 moves left, then the win popup; the server keeps the clear.
 		Assert.Contains("tComplete [Text_Complete_E]", output);
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.True(user.scores[3][0] > 0);
 		Assert.Equal(4, user.game_level);
+
+		// Splash (level 15) and boss (level 16): the three blocks of the match, counted 0.3 s after
+		// the swap, before any refill lands.
+		Assert.Contains("Num_Splash \"X 37\"", InLevel(15, Then(Swipe(4, 6, 4, 7), "wait 0.3", "show Num_Splash")));
+		Assert.Contains("Boss_Number \"7\"", InLevel(16, Then(Swipe(3, 6, 3, 7), "wait 0.3", "show Boss_Number")));
 	}
 
 	[Fact]
@@ -207,6 +212,70 @@ public class GameTests
 		Assert.DoesNotContain("C70_normal", output);
 		Assert.Contains("Bomb_text(Clone) \"14\"", output);
 	}
+	// The board before and after a swap, shown again 0.3 s after it: the hits are made, no refill
+	// has landed yet.
+	static string[] BeforeAndAfter(int level, int x1, int y1, int x2, int y2)
+	{
+		string output = InLevel(level, new[] { "show" }.Concat(Then(Swipe(x1, y1, x2, y2), "wait 0.3", "show")).ToArray());
+		int after = output.LastIndexOf("Moves_Num");
+		return new[] { output.Substring(0, after), output.Substring(after) };
+	}
+
+	[Fact]
+	public void AMatchHitsTheStonesSpongeConeRopesDuckAndTilesBesideIt()
+	{
+		// Level 10: beside the match the three-hit stone, the two-hit stone and the one-hit stone
+		// each lose a layer, the sponge and the cone go; the blocker and the cone factory stay.
+		string[] board = BeforeAndAfter(10, 3, 5, 4, 5);
+		foreach (string kind in new[] { "O60", "O30", "O20", "O40", "O50", "O70", "O80" })
+		{
+			Assert.Equal(1, Count(board[0], kind + "_normal"));
+		}
+		Assert.DoesNotContain("O60_normal", board[1]);
+		Assert.DoesNotContain("O40_normal", board[1]);
+		Assert.DoesNotContain("O50_normal", board[1]);
+		Assert.Equal(1, Count(board[1], "O30_normal"));
+		Assert.Equal(1, Count(board[1], "O20_normal"));
+		Assert.Equal(1, Count(board[1], "O10_normal"));
+		Assert.Contains("O70_normal", board[1]);
+		Assert.Contains("O80_normal", board[1]);
+
+		// Level 11: the ropes in the match lose a strand, the duck beside it is hit; the rotater,
+		// the random block and the cage are on the board.
+		board = BeforeAndAfter(11, 3, 7, 4, 7);
+		foreach (string kind in new[] { "C90_normal", "C30_normal", "O90_normal", "C40_normal", "C60_normal", "Eff_Ducktube_step01" })
+		{
+			Assert.Contains(kind, board[0]);
+		}
+		Assert.DoesNotContain("C90_normal", board[1]);
+		Assert.Equal(1, Count(board[1], "C30_normal"));
+		Assert.Equal(1, Count(board[1], "C10_normal"));
+		Assert.Contains("Eff_Ducktube_step02(Clone)", board[1]);
+
+		// Level 12: the match is on a two-hit broken tile, three-layer mud and a two-hit broken
+		// drop tile (the one-hit broken tiles and the four-layer mud stay as they are).
+		board = BeforeAndAfter(12, 4, 6, 4, 7);
+		Assert.Equal(2, Count(board[0], "Eff_Tile_Step01_normal"));
+		Assert.Equal(2, Count(board[0], "Eff_Tile_Step02_normal"));
+		Assert.Contains("mud_3_normal", board[0]);
+		Assert.DoesNotContain("Eff_Tile_Step01_normal", board[1]);
+		Assert.Equal(4, Count(board[1], "Eff_Tile_Step02_normal"));
+		Assert.DoesNotContain("mud_3_normal", board[1]);
+		Assert.Contains("mud_2_normal", board[1]);
+		Assert.Contains("mud_4_normal", board[1]);
+	}
+
+	[Fact]
+	public void ABoardWhereNoShuffleIsPossibleFailsTheLevel()
+	{
+		// Level 17: two blocks of each of four colours and nothing else.
+		string output;
+		GameServer.User user = NewUser(() => InLevel(17, "wait 3", "show PopUp_End"), out output);
+		Assert.Contains("tShuffleFail \"text 290\"", output);
+		Assert.Contains("tFailed [Text_Failed_E]", output);
+		Assert.False(user.scores.ContainsKey(17));
+	}
+
 	[Fact]
 	public void ABoardWithNoMoveIsShuffledAndThenHasAHint()
 	{
