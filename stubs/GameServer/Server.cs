@@ -2,7 +2,9 @@
 // c_url address (BASE + the field name in lower case) with the XML c_xml reads, gzip-compressed
 // (no Content-Encoding header) where the client unzips, and serves the asset-bundle list and files
 // under assetbundle/. The form is read from the query string and from a url-encoded or multipart
-// body alike. State lives in memory for the life of the server.
+// body alike; a request that names no player is answered 404, as a server that can't find the
+// player would. State lives in memory for the life of the server; the settings come from the
+// environment (GAME_SERVER_*) and may be changed on the fields.
 using System.IO.Compression;
 using System.Net;
 using System.Text;
