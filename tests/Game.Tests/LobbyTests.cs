@@ -253,17 +253,17 @@ public class LobbyTests
 	{
 		GameRun.Server.StarterPack = 1;
 		GameRun.Server.CohortSeconds = 600;
-		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
 		try
 		{
 			// The offers queued at the first lobby visit show last first: the cohort offer, then the starter pack.
-			string output = GameRun.InLobby("show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "send CohortPopUp Close", "wait 2",
-				"show WSLobby", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2", "show WSLobby", "show Loading", "show LobbyUI");
+			string output = WithLog(() => GameRun.InLobby("show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "send CohortPopUp Close", "wait 2",
+				"show StarterPackPopUp", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2", "show StarterPackPopUp", "show Loading", "show LobbyUI"));
+			Assert.Contains("  Switch\n", GameRun.LastShow(output, "CohortPopUp"));
+			string[] starter = output.Split("\nStarterPackPopUp\n");
+			Assert.Contains("  Switch\n", starter[1]);
+			Assert.DoesNotContain("  Switch\n", starter[2]);
 			Assert.Contains("nowJewelText \"165\"", output);
 			Assert.Contains("jewelPriceText \"USD 3.99\"", output);
-			string[] lobby = output.Split("WSLobby\n");
-			Assert.Contains("BlockAlpha", lobby[1]);
-			Assert.DoesNotContain("BlockAlpha", lobby[2]);
 			// Both purchases reached the billing stand-in, which answered unpaid: the purchase
 			// overlay is gone again and nothing is credited.
 			Assert.Contains("Purchase failed: ws_200_jewels_cohort", output);
@@ -276,7 +276,28 @@ public class LobbyTests
 		{
 			GameRun.Server.StarterPack = 0;
 			GameRun.Server.CohortSeconds = 0;
-			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
+	}
+
+	[Fact]
+	public void ASaleRunningWhenThePlayerComesBackIsOfferedAndItsShopAnswersUnpaid()
+	{
+		// A short sale: the one the login brought has ended by the time the player comes back.
+		GameRun.Server.SaleSeconds = 60;
+		try
+		{
+			string output = WithLog(() => GuestAgain(u => ClearedUpTo(u, 20), "focus 0", "wait 301", "focus 1", "wait 2", "show SaleEventPopUp",
+				"send SaleEventPopUp OKButton", "wait 2", "show JewelShopPopUp", "send JewelShopPopUp ShopButton1", "wait 2", "show LobbyUI"));
+			string sale = GameRun.LastShow(output, "SaleEventPopUp");
+			Assert.Contains("  Switch\n", sale);
+			Assert.Contains("tTitle \"Jewel Sale\"", sale);
+			Assert.Contains("tPercent \"50\"", sale);
+			Assert.Contains("Purchase failed: ws_50_jewels", output);
+			Assert.Contains("JewelCount \"100\"", output);
+		}
+		finally
+		{
+			GameRun.Server.SaleSeconds = 0;
 		}
 	}
 
