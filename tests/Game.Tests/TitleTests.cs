@@ -66,15 +66,18 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void AClientOlderThanTheOldestAllowedVersionMustUpdate()
+	public void AnOlderClientIsAskedToUpdateAndBelowTheOldestAllowedMustUpdate()
 	{
 		// The client sends userversion 133.
 		GameRun.Server.CurrentVersion = 134;
-		GameRun.Server.OldestVersion = 134;
 		try
 		{
 			string output = GameRun.Play("wait 3", "show UpdatePopup");
-			Assert.Contains("buttonUpdate", output);
+			Assert.Contains("  Switch\n", output);
+			Assert.Contains("closeBtn", output);
+			GameRun.Server.OldestVersion = 134;
+			output = GameRun.Play("wait 3", "show UpdatePopup");
+			Assert.Contains("  Switch\n", output);
 			Assert.DoesNotContain("closeBtn", output);
 		}
 		finally
