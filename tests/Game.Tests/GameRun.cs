@@ -97,22 +97,28 @@ public static class GameRun
 		}
 		for (int second = 0; second < 120; second++)
 		{
-			// The player answers a show of an object that isn't there at once: the round's end.
-			string mark = "no active object: round" + second;
+			// The player answers a show of an object that isn't there at once: the round's end (looked
+			// for in this poll's output only, since an earlier poll printed the same marks).
+			string mark = "no active object: round" + second + "\n";
 			p.StandardInput.WriteLine("wait 1\nshow " + target + "\nshow round" + second);
 			p.StandardInput.Flush();
-			while (!Printed(output, mark))
+			while (!Since(output, from).Contains(mark))
 			{
 				Assert.False(p.HasExited, "the player ended");
 				Thread.Sleep(20);
 			}
-			lock (output)
+			if (Since(output, from).Contains(text))
 			{
-				if (output.ToString(from, output.Length - from).Contains(text))
-				{
-					return;
-				}
+				return;
 			}
+		}
+	}
+
+	static string Since(StringBuilder output, int from)
+	{
+		lock (output)
+		{
+			return output.ToString(from, output.Length - from);
 		}
 	}
 
