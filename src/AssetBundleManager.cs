@@ -368,6 +368,7 @@ public class AssetBundleManager : MonoBehaviour
 	}
 	
 	public void ABFile_Callback(HTTPRequest data){
+		System.IO.File.Delete(Application.persistentDataPath+"/"+FIleList[cnt]);
 		if(!System.IO.File.Exists(Application.persistentDataPath+"/"+FIleList[cnt])){
 			s_util.FileSave(FIleList[cnt],data.Response.Data);
 			GameObject.Find("Title").GetComponent<MainTitle>().initButton();
