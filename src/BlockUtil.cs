@@ -525,12 +525,12 @@ public class BlockUtil : MonoBehaviour {
 			// A list of 3 or more is needed after removal of the spawn piece. For example, a
 			// 4-match whose spawn piece was taken out still leaves 3 to clear.
 			if(removeArr1.Count > 2){
-				blockremovecheck(removeArr1, BlockDefine.BLOCK_REMOVE_TYPE_MATCHING, true, isMagicblockCheckTmp);
+				blockremovecheck(removeArr1, BlockDefine.BLOCK_REMOVE_TYPE_MATCHING, true, isMagicblockCheckTmp, (magicBlockTypeTmp1 == BlockDefine.MAGICBLOCK_TYPE_NONE));
 			}
 			
 			
 			if(removeArr2.Count > 2){
-				blockremovecheck(removeArr2, BlockDefine.BLOCK_REMOVE_TYPE_MATCHING, true, isMagicblockCheckTmp);
+				blockremovecheck(removeArr2, BlockDefine.BLOCK_REMOVE_TYPE_MATCHING, true, isMagicblockCheckTmp, (magicBlockTypeTmp2 == BlockDefine.MAGICBLOCK_TYPE_NONE));
 			}
 			
 			// The last argument of magicBlockEffect lets only one of the two effects drive what
@@ -1361,7 +1361,7 @@ public class BlockUtil : MonoBehaviour {
 					if(matchingBlockremove(getBlock(_colCount, _rowCount),false,false) == true){
 						return true;
 					}else{
-						return false;
+						continue;
 					}
 				}
 			}
