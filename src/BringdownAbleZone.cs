@@ -66,8 +66,9 @@ public class BringdownAbleZone : MonoBehaviour {
 
       }
       
-      // This full board scan runs once per token, so bring-down empty tiles get one arrow spawned
-      // per column in the string.
+      // This full board scan runs only with the first token, so each bring-down empty tile gets
+      // one arrow spawned.
+      if(i == 0)
       for(int j = 0; j < BlockDefine.BLOCK_ROW_TOTAL_COUNT; j ++)
       {
         for(int k = 0; k < BlockDefine.BLOCK_COL_TOTAL_COUNT; k ++)
