@@ -865,6 +865,8 @@ namespace DorteRia.Networks
 				{
 					c_gv.isBuyKey = true;
 					int[] xmlData = c_xml.getExchangeXML(resultData);
+					c_gv.myInfo.jewel = xmlData[0];
+					c_gv.myInfo.coin = xmlData[1];
 
 					if(c_gv.iGameState == 2)
 					{
