@@ -1974,7 +1974,7 @@ public class GameEndPopup : MonoBehaviour {
 							}
 						}
 						for(int j = 0; j < c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1].Count; j++) {
-							if(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["uid"] != GlobalVariable.c_gv.myInfo.uid && _matchRank <= int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])) {
+							if(_matchRank > 0 && c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["uid"] != GlobalVariable.c_gv.myInfo.uid && _matchRank <= int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])) {
 								c_xml.rankInfoObj[_gameManager._gameModel.game_level-1][j]["rank"] = (1 + int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])).ToString();
 							}
 						}
@@ -2055,7 +2055,7 @@ public class GameEndPopup : MonoBehaviour {
 								}
 							}
 							for(int j = 0; j < c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1].Count; j++) {
-								if(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["uid"] != GlobalVariable.c_gv.myInfo.uid && _matchRank <= int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])) {
+								if(_matchRank > 0 && c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["uid"] != GlobalVariable.c_gv.myInfo.uid && _matchRank <= int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])) {
 									c_xml.rankInfoObj[_gameManager._gameModel.game_level-1][j]["rank"] = (1 + int.Parse(c_xml.rankInfoObj[_gameManager._gameModel.game_level - 1][j]["rank"])).ToString();;
 								}
 							}
