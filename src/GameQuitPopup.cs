@@ -322,6 +322,9 @@ public class GameQuitPopup : MonoBehaviour {
 	/// kept in step.
 	/// </summary>
 	public void QuitButton() {
+		if(isTween){
+			return;
+		}
 		CloseButton1();
 		// The counter goes up before the request is sent, so it counts a quit even if the post
 		// fails.
