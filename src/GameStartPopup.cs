@@ -339,6 +339,7 @@ public class GameStartPopup : MonoBehaviour {
 	IEnumerator WaitAndClose() {
 		yield return new WaitForSeconds(1);
 		if (!isClick_WaitAndClose) {
+			isClick_WaitAndClose = true;
 			ClosePopupTween();
 		}
 	}
