@@ -120,6 +120,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		if( GlobalVariable.c_gv.myInfo.jewel < 2 )
 		{
 			
+			closePopup();
 			POPUP_DEFINE.POPUP_MANAGER.Add( POPUP_DEFINE.POPUP_LEVELINFO );
 			POPUP_DEFINE.POPUP_MANAGER.Add( POPUP_DEFINE.POPUP_JEWLESHOP );
 			GlobalVariable.c_gv.Jewel_path = GlobalVariable.c_gv.Jewel_path_candyrefresh;
@@ -227,8 +228,18 @@ public class InGameLevelInfoPopup : MonoBehaviour
 					}
 				}
 				
-				CandyText.GetComponent<tk2dTextMesh>().text = (GlobalVariable.c_gv.myCandyCount - minCount).ToString() + " / " + (maxCount - minCount).ToString();
-				float guageValue = ((float)(GlobalVariable.c_gv.myCandyCount - minCount) ) / ((float)( maxCount - minCount));
+				if( maxCount == 0 && c_xml.CandyGoalInfoObj.Count > 0 )
+				{
+					int last = c_xml.CandyGoalInfoObj.Count - 1;
+					maxCount = int.Parse( c_xml.CandyGoalInfoObj[last]["goal_count"] );
+					if( last > 0 )
+					{
+						minCount = int.Parse( c_xml.CandyGoalInfoObj[last - 1]["goal_count"] );
+					}
+				}
+				
+				CandyText.GetComponent<tk2dTextMesh>().text = (Math.Min( GlobalVariable.c_gv.myCandyCount , maxCount ) - minCount).ToString() + " / " + (maxCount - minCount).ToString();
+				float guageValue = ((float)(Math.Min( GlobalVariable.c_gv.myCandyCount , maxCount ) - minCount) ) / ((float)( maxCount - minCount));
 				CandyGuage.GetComponent<tk2dSlicedSprite>().scale = new Vector3( guageValue , 1f , 1f );
 			}
 		}
@@ -932,14 +943,25 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		}
 	}
 	
+	private bool hasStartButtonScale = false;
+	private Vector3 startButtonScale;
+	
 	/// <summary>
 	/// The start button pulses between its current scale and 1.07 times it, looping in yoyo until
-	/// stopped. The base is read here, so the scale must be at rest when this runs.
+	/// stopped. The base is read on the first run and restored before each new pulse.
 	/// </summary>
 	public void TweenComp()
 	{
+		HOTween.Kill( buttonStart.transform );
+		if( !hasStartButtonScale )
+		{
+			startButtonScale = buttonStart.transform.localScale;
+			hasStartButtonScale = true;
+		}
+		buttonStart.transform.localScale = startButtonScale;
+		
 		HOTween.To ( buttonStart.transform , 0.7f , new TweenParms()
-					.Prop( "localScale" , buttonStart.transform.localScale * 1.07f )
+					.Prop( "localScale" , startButtonScale * 1.07f )
 					.Ease( EaseType.EaseInBack )
 					.Loops(int.MaxValue , LoopType.Yoyo)
 		);
