@@ -206,7 +206,7 @@ public class MagicblockUtil : MonoBehaviour
 						}
 					}
 					
-					// Walks kCnt down from the point's x to 0, then back up to the last row index;
+					// Walks kCnt down from the point's x to 0, then from the point's x up to the last row index;
 					// at each kCnt the diagonal cells are (kCnt, y ± (x − kCnt)). For a point at
 					// (3,4), kCnt 2 gives (2,5) and (2,3).
 					int kCnt =(int)__point.x;
@@ -228,6 +228,7 @@ public class MagicblockUtil : MonoBehaviour
 						}
 					}
 					
+					kCnt = (int)__point.x;
 					while(kCnt + 1  != BlockDefine.BLOCK_ROW_TOTAL_COUNT && kCnt != BlockDefine.BLOCK_ROW_TOTAL_COUNT)
 					{
 						kCnt ++;
