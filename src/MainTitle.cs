@@ -41,7 +41,7 @@ public class MainTitle : MonoBehaviour
 
 	public UpdatePopup _UpdatePopup;
 
-	private static string  DataPath = Application.persistentDataPath + "/lobbybg_img";
+	private static string  DataPath;
 
 	private bool isUpdate = false;
 	private bool isWaitMapDownload;
@@ -398,6 +398,8 @@ public class MainTitle : MonoBehaviour
 
 	void Start () 
 	{		
+		DataPath = Application.persistentDataPath + "/lobbybg_img";
+
 		if(c_data.isFirstLogin() == 0)
 		{
 			c_data.IsFirstPlay = true;
@@ -543,13 +545,14 @@ public class MainTitle : MonoBehaviour
 		else
 		{		 
 			GlobalVariable.c_gv.bMoveToMain = false;
-			GlobalVariable.c_gv.bLoading = true;
-		 
-			g_GuestBtn.SetActive(false);
-			g_LogouyBtn.SetActive(false);
 						
 			if (c_facebook.isInit == true)
 			{
+				GlobalVariable.c_gv.bLoading = true;
+		 
+				g_GuestBtn.SetActive(false);
+				g_LogouyBtn.SetActive(false);
+
 				c_facebook.loginToFacebook();		
 			}
 		 
