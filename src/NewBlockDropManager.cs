@@ -546,10 +546,16 @@ public class NewBlockDropManager : MonoBehaviour
 
 						// Once no more bring-down pieces are needed, it draws again. Since the
 						// stage lists are empty here, this rerolls, which can recurse several
-						// times.
+						// times; a column with nothing else to drop gives a random normal block.
 						if (_gameManer._remainBringDownMissionCount - _gameManer._blockUtil.getMapBringDownBlockCount() <= 0) {
 
-							return getblockByList (__x, __y);
+							if (_dropRateArr[__x].Exists(d => d.get_blockType() != BlockDefine.DB_BLOCK_BRINGDOWN)) {
+
+								return getblockByList (__x, __y);
+
+							}
+
+							return new NormalBlock(__x,__y,BlockDefine.DB_BLOCK_COLOR_RANDOM,BlockDefine.DB_BLOCK_OBSTACLE_TYPE_NONE,true, true);
 
 						}
 
