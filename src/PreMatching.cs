@@ -78,7 +78,7 @@ public class PreMatching : MonoBehaviour {
 		_lstPatternValue[LEFT_TOP_HEXAGON] = new int[]{ 1, -1, 2, -1, 1, 1, 1, 2 };
 		_lstPatternValue[RIGHT_TOP_HAXAGON] = new int[]{ 1, 0, 2, 1, 0, 1, -1, 2 };
 		_lstPatternValue[LEFT_BOTTOM_HAXAGON] = new int[]{ 1, 1, 2, 1, -1, 1, -1, 2 };
-		_lstPatternValue[RIGHT_BOTTOM_HAXAGON] = new int[]{ 1, 0, 2, -1, 0, 1, 1, -2 };
+		_lstPatternValue[RIGHT_BOTTOM_HAXAGON] = new int[]{ 1, 0, 2, -1, 0, 1, 1, 2 };
 		_lstPatternValue[FIRST_STEPPING] = new int[]{ 2, 0, 3, 0, 0, 2, 0, 3 };
 		_lstPatternValue[LAST_STEPPING] = new int[]{ 1, 0, 3, 0, 0, 1, 0, 3 };
 		
