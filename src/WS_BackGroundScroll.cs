@@ -426,7 +426,7 @@ public class WS_BackGroundScroll : MonoBehaviour {
 		}
 		else
 		{
-			for(int i = tmpStage; i < tmpStage1; i++)
+			for(int i = tmpStage-1; i < tmpStage1; i++)
 			{
 				if(tmp[i] == null)
 				{
