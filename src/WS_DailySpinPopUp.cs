@@ -801,6 +801,8 @@ public class WS_DailySpinPopUp : MonoBehaviour
 			Close();
 			return;
 		}
+		if(isNoFreeSpin) return;
+		isNoFreeSpin = true;
 		Dictionary<string,string> param = new Dictionary<string,string>();
 		param.Add("type",1.ToString());
 		param.Add("device","android");
@@ -1230,6 +1232,7 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		// Unlocks Close and lets a new tick loop run on the next spin.
 		isSpingo = false;
 		isStopGarak = false;
+		isNoFreeSpin = false;
 		// The free spin was used, so only the paid button is offered again. Its pulse restarts
 		// from the current scale.
 		noFreeSpin.SetActive(true);
