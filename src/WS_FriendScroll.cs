@@ -85,13 +85,13 @@ public class WS_FriendScroll : MonoBehaviour
 	{
 		if (_type == POPUP_DEFINE.POPUP_INVITEFRIEND)
 		{
-			maxFriends = DorteRia.Networks.c_xml.inviteObj.Count / 2;			
+			maxFriends = (DorteRia.Networks.c_xml.inviteObj.Count + 1) / 2;			
 
 			int startI = ViewFriends;
 
 			// Only half the entries get a slot, because each slot's SetData(i) covers a pair of
 			// friends.
-			for (int i = startI; i < DorteRia.Networks.c_xml.inviteObj.Count / 2; i++)
+			for (int i = startI; i < (DorteRia.Networks.c_xml.inviteObj.Count + 1) / 2; i++)
 			{
 				yield return null;
 
@@ -129,11 +129,11 @@ public class WS_FriendScroll : MonoBehaviour
 		}
 		else
 		{
-			maxFriends = GlobalVariable.c_gv.friendsModel.Length / 2;
+			maxFriends = (GlobalVariable.c_gv.friendsModel.Length + 1) / 2;
 			
 			int startI = ViewFriends;
 			
-			for (int i = startI; i < GlobalVariable.c_gv.friendsModel.Length / 2; i++)
+			for (int i = startI; i < (GlobalVariable.c_gv.friendsModel.Length + 1) / 2; i++)
 			{
 				yield return null;
 				
@@ -298,10 +298,9 @@ public class WS_FriendScroll : MonoBehaviour
 					{
 						for (int j = 0; j < 50; j++)
 						{
-							// The last batch stops at tokens.Length % 50, which drops the trailing
-							// empty token; with 120 tokens the third batch takes indices 100 to
-							// 119 minus the empty one.
-							if (i == times - 1 && j == tokens.Length % 50) break;
+							// The last batch stops at the end of tokens; with 120 tokens the third
+							// batch takes indices 100 to 119.
+							if (50 * i + j >= tokens.Length) break;
 							if (j == 0)
 							{
 								GlobalVariable.c_gv.requestString[i] = tokens[50 * i + j];
@@ -407,7 +406,7 @@ public class WS_FriendScroll : MonoBehaviour
 				{
 					for (int j = 0; j < 50; j++)
 					{
-						if (i == times - 1 && j == tokens.Length % 50) break;
+						if (50 * i + j >= tokens.Length) break;
 						if (j == 0)
 						{
 							GlobalVariable.c_gv.requestString[i] = tokens[50 * i + j];

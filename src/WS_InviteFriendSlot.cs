@@ -72,15 +72,16 @@ public class WS_InviteFriendSlot : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each row holds entries idx*2 and idx*2+1, so row 3 shows entries 6 and 7; the source list
-	/// needs an even count or the last row reads past its end.
+	/// Each row holds entries idx*2 and idx*2+1, so row 3 shows entries 6 and 7; with an odd count
+	/// the last row's second half is left empty.
 	/// </summary>
 	public void SetData(int idx)
 	{		
 		// Invite rows read invite data; all other types read the friend list.
 		if(_type == POPUP_DEFINE.POPUP_INVITEFRIEND){
 			string NAME_ = c_xml.inviteObj[(idx*2)]["first_name"];
-			string NAME1_ = c_xml.inviteObj[(idx*2)+1]["first_name"];
+			bool hasPair = (idx*2)+1 < c_xml.inviteObj.Count;
+			string NAME1_ = hasPair ? c_xml.inviteObj[(idx*2)+1]["first_name"] : string.Empty;
 			
 			// Names are cut to eight characters.
 			if (NAME_.Length > 8) NAME_ = NAME_.Substring(0, 8);
@@ -106,12 +107,13 @@ public class WS_InviteFriendSlot : MonoBehaviour {
 			}
 			
 			_SendUID1 = c_xml.inviteObj[(idx*2)]["uid"];
-			_SendUID2 = c_xml.inviteObj[(idx*2)+1]["uid"];
+			_SendUID2 = hasPair ? c_xml.inviteObj[(idx*2)+1]["uid"] : string.Empty;
 		}
 		else
 		{
 			string NAME_ = GlobalVariable.c_gv.friendsModel[(idx*2)].fb_name;
-			string NAME1_ = GlobalVariable.c_gv.friendsModel[(idx*2)+1].fb_name;
+			bool hasPair = (idx*2)+1 < GlobalVariable.c_gv.friendsModel.Length;
+			string NAME1_ = hasPair ? GlobalVariable.c_gv.friendsModel[(idx*2)+1].fb_name : string.Empty;
 			
 			if (NAME_.Length > 8) NAME_ = NAME_.Substring(0, 8);
 			if (NAME1_.Length > 8) NAME1_ = NAME1_.Substring(0, 8);
@@ -135,7 +137,7 @@ public class WS_InviteFriendSlot : MonoBehaviour {
 			}
 			
 			_SendUID1 = GlobalVariable.c_gv.friendsModel[(idx*2)].uid;
-			_SendUID2 = GlobalVariable.c_gv.friendsModel[(idx*2)+1].uid;
+			_SendUID2 = hasPair ? GlobalVariable.c_gv.friendsModel[(idx*2)+1].uid : string.Empty;
 		}
 		
 		
