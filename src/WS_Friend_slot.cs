@@ -49,6 +49,8 @@ public class WS_Friend_slot : MonoBehaviour {
 		// Only real rows send a life request; placeholder rows close the current popup and queue
 		// it again behind the ask-for-lives popup.
 		if(isDummy == 0){
+			// One request is tracked at a time; further taps wait until its reply has arrived.
+			if(!string.IsNullOrEmpty(GlobalVariable.c_gv.sendOneRequest)) return;
 			c_facebook.SendLifeAppRequest2(_uid);
 			// The handler is added on every tap and removes itself in SenOK, so a reply is
 			// expected for each request sent.
@@ -94,6 +96,7 @@ public class WS_Friend_slot : MonoBehaviour {
 		// Every subscribed row gets the event; rows whose uid is not the pending one leave the
 		// button alone.
 		if(GlobalVariable.c_gv.sendOneRequest != _uid) return;
+		GlobalVariable.c_gv.sendOneRequest = string.Empty;
 		
 		if (GlobalVariable.c_gv.bEff_on)
 		{
@@ -108,8 +111,6 @@ public class WS_Friend_slot : MonoBehaviour {
 				
 				LifeButton.SetActive(false);
 				LifeButtonBG.SetActive(true);
-				
-				GlobalVariable.c_gv.sendOneRequest = string.Empty;
 			}
 		}		
 	}
