@@ -110,6 +110,9 @@ public class WS_GameStartPopUp : MonoBehaviour
 	public GameObject CandyText;
 	public GameObject CandyGuage;
 
+	private bool frameScaleSaved = false;
+	private Vector3 frameBaseScale;
+
 	public GameObject ObjFBLogin;	
 	public GameObject reWardObj;
 	public GameObject FriendObj;
@@ -228,10 +231,21 @@ public class WS_GameStartPopUp : MonoBehaviour
 					}
 				}
 
-				CandyText.GetComponent<tk2dTextMesh>().text =(c_gv.myCandyCount-iMin) +" / "+ (iMax - iMin); 
+				// Past the last goal no tier matches, so the last tier is shown full.
+				if(iMax == 0 && c_xml.CandyGoalInfoObj.Count > 0)
+				{
+					int last = c_xml.CandyGoalInfoObj.Count - 1;
+					iMax = int.Parse(c_xml.CandyGoalInfoObj[last]["goal_count"]);
+					if(last > 0)
+					{
+						iMin = int.Parse(c_xml.CandyGoalInfoObj[last - 1]["goal_count"]);
+					}
+				}
+
+				CandyText.GetComponent<tk2dTextMesh>().text =(System.Math.Min(c_gv.myCandyCount, iMax)-iMin) +" / "+ (iMax - iMin); 
 				// Fill ratio within the current tier. With goals 10, 30, 60 and 18 candies held,
 				// iMin is 10 and iMax is 30, so the text reads "8 / 20" and the bar scale is 0.4.
-				float iGuage = (c_gv.myCandyCount-iMin) / (float)(iMax - iMin); 
+				float iGuage = (System.Math.Min(c_gv.myCandyCount, iMax)-iMin) / (float)(iMax - iMin); 
 				CandyGuage.GetComponent<tk2dSlicedSprite>().scale = new Vector3(iGuage,1f,1f);
 			}
 		}
@@ -948,8 +962,15 @@ public class WS_GameStartPopUp : MonoBehaviour
 		}
 		
 		// The start button frame pulses in an endless yoyo loop, growing 7 percent from its
-		// current scale.
-		HOTween.To(tStartButtonFrame.transform, 0.7f, new TweenParms().Prop("localScale", tStartButtonFrame.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
+		// resting scale.
+		HOTween.Kill(tStartButtonFrame.transform);
+		if(frameScaleSaved == false)
+		{
+			frameBaseScale = tStartButtonFrame.transform.localScale;
+			frameScaleSaved = true;
+		}
+		tStartButtonFrame.transform.localScale = frameBaseScale;
+		HOTween.To(tStartButtonFrame.transform, 0.7f, new TweenParms().Prop("localScale", frameBaseScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
 		
 		isTween = false;
 	}
