@@ -27,6 +27,8 @@ public class WS_StageContinuePopUp : MonoBehaviour
 
 	public GameObject buttonOkay;
 
+	private Vector3? buttonOkayScale;
+
 	private void initText()
 	{
 		// Korean builds write the text into EasyFontTextMesh labels, others into tk2d labels; only
@@ -80,7 +82,13 @@ public class WS_StageContinuePopUp : MonoBehaviour
 	public void TweenComp()
 	{
 		// Once the slide-in ends, the OK button pulses by 7% without end in Yoyo mode.
-		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
+		HOTween.Kill(buttonOkay.transform);
+		if (!buttonOkayScale.HasValue)
+		{
+			buttonOkayScale = buttonOkay.transform.localScale;
+		}
+		buttonOkay.transform.localScale = buttonOkayScale.Value;
+		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkayScale.Value * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
 		isTween = false;
 	}
 
