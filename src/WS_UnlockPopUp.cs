@@ -381,7 +381,10 @@ public class WS_UnlockPopUp : MonoBehaviour
             POPUP_DEFINE.POPUP_MANAGER.Clear();
             POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_OPENNEWSTAGE);
         }
-        HOTween.To(buttonPass.transform, 0.7f, new TweenParms().Prop("localScale", buttonPass.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(0x7fffffff, LoopType.Yoyo));
+        if (!HOTween.IsTweening(buttonPass.transform))
+        {
+            HOTween.To(buttonPass.transform, 0.7f, new TweenParms().Prop("localScale", buttonPass.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(0x7fffffff, LoopType.Yoyo));
+        }
     }
 
     //ポップアップを閉じる	//
