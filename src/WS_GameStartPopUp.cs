@@ -119,10 +119,11 @@ public class WS_GameStartPopUp : MonoBehaviour
 
 	public void refreshCandyButton()
 	{
-		// A bonus-candy refresh costs 2 jewels. With fewer, the jewel shop is queued, followed by
-		// this level popup, and the purchase is tagged as coming from the candy refresh.
+		// A bonus-candy refresh costs 2 jewels. With fewer, the popup closes and the jewel shop is
+		// queued, followed by this level popup, and the purchase is tagged as coming from the candy refresh.
 		if(c_gv.myInfo.jewel < 2)
 		{
+			CloseButton();
 			POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_LEVELINFO);
 			POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_JEWLESHOP);
 
