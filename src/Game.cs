@@ -148,7 +148,7 @@ public class Game : MonoBehaviour
 
 	/// <summary>
 	/// The gauge runs from the last candy goal reached to the next one, which is also the most
-	/// candies the board may hold (ObstacleUtil.setCandyBlock).
+	/// candies the board may hold (ObstacleUtil.setCandyBlock); at the last goal the last tier shows full.
 	/// </summary>
 	private void candyGaugeSetting()
 	{
@@ -161,7 +161,7 @@ public class Game : MonoBehaviour
 		for(int i = 0; i < c_xml.CandyGoalInfoObj.Count; i++)
 		{
 			_gameManager.myLimitCandy = int.Parse(c_xml.CandyGoalInfoObj[i]["goal_count"]);
-			if(GlobalVariable.c_gv.myCandyCount < _gameManager.myLimitCandy)
+			if(GlobalVariable.c_gv.myCandyCount < _gameManager.myLimitCandy || i == c_xml.CandyGoalInfoObj.Count - 1)
 			{
 				break;
 			}
