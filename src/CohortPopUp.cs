@@ -77,7 +77,8 @@ public class CohortPopUp : MonoBehaviour {
     public void TweenComp()
     {
 		//	buttonBuy
-		HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buttonBuy.transform.localScale*1.07f)
+		if(!HOTween.IsTweening(buttonBuy.transform))
+			HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buttonBuy.transform.localScale*1.07f)
 		                              .Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
         
         isTween = false;

@@ -191,7 +191,8 @@ public class GameQuitPopup : MonoBehaviour {
 	public void TweenComp(){
 		// Loops int.MaxValue times in Yoyo, so the cancel button pulses until some other code
 		// stops it. The target is 1.07 times the scale at the moment this runs.
-		HOTween.To(buttonCancel.transform ,.7f,new TweenParms().Prop("localScale", buttonCancel.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
+		if(!HOTween.IsTweening(buttonCancel.transform))
+			HOTween.To(buttonCancel.transform ,.7f,new TweenParms().Prop("localScale", buttonCancel.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
 		
 		isTween = false;
 	}

@@ -83,12 +83,13 @@ public class NoInternetPopup : MonoBehaviour {
 	}	
 
 	/// <summary>
-	/// The refresh pulse loops yoyo almost endlessly and scales from the current scale, so each
-	/// reopen stacks another 1.07x loop on top.
+	/// The refresh pulse loops yoyo almost endlessly; a reopen keeps the pulse that still runs
+	/// rather than stacking another 1.07x loop on top.
 	/// </summary>
 	public void TweenComp()
 	{
-		HOTween.To (buttonRefresh.transform, 0.7f, new TweenParms ().Prop ("localScale", buttonRefresh.transform.localScale*1.07f).Ease (EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
+		if(!HOTween.IsTweening(buttonRefresh.transform))
+			HOTween.To (buttonRefresh.transform, 0.7f, new TweenParms ().Prop ("localScale", buttonRefresh.transform.localScale*1.07f).Ease (EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween = false;		
 	}	
 						

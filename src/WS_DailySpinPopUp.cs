@@ -197,9 +197,10 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		{
 			freeSpin.SetActive(true);
 			// The yoyo loop with int.MaxValue loops pulses the button between its scale and 1.07
-			// times that scale until another tween or deactivation stops it. Each call scales from
-			// the current localScale.
-			HOTween.To(freeSpin.transform, 0.7f, 
+			// times that scale until another tween or deactivation stops it. A pulse still running
+			// from an earlier opening is kept.
+			if(!HOTween.IsTweening(freeSpin.transform))
+				HOTween.To(freeSpin.transform, 0.7f, 
 			           new TweenParms().Prop("localScale", freeSpin.transform.localScale*1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 			noFreeSpin.SetActive(false);
 			// Re-arms the free button for this opening.
@@ -227,7 +228,8 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		{
 			freeSpin.SetActive(false);
 			noFreeSpin.SetActive(true);
-			HOTween.To(noFreeSpin.transform, 0.7f, 
+			if(!HOTween.IsTweening(noFreeSpin.transform))
+				HOTween.To(noFreeSpin.transform, 0.7f, 
 			           new TweenParms().Prop("localScale", noFreeSpin.transform.localScale*1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 			isNoFreeSpin = false;
 
@@ -1233,11 +1235,12 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		isSpingo = false;
 		isStopGarak = false;
 		isNoFreeSpin = false;
-		// The free spin was used, so only the paid button is offered again. Its pulse restarts
-		// from the current scale.
+		// The free spin was used, so only the paid button is offered again. Its pulse starts again
+		// unless it still runs.
 		noFreeSpin.SetActive(true);
 
-		HOTween.To(noFreeSpin.transform, 0.7f, 
+		if(!HOTween.IsTweening(noFreeSpin.transform))
+			HOTween.To(noFreeSpin.transform, 0.7f, 
 		           new TweenParms().Prop("localScale", noFreeSpin.transform.localScale*1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		ResultItem.SetActive(false);
 		garak.transform.eulerAngles = Vector3.zero;

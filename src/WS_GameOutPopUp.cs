@@ -84,7 +84,8 @@ public class WS_GameOutPopUp : MonoBehaviour
 	public void TweenComp()
 	{
 		///////////// Cancel Button 을 보아라 보아라 보아라보아라
-		HOTween.To(buttonCancel.transform,0.7f,new TweenParms().Prop("localScale", buttonCancel.transform.localScale*1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
+		if(!HOTween.IsTweening(buttonCancel.transform))
+			HOTween.To(buttonCancel.transform,0.7f,new TweenParms().Prop("localScale", buttonCancel.transform.localScale*1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween	=	false;
 	}
 	public void Close()

@@ -113,9 +113,9 @@ public class WS_NoInternetPopUp : MonoBehaviour
     public void TweenComp()
     {
         // The refresh button is scaled 1.07 times its current scale in a yoyo loop with no end. It
-        // isn't stopped on close, so repeated opens start from whatever scale the button has at
-        // that moment.
-        HOTween.To(this.buttonRefresh.transform, 0.7f,
+        // isn't stopped on close, so a reopen keeps the pulse that still runs.
+        if(!HOTween.IsTweening(this.buttonRefresh.transform))
+            HOTween.To(this.buttonRefresh.transform, 0.7f,
             new TweenParms().
             Prop("localScale", buttonRefresh.transform.localScale * 1.07f).
             Ease(EaseType.EaseInBack).

@@ -117,7 +117,8 @@ public class WS_OpenNewStageUnlock : MonoBehaviour {
 	public void TweenComp() {
 		// Open button pulses between its scale and 1.07 times it, looping until its tween is
 		// killed.
-		HOTween.To (buttonOpen.transform, 0.7f, new TweenParms().Prop("localScale", buttonOpen.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
+		if(!HOTween.IsTweening(buttonOpen.transform))
+			HOTween.To (buttonOpen.transform, 0.7f, new TweenParms().Prop("localScale", buttonOpen.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		
 		isTween = false;
 	}

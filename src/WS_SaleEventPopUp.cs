@@ -72,7 +72,8 @@ public class WS_SaleEventPopUp : MonoBehaviour
 	public void TweenComp()
 	{
 		// The OK button pulses by 7% forever; 2147483647 is int.MaxValue loops in Yoyo mode.
-		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
+		if(!HOTween.IsTweening(buttonOkay.transform))
+			HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
 		isTween = false;
 	}
 
