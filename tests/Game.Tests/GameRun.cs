@@ -136,6 +136,20 @@ public static class GameRun
 		return output.Substring(output.LastIndexOf("\n" + target + "\n") + 1);
 	}
 
+	// A run whose player prints the game's log too.
+	public static string WithLog(Func<string> run)
+	{
+		Environment.SetEnvironmentVariable("GAME_LOG", "1");
+		try
+		{
+			return run();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_LOG", null);
+		}
+	}
+
 	public static string Play(params string[] commands)
 	{
 		return PlayIn(NewDataDir(), commands);

@@ -122,9 +122,11 @@ public class GameTests
 		Assert.False(user.scores.ContainsKey(7));
 		Assert.Equal(1, user.game_level);
 
-		output = InLevel(1, "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "show GameQuitPopup",
-			"send GameQuitPopup QuitButton", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3");
+		// A second tap on quit while the popup slides out sends no second failure.
+		output = GameRun.WithLog(() => InLevel(1, "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "show GameQuitPopup",
+			"send GameQuitPopup QuitButton", "wait 0.1", "send GameQuitPopup QuitButton", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3"));
 		Assert.Contains("tquit \"text 33\"", output);
+		Assert.Equal(1, Count(output, "/game_end"));
 		Assert.Contains("_FailedT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.DoesNotContain("_SuccessT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
@@ -308,6 +310,12 @@ public class GameTests
 
 		output = InLevel(2, "show MainGame");
 		Assert.DoesNotContain("CandyText \"0 / 10\"", output);
+
+		// At the last goal (60) the level popup and the game show the last tier full.
+		GameRun.Server.Users["fb"] = new GameServer.User { facebook = true, uid = GameServer.Handlers.FB_UID, name = "Tester", candy_count = 60 };
+		output = GameRun.Play("send Title touchBtnLogin", "wait 10", "send GameStartPopup ShowPopup 6", "wait 1", "show GameStartPopup", "send GameStartPopup LevelStart", "wait 5",
+			"send CandyTutorialPopUp CloseButton", "wait 1", "show MainGame");
+		Assert.Equal(2, Count(output, "CandyText \"30 / 30\""));
 	}
 
 	[Fact]

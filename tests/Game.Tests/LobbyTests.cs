@@ -79,7 +79,7 @@ public class LobbyTests
 	[Fact]
 	public void TooFewJewelsOpenTheJewelShopWhoseBillingAnswersUnpaid()
 	{
-		string output = WithLog(() => GameRun.InLobby("send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton3", "wait 2",
+		string output = GameRun.WithLog(() => GameRun.InLobby("send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton3", "wait 2",
 			"show JewelShopPopUp", "send JewelShopPopUp ShopButton1", "wait 2", "show LobbyUI"));
 		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
 		Assert.Contains("Purchase failed: ws_50_jewels", output);
@@ -92,8 +92,9 @@ public class LobbyTests
 	public void DailySpinIsFreeOnceThenCostsJewels()
 	{
 		// The signed-in user (100 jewels and the sorry popup's 5).
+		// A second tap on the paid spin before the answer spins and charges once.
 		string output = Facebook(null, true, "send DailySpinButton buttonClick", "wait 1", "send DailySpinPopUp freeSpinButton", "wait 8",
-			"show DailySpinPopUp", "show LobbyUI", "send DailySpinPopUp NoFreeSpinButton", "wait 8", "show LobbyUI");
+			"show DailySpinPopUp", "show LobbyUI", "send DailySpinPopUp NoFreeSpinButton", "send DailySpinPopUp NoFreeSpinButton", "wait 8", "show LobbyUI");
 		Assert.Matches("NameItem \"[1-9][0-9]* [A-Z][a-z]", output);
 		Assert.Contains("JewelCount \"103\"", output);
 		Assert.Equal(103, GameRun.Server.Users["fb"].jewel);
@@ -175,21 +176,7 @@ public class LobbyTests
 			GameRun.Play(login.Concat(close).ToArray());
 			change(GameRun.Server.Users["fb"]);
 		}
-		return WithLog(() => GameRun.Play(login.Concat(closeOpeningPopups ? close : new string[0]).Concat(commands).ToArray()));
-	}
-
-	// A run whose player prints the game's log too.
-	static string WithLog(System.Func<string> run)
-	{
-		System.Environment.SetEnvironmentVariable("GAME_LOG", "1");
-		try
-		{
-			return run();
-		}
-		finally
-		{
-			System.Environment.SetEnvironmentVariable("GAME_LOG", null);
-		}
+		return GameRun.WithLog(() => GameRun.Play(login.Concat(closeOpeningPopups ? close : new string[0]).Concat(commands).ToArray()));
 	}
 
 	[Fact]
@@ -256,7 +243,7 @@ public class LobbyTests
 		try
 		{
 			// The offers queued at the first lobby visit show last first: the cohort offer, then the starter pack.
-			string output = WithLog(() => GameRun.InLobby("show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "send CohortPopUp Close", "wait 2",
+			string output = GameRun.WithLog(() => GameRun.InLobby("show CohortPopUp", "send CohortPopUp buyCohortItem", "wait 2", "send CohortPopUp Close", "wait 2",
 				"show StarterPackPopUp", "send StarterPackPopUp buyStarterPack", "wait 2", "send StarterPackPopUp Close", "wait 2", "show StarterPackPopUp", "show Loading", "show LobbyUI"));
 			Assert.Contains("  Switch\n", GameRun.LastShow(output, "CohortPopUp"));
 			string[] starter = output.Split("\nStarterPackPopUp\n");
@@ -286,7 +273,7 @@ public class LobbyTests
 		GameRun.Server.SaleSeconds = 60;
 		try
 		{
-			string output = WithLog(() => GuestAgain(u => ClearedUpTo(u, 20), "focus 0", "wait 301", "focus 1", "wait 2", "show SaleEventPopUp",
+			string output = GameRun.WithLog(() => GuestAgain(u => ClearedUpTo(u, 20), "focus 0", "wait 301", "focus 1", "wait 2", "show SaleEventPopUp",
 				"send SaleEventPopUp OKButton", "wait 2", "show JewelShopPopUp", "send JewelShopPopUp ShopButton1", "wait 2", "show LobbyUI"));
 			string sale = GameRun.LastShow(output, "SaleEventPopUp");
 			Assert.Contains("  Switch\n", sale);
@@ -312,6 +299,13 @@ public class LobbyTests
 		Assert.Contains("tdes2 \"text 50:\"", output);
 		Assert.Contains("JewelCount \"82\"", output);
 		Assert.Contains(1, LastGuest().opened_gates);
+
+		// The keys' price is taken from the balance the game keeps: 8 jewels left buy no coins.
+		output = GuestAgain(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; u.jewel = 26; },
+			"send Stage_1 FlagButton", "wait 2", "send UnlockNextPopUp BuyAndOpenButton", "wait 2", "send OpenNewStageUnlock OpenNewStage", "wait 3",
+			"send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton1", "wait 2", "show JewelShopPopUp");
+		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
+		Assert.Equal(8, LastGuest().jewel);
 	}
 
 	[Fact]
@@ -437,6 +431,11 @@ public class LobbyTests
 		Assert.Contains("CandyText \"0 / 10\"", output);
 		Assert.Contains("JewelCount \"103\"", output);
 		Assert.DoesNotContain(2, GameRun.Server.Users["fb"].played_candy_levels);
+
+		// With too few jewels the popup closes for the jewel shop.
+		output = Facebook(u => { ClearedUpTo(u, 4); u.played_candy_levels.Add(2); u.jewel = 1; }, true,
+			"send LevelBall2 clickLevelBall", "wait 2", "send GameStartPopup refreshCandyButton", "wait 2", "show JewelShopPopUp");
+		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
 	}
 
 	[Fact]
