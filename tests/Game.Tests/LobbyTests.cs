@@ -302,7 +302,7 @@ public class LobbyTests
 
 		// The keys' price is taken from the balance the game keeps: 8 jewels left buy no coins.
 		output = GuestAgain(u => { ClearedUpTo(u, 11); u.scores[10][1] = 0; u.jewel = 26; },
-			"send Stage_1 FlagButton", "wait 2", "send UnlockNextPopUp BuyAndOpenButton", "wait 2", "send OpenNewStageUnlock OpenNewStage", "wait 3",
+			"send Stage_1 FlagButton", "wait 2", "send UnlockNextPopUp BuyAndOpenButton", "wait 2",
 			"send LobbyUI ClickCoin", "wait 1", "send CoinShopPopUp ShopButton1", "wait 2", "show JewelShopPopUp");
 		Assert.Contains("Pack1Text \"50 Jewels  USD 1.99\"", output);
 		Assert.Equal(8, LastGuest().jewel);
