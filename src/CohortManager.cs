@@ -57,7 +57,7 @@ public class CohortManager : MonoBehaviour
                 {
                     Dictionary<string, string> Parameters = new Dictionary<string, string>();
                     Parameters.Add("device", "android");
-                    Parameters.Add("userversion", 133.ToString());
+                    Parameters.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
                     // Logged-in and guest-with-uid users share the same refresh URL and type 65;
                     // other guests use the NF variant with type 66.

@@ -382,7 +382,7 @@ public class GameQuitPopup : MonoBehaviour {
 		inData.Add("result_reason", "0");
 		
 		inData.Add("device", "android");
-		inData.Add("userversion", 133.ToString() );
+		inData.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString() );
 		
 		// When online, the lobby transition waits for the GAME_END response. GotoLobby
 		// unsubscribes itself so the handler does not pile up across quits.

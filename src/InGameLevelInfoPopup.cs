@@ -131,7 +131,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		dic.Add("access_token", c_facebook.s_userAccessToken );
 		dic.Add("gid", GAME_DEFINE.SELECT_LEVEL.ToString() );
 		dic.Add("device", "android" );
-		dic.Add("userversion", 133.ToString() );
+		dic.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString() );
 		
 		c_network.setPost(c_url.CANDY_REFRESH ,dic , 64);
 		// The handler removes itself when it runs, so each tap registers exactly one callback.
@@ -1176,7 +1176,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		dic.Add("special_ball_4",isitmeUse[3]);
 		dic.Add("gid",GAME_DEFINE.SELECT_LEVEL.ToString());
 		dic.Add("device","android");
-		dic.Add("userversion", 133.ToString() );
+		dic.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString() );
 		
 		if( GlobalVariable.c_gv.bLogin == true )
 		{

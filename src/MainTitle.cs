@@ -300,7 +300,7 @@ public class MainTitle : MonoBehaviour
 			obj.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
 			obj.Add("zip", "1");
 			obj.Add("device", "android");
-			obj.Add("userversion", 133.ToString());
+			obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			
 			c_network.setPost(c_url.JOIN_NF, obj, 30 , false);	// automatic login	
 		}
@@ -468,7 +468,7 @@ public class MainTitle : MonoBehaviour
 			
 		obj.Add("zip", "1");
 		obj.Add("device", "android");
-		obj.Add("userversion", 133.ToString());
+		obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 		
 		if(GlobalVariable.c_gv.isFBLogin)
 		{				
@@ -638,7 +638,7 @@ public class MainTitle : MonoBehaviour
 			obj.Add("zip", "1");
 			obj.Add("device", "android");
 			obj.Add("max_stage", GAME_DEFINE.MaxStage.ToString());
-			obj.Add("userversion", 133.ToString());
+			obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			
 			StartCoroutine(WaitLocalPacketProcess(c_url.GAME_INFO, obj, 0, true));
 		}
@@ -790,7 +790,7 @@ public class MainTitle : MonoBehaviour
 		Dictionary<string, string> obj = new Dictionary<string, string>();
 		obj.Add("map_version", mapVersion);
 		obj.Add("device", "android");
-		obj.Add("userversion", 133.ToString());
+		obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
 		c_network.setPost(c_url.GET_MAP_ALL, obj, 54, false);
 		while (GlobalVariable.c_gv.bParsingEnd == false)

@@ -54,7 +54,7 @@ public class UnibillManager : MonoBehaviour {
         Dictionary<string, object> dict = (Dictionary<string, object>)Facebook.MiniJSON.Json.Deserialize(e.Receipt);
 
         args.Add("device", "android");
-        args.Add("userversion", 133.ToString());
+        args.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
         args.Add("signature", (string)dict["signature"]);
         args.Add("signed_data", (string)dict["json"]);
         // Regular jewel packs take lid 1-12 and sale packs 13-24. Each Id matches at most one

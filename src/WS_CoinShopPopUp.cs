@@ -207,7 +207,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			post.Add("target_id", "1");
 			post.Add("gid", "0");
 			post.Add("device", "android");
-			post.Add("userversion", 133.ToString());
+			post.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			// Three request variants are possible. A logged-in user sends the access token to
 			// EXCHANGE with id 58. Otherwise unique_id and ccid are sent, plus uid to EXCHANGE
 			// with id 58 if isFBLogin is set, or to EXCHANGE_NF with id 59 if it is not.
@@ -245,7 +245,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			post.Add("target_id", "2");
 			post.Add("gid", "0");
 			post.Add("device", "android");
-			post.Add("userversion", 133.ToString());
+			post.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			if(GlobalVariable.c_gv.bLogin){
 				post.Add("access_token", c_facebook.s_userAccessToken);
 				c_network.setPost(c_url.EXCHANGE, post, 58);
@@ -277,7 +277,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			post.Add("target_id", "3");
 			post.Add("gid", "0");
 			post.Add("device", "android");
-			post.Add("userversion", 133.ToString());
+			post.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			if(GlobalVariable.c_gv.bLogin){
 				post.Add("access_token", c_facebook.s_userAccessToken);
 				c_network.setPost(c_url.EXCHANGE, post, 58);

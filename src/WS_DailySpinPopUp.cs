@@ -340,7 +340,7 @@ public class WS_DailySpinPopUp : MonoBehaviour
 			Dictionary<string,string> param = new Dictionary<string,string>();
 			param.Add("type",0.ToString());
 			param.Add("device","android");
-			param.Add("userversion",133.ToString());
+			param.Add("userversion",GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			param.Add("access_token",DorteRia.Networks.c_facebook.s_userAccessToken);
 
 			DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, 6, false);
@@ -808,7 +808,7 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		Dictionary<string,string> param = new Dictionary<string,string>();
 		param.Add("type",1.ToString());
 		param.Add("device","android");
-		param.Add("userversion",133.ToString());
+		param.Add("userversion",GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 		param.Add("access_token",DorteRia.Networks.c_facebook.s_userAccessToken);
 		
 		DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, 6, false);

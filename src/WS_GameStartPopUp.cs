@@ -135,7 +135,7 @@ public class WS_GameStartPopUp : MonoBehaviour
 			_dicParam.Add("access_token", c_facebook.s_userAccessToken);
 			_dicParam.Add("gid", GAME_DEFINE.SELECT_LEVEL.ToString());
 			_dicParam.Add("device", "android");
-			_dicParam.Add("userversion", 133.ToString());
+			_dicParam.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
 			// Request id 64 goes to the candy-refresh endpoint, and the completion handler is
 			// attached for the result.
@@ -1108,7 +1108,7 @@ public class WS_GameStartPopUp : MonoBehaviour
 		_dicParam.Add("special_ball_4", isitmeUse[3]);
 		_dicParam.Add("gid", GAME_DEFINE.SELECT_LEVEL.ToString());
 		_dicParam.Add("device", "android");
-		_dicParam.Add("userversion", 133.ToString());
+		_dicParam.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
 		// A local record of this play (version and level) is stored before the request is sent.
 		localPacketGamePlay reservation = new localPacketGamePlay();

@@ -309,7 +309,7 @@ public class WS_HeartShopPopUp : MonoBehaviour
             vars.Add("target_id", "1");
             vars.Add("gid", "0");
             vars.Add("device", "android");
-            vars.Add("userversion", 133.ToString());
+            vars.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
             // The request shape depends on login. Facebook-logged-in players send an access token.
             // Others send device ids, plus the guest uid and the EXCHANGE endpoint only when
@@ -397,7 +397,7 @@ public class WS_HeartShopPopUp : MonoBehaviour
             vars.Add("target_id", "2");
             vars.Add("gid", "0");
             vars.Add("device", "android");
-            vars.Add("userversion", 133.ToString());
+            vars.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
             if (GlobalVariable.c_gv.bLogin)
             {
@@ -472,7 +472,7 @@ public class WS_HeartShopPopUp : MonoBehaviour
             vars.Add("target_id", "3");
             vars.Add("gid", "0");
             vars.Add("device", "android");
-            vars.Add("userversion", 133.ToString());
+            vars.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
             if (GlobalVariable.c_gv.bLogin)
             {

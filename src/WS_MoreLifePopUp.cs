@@ -282,7 +282,7 @@ public class WS_MoreLifePopUp : MonoBehaviour
             _p.Add("gid", "0");
 
             _p.Add("device", "android");
-            _p.Add("userversion", 133.ToString());
+            _p.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
             // Logged-in users authenticate with their Facebook access token. Others send a device
             // unique_id and ccid, and the guest uid as well when isFBLogin is set, which picks the

@@ -590,7 +590,7 @@ public class WS_UnlockPopUp : MonoBehaviour
                     { "target_count", (3 - this.RecvKeyCount).ToString() },
                     { "gid", "0" },
                     { "device", "android" },
-                    { "userversion", 0x85.ToString() }
+                    { "userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString() }
                 };
                 if (GlobalVariable.c_gv.bLogin)
                 {

@@ -814,7 +814,7 @@ namespace DorteRia.Networks {
 					sendParameter.Add("ccid", userMapKey);
 					sendParameter.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
 					
-					sendParameter.Add("userversion", 133.ToString());
+					sendParameter.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 					sendParameter.Add("device", "android");
 					
 					sendParameter.Add("game_data", LocalSaveObj.GetLocalPacketJsonString());
@@ -826,7 +826,7 @@ namespace DorteRia.Networks {
 					sendParameter.Add("uid", userMapKey);
 					sendParameter.Add("access_toke", c_facebook.s_userAccessToken);
 					
-					sendParameter.Add("userversion", 133.ToString());
+					sendParameter.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 					sendParameter.Add("device", "android");
 					
 					sendParameter.Add("game_data", LocalSaveObj.GetLocalPacketJsonString());
