@@ -71,9 +71,9 @@ public class WS_SaleEventPopUp : MonoBehaviour
 
 	public void TweenComp()
 	{
-		// The OK button pulses by 7% forever; 2147483647 is int.MaxValue loops in Yoyo mode.
+		// The OK button pulses by 7% forever: int.MaxValue loops in Yoyo mode.
 		if(!HOTween.IsTweening(buttonOkay.transform))
-			HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
+			HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween = false;
 	}
 

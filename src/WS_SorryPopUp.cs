@@ -68,7 +68,7 @@ public class WS_SorryPopUp : MonoBehaviour
 
 	public void TweenComp()
 	{
-		HOTween.To(buttonRefresh.transform, 0.7f, new TweenParms().Prop("localScale", buttonRefresh.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
+		HOTween.To(buttonRefresh.transform, 0.7f, new TweenParms().Prop("localScale", buttonRefresh.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween = false;
 	}
 

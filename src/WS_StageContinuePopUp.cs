@@ -88,7 +88,7 @@ public class WS_StageContinuePopUp : MonoBehaviour
 			buttonOkayScale = buttonOkay.transform.localScale;
 		}
 		buttonOkay.transform.localScale = buttonOkayScale.Value;
-		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkayScale.Value * 1.07f).Ease(EaseType.EaseInBack).Loops(2147483647, LoopType.Yoyo));
+		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkayScale.Value * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween = false;
 	}
 

@@ -53,7 +53,7 @@ public class WS_StarterPackPopUp : MonoBehaviour
     {
         // Pulses the buy button by 7% forever (int.MaxValue yoyo loops); clearing isTween here is
         // what lets Close run again.
-        HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buttonBuy.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(0x7fffffff, LoopType.Yoyo));
+        HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buttonBuy.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
         this.isTween = false;
     }
 

@@ -383,7 +383,7 @@ public class WS_UnlockPopUp : MonoBehaviour
         }
         if (!HOTween.IsTweening(buttonPass.transform))
         {
-            HOTween.To(buttonPass.transform, 0.7f, new TweenParms().Prop("localScale", buttonPass.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(0x7fffffff, LoopType.Yoyo));
+            HOTween.To(buttonPass.transform, 0.7f, new TweenParms().Prop("localScale", buttonPass.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
         }
     }
 
