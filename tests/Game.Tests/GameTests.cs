@@ -1,6 +1,6 @@
 using Xunit;
 
-// The game jobs (JOBS.md 25-35) run from the lobby through the level's own code. Level 1 (score 50,
+// The game jobs run from the lobby through the level's own code. Level 1 (score 50,
 // 15 moves) has one 3-match swap; level 7 (one move, 5000 to score) runs out of moves at once.
 public class GameTests
 {
