@@ -234,6 +234,7 @@ public class GameEndPopup : MonoBehaviour {
 	public GameObject candyText;
 
 	private bool isClickClearPopup;
+	private bool isClickGiveUp;
 	private bool isTween;
 	
 	private void initCandyUI()
@@ -1136,6 +1137,8 @@ public class GameEndPopup : MonoBehaviour {
 
 	//이동 5회 팝업 닫기
 	public void ClosePopupTween1() {
+		if(isClickGiveUp) return;
+		isClickGiveUp = true;
 		HOTween.To(_popupContinue.transform, 0.5f, new TweenParms().Prop("position", new Vector3(0f,800f,_ClearTextP.transform.position.z)).Ease(EaseType.EaseOutBack).OnComplete(CloseJewleUI));
 		c_network.onCompleteGameEndEvent += new c_network.AppRequestOK(CloseClearPopUp1);
 		goResult(1);

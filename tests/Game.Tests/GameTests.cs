@@ -115,14 +115,16 @@ public class GameTests
 	public void DecliningTheMovesOrQuittingSendsTheFailureAndReturnsToTheLobby()
 	{
 		string output;
-		GameServer.User user = NewUser(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray()), out output);
+		// A second tap on giving up or on quit while the popup slides out sends no second failure.
+		GameServer.User user = NewUser(() => GameRun.WithLog(() => InLevel(7, Match.Concat(new[] { "?PopUp_End _ContinueJewel \"9\"", "send PopUp_End ClosePopupTween1", "wait 0.1",
+			"send PopUp_End ClosePopupTween1", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3" }).ToArray())), out output);
+		Assert.Equal(1, Count(output, "/game_end"));
 		Assert.Contains("_FailedT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.DoesNotContain("_SuccessT", GameRun.LastShow(output, "PopUp_End"));
 		Assert.True(output.LastIndexOf("scene: WorldMap_Optimizing") > output.IndexOf("scene: GamePlay"));
 		Assert.False(user.scores.ContainsKey(7));
 		Assert.Equal(1, user.game_level);
 
-		// A second tap on quit while the popup slides out sends no second failure.
 		output = GameRun.WithLog(() => InLevel(1, "send UI_Bottom ClickOptionButton", "wait 1", "send UI_Bottom ClickQuitButton", "wait 2", "show GameQuitPopup",
 			"send GameQuitPopup QuitButton", "wait 0.1", "send GameQuitPopup QuitButton", "wait 3", "show PopUp_End", "send PopUp_End ClosePopup", "wait 3"));
 		Assert.Contains("tquit \"text 33\"", output);
