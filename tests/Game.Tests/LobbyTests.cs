@@ -196,11 +196,14 @@ public class LobbyTests
 	[Fact]
 	public void EachChosenBoostIsCharged()
 	{
-		// The client sends each chosen boost's own number: five moves is special_ball_3 = "3".
+		// The client sends each chosen boost's own number: five moves is special_ball_3 = "3". A tap
+		// on the level's start popup while it slides out by itself adds the moves once (20 + 5).
 		string output = GuestAgain(u => ClearedUpTo(u, 13),
-			"send LevelBall13 clickLevelBall", "wait 1", "send GameStartPopup ClickBoostItem3", "wait 1", "send GameStartPopup LevelStart", "wait 5");
+			"send LevelBall13 clickLevelBall", "wait 1", "send GameStartPopup ClickBoostItem3", "wait 1", "send GameStartPopup LevelStart", "wait 2.3",
+			"send StartPopup ClickStartPopup", "wait 3", "show Moves_Num");
 		Assert.Contains("scene: GamePlay", output);
 		Assert.Equal(6000, LastGuest().coin);
+		Assert.Contains("Moves_Num \"25\"", GameRun.LastShow(output, "Moves_Num"));
 	}
 
 	[Fact]
