@@ -375,7 +375,7 @@ public class BlockData{
 	/// destroyed in the meantime, for example by a later colorSetting or deinit.
 	/// </summary>
 	void candyCompleteSet(TweenEvent __data){
-		GameObject a = ((object[]) __data.parms)[0] as GameObject;
+		GameObject a = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(a);
 
 		if(_blockDisobj == null || _blockDropDisobj == null || _downEffect == null || _IdleEffect == null || _candyEffect == null){return;}
@@ -648,7 +648,7 @@ public class BlockData{
 	/// that only carried the target position.
 	/// </summary>
 	void changeComplete(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 		s_util.setSpritePosition (_MainObj, x, y, 40);
 
@@ -759,7 +759,7 @@ public class BlockData{
 	/// new-rubber-cone flag.
 	/// </summary>
 	void removeDownDeleget(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 		if (_blockDisobj != null) {
 			_blockDisobj.transform.localPosition = new Vector3 (0,0,-5);
@@ -792,7 +792,7 @@ public class BlockData{
 	/// sound and updates the candy gauge.
 	/// </summary>
 	void CandyComplete(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 		GameObject a = null;
 		// The burst name is "EB1" plus the third character of the colour code, for example "B03"
@@ -808,7 +808,7 @@ public class BlockData{
 		GameObject.Find("MainGame").GetComponent<Game>().checkCandyGauge();
 	}	
 	void CandyComplete1(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 	}
 	
@@ -1050,7 +1050,7 @@ public class BlockData{
 	/// used for the duck.
 	/// </summary>
 	void duckComplete(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 	}
 
@@ -1141,7 +1141,7 @@ public class BlockData{
 	/// End of the hint timer. It destroys the hint child and restores the normal sprites.
 	/// </summary>
 	void hintComple(TweenEvent __data){
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 		if (_blockDisobj != null) {
 			_blockDisobj.SetActive(true);
@@ -1316,7 +1316,7 @@ public class BlockData{
 	/// </summary>
 	void removeDuckDeleget(TweenEvent __data){
 
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 
 
@@ -1373,7 +1373,7 @@ public class BlockData{
 	/// Hides all duck sprites. The duck objects themselves are not destroyed here.
 	/// </summary>
 	void removeDuckDeleget1(TweenEvent __data) {
-		GameObject _temp = ((object[]) __data.parms)[0] as GameObject;
+		GameObject _temp = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(_temp);
 
 		_duckobj1.SetActive(false);

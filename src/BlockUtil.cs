@@ -368,10 +368,10 @@ public class BlockUtil : MonoBehaviour {
     /// </summary>
     void CompleteCombileMagicBlock(TweenEvent __data)
     {
-        int xPos = (int)((object[])__data.parms)[0];
-        int yPos = (int)((object[])__data.parms)[1];
-        int type = (int)((object[])__data.parms)[2];
-        List<BlockData> _removeListTmp = ((object[])__data.parms)[3] as List<BlockData>;
+        int xPos = (int)__data.parms[0];
+        int yPos = (int)__data.parms[1];
+        int type = (int)__data.parms[2];
+        List<BlockData> _removeListTmp = __data.parms[3] as List<BlockData>;
         blockremove(_removeListTmp,BlockDefine.BLOCK_REMOVE_TYPE_NONE_NODROP);
         _magicblockUtil.magicBlockEffect(new Vector2(xPos,yPos),type);
     }
@@ -394,8 +394,8 @@ public class BlockUtil : MonoBehaviour {
     /// </summary>
     void NotMatchComplete(TweenEvent __data)
     {
-        BlockData block1 = ((object[])__data.parms)[0] as BlockData;
-        BlockData block2 = ((object[])__data.parms)[1] as BlockData;
+        BlockData block1 = __data.parms[0] as BlockData;
+        BlockData block2 = __data.parms[1] as BlockData;
 		
 		// 고정
 		HOTween.To(block1._MainObj.transform,0.2f,
@@ -419,9 +419,9 @@ public class BlockUtil : MonoBehaviour {
         
 		GameDefine.isTouch = false;
 		
-        BlockData block1 = ((object[])__data.parms)[0] as BlockData;
-        BlockData block2 = ((object[])__data.parms)[1] as BlockData;
-		bool moveUseFlag = (bool)((object[])__data.parms)[2];
+        BlockData block1 = __data.parms[0] as BlockData;
+        BlockData block2 = __data.parms[1] as BlockData;
+		bool moveUseFlag = (bool)__data.parms[2];
 		
 		// For an item-driven swap this also resets the item state, restarts the hint timer and, on
 		// bring-down missions, checks whether a bring-down piece has reached the exit.
@@ -1110,7 +1110,7 @@ public class BlockUtil : MonoBehaviour {
 				
 				// The arrow goes on the middle of the run. For y from 2 to 5 the middle is (2+5)/2
 				// = 3, so an even run favours the lower index.
-				int magicBCheck3 = (int)((magicBCheck1 + magicBCheck2) / 2);
+				int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
 				
 				for(k=0; k < __blockArr.Count; k++){
 					if(__blockArr[k]._posY == magicBCheck3){
@@ -1136,7 +1136,7 @@ public class BlockUtil : MonoBehaviour {
 							// cell and the new special piece survives.
 							__blockArr[k].deinit();
 							_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                            __blockArr[k] = (BlockData)null;
+                            __blockArr[k] = null;
                             
 							_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 							
@@ -1169,7 +1169,7 @@ public class BlockUtil : MonoBehaviour {
 					}
 				}
 				
-				int magicBCheck3 = (int)((magicBCheck1 + magicBCheck2) / 2);
+				int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
 				
 				for(k=0; k < __blockArr.Count; k++){
 					if(__blockArr[k]._posX == magicBCheck3){
@@ -1192,7 +1192,7 @@ public class BlockUtil : MonoBehaviour {
 
 							__blockArr[k].deinit();
 							_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                            __blockArr[k] = (BlockData)null;
+                            __blockArr[k] = null;
 							_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 							
 							if(newBlockTmp.getNextObstacleDataStr() == string.Empty){
@@ -1234,7 +1234,7 @@ public class BlockUtil : MonoBehaviour {
 
 							__blockArr[k].deinit();
 							_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                            __blockArr[k] = (BlockData)null;
+                            __blockArr[k] = null;
 							_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 							
 							if(newBlockTmp.getNextObstacleDataStr() == string.Empty){
@@ -1262,7 +1262,7 @@ public class BlockUtil : MonoBehaviour {
 						}
 					}
 					
-					int magicBCheck3 = (int)((magicBCheck1 + magicBCheck2) / 2);
+					int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
 					
 					for(k=0; k < __blockArr.Count; k++){
 						if(__blockArr[k]._posX == magicBCheck3){
@@ -1283,7 +1283,7 @@ public class BlockUtil : MonoBehaviour {
 
 							__blockArr[k].deinit();
 							_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                            __blockArr[k] = (BlockData)null;
+                            __blockArr[k] = null;
 							_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 							
 							if(newBlockTmp.getNextObstacleDataStr() == string.Empty){
@@ -1311,7 +1311,7 @@ public class BlockUtil : MonoBehaviour {
 						}
 					}
 					
-					int magicBCheck3 = (int)((magicBCheck1 + magicBCheck2) / 2);
+					int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
 					
 					for(k=0; k < __blockArr.Count; k++){
 						if(__blockArr[k]._posY == magicBCheck3){
@@ -1331,7 +1331,7 @@ public class BlockUtil : MonoBehaviour {
 
 							__blockArr[k].deinit();
 							_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                            __blockArr[k] = (BlockData)null;
+                            __blockArr[k] = null;
 							_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 							
 							if(newBlockTmp.getNextObstacleDataStr() == string.Empty){
@@ -1846,7 +1846,7 @@ public class BlockUtil : MonoBehaviour {
 				if(__blockArr[k].getNextObstacleDataStr() == string.Empty ){
 					__blockArr[k].deinit();
 					_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                    __blockArr[k] = (BlockData)null;
+                    __blockArr[k] = null;
 
 				}else if( __blockArr[k].getNextObstacleDataStr() == BlockDefine.DB_BLOCK_OBSTACLE_TYPE_NONE ){
 					__blockArr[k].deinit();
@@ -1869,7 +1869,7 @@ public class BlockUtil : MonoBehaviour {
 					}
 					
 					_blockList[__blockArr[k]._posX][__blockArr[k]._posY] = null;
-                    __blockArr[k] = (BlockData)null;
+                    __blockArr[k] = null;
 					
 					_blockList[newBlockTmp._posX][newBlockTmp._posY] = newBlockTmp;
 					_gameManager.addchildBlock(newBlockTmp);

@@ -58,17 +58,17 @@ public class EffectManager : MonoBehaviour
 	/// </summary>
 	private void scoreStep1(TweenEvent __data)
 	{
-		GameObject obj = (((object[])__data.parms)[0]) as GameObject;
+		GameObject obj = (__data.parms[0]) as GameObject;
 		HOTween.To(obj.transform,0.4f,new TweenParms().Prop("position",new Vector3(obj.transform.position.x, obj.transform.position.y+20f, obj.transform.position.z)).OnComplete(scoreStep2, obj));
 	}
 	private void scoreStep2(TweenEvent __data)
 	{
-		GameObject obj = (((object[])__data.parms)[0]) as GameObject;
+		GameObject obj = (__data.parms[0]) as GameObject;
 		HOTween.To(obj.transform,0.4f,new TweenParms().Prop("localScale",new Vector3(0.2f, 0.2f, 0.2f)).OnComplete(scoreStep3, obj));
 	}
 	private void scoreStep3(TweenEvent __data)
 	{
-		GameObject obj = (((object[])__data.parms)[0]) as GameObject;
+		GameObject obj = (__data.parms[0]) as GameObject;
 		s_util.destroyGameObject(obj);
 	}
 	#endregion
@@ -193,8 +193,8 @@ public class EffectManager : MonoBehaviour
 	/// </summary>
 	private void completeM(TweenEvent __data)
 	{
-		GameObject effect1 = (((object[])__data.parms)[0]) as GameObject;
-		GameObject effect2 = (((object[])__data.parms)[1]) as GameObject;
+		GameObject effect1 = (__data.parms[0]) as GameObject;
+		GameObject effect2 = (__data.parms[1]) as GameObject;
 	
 		s_util.destroyGameObject(effect1);
 	
@@ -202,28 +202,28 @@ public class EffectManager : MonoBehaviour
 	}
 	private void completeM2(TweenEvent __data)
 	{
-		GameObject effect1 = (((object[])__data.parms)[0]) as GameObject;
-		GameObject effect2 = (((object[])__data.parms)[1]) as GameObject;
+		GameObject effect1 = (__data.parms[0]) as GameObject;
+		GameObject effect2 = (__data.parms[1]) as GameObject;
 	
 		s_util.destroyGameObject(effect1);
 		s_util.destroyGameObject(effect2);
 	}
 	private void completeM3(TweenEvent __data)
 	{
-		GameObject effect1 = (((object[])__data.parms)[0]) as GameObject;
+		GameObject effect1 = (__data.parms[0]) as GameObject;
 	
 		s_util.destroyGameObject(effect1);
 	}
 	private void completeM4(TweenEvent __data)
 	{
-		GameObject effect1 = (((object[])__data.parms)[0]) as GameObject;
+		GameObject effect1 = (__data.parms[0]) as GameObject;
 		
 		s_util.destroyGameObject(effect1);
 	}
 
 	private void itemDuckHammer1(TweenEvent __data)
 	{
-		GameObject sprite101 = (((object[])__data.parms)[0]) as GameObject;
+		GameObject sprite101 = (__data.parms[0]) as GameObject;
 	
 		s_util.destroyGameObject(sprite101);
 	}
@@ -406,7 +406,7 @@ public class EffectManager : MonoBehaviour
 	#region removeDownDeleget5
 	private void removeDownDeleget5(TweenEvent __data)
 	{
-		NewMagicBlockAfterDrop _newMagicBlockAfterDrop = (((object[])__data.parms)[0]) as NewMagicBlockAfterDrop;
+		NewMagicBlockAfterDrop _newMagicBlockAfterDrop = (__data.parms[0]) as NewMagicBlockAfterDrop;
 		
 		_gameManager._blockDropManager._afterDropList.newMagicBlockStep2(_newMagicBlockAfterDrop);
 	}

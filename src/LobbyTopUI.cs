@@ -529,7 +529,7 @@ public class LobbyTopUI : MonoBehaviour {
 	}
 	
 	void duckComplete(TweenEvent __data){
-		GameObject tmepg=((object[])__data.parms)[0] as GameObject;
+		GameObject tmepg=__data.parms[0] as GameObject;
 		s_util.destroyGameObject(tmepg);	
 		
 	}

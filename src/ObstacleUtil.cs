@@ -499,7 +499,7 @@ public class ObstacleUtil : MonoBehaviour {
 	{
 		// HOTween hands the OnComplete arguments back as an object array; index 0 is the effect
 		// object.
-		GameObject tmpObj = ((object[])__data.parms)[0] as GameObject;
+		GameObject tmpObj = __data.parms[0] as GameObject;
 		s_util.destroyGameObject(tmpObj);
 	}
 

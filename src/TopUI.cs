@@ -612,19 +612,19 @@ public class TopUI {
 	private void star1Complete(TweenEvent __data){
 		// The effect object travels in the tween's parms as the first element of an object array.
 		// That array is the one passed to OnComplete.
-		GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+		GameObject __note_eff = __data.parms[0] as GameObject;
 		s_util.destroyGameObject (__note_eff);
 
 		star_1.SetActive (true);
 	}
 	private void star2Complete(TweenEvent __data){
-		GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+		GameObject __note_eff = __data.parms[0] as GameObject;
 		s_util.destroyGameObject (__note_eff);
 		
 		star_2.SetActive (true);
 	}
 	private void star3Complete(TweenEvent __data){
-		GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+		GameObject __note_eff = __data.parms[0] as GameObject;
 		s_util.destroyGameObject (__note_eff);
 		
 		star_3.SetActive (true);
@@ -674,7 +674,7 @@ public class TopUI {
 	/// </summary>
 	private void duckComplete(TweenEvent __data){
         
-		GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+		GameObject __note_eff = __data.parms[0] as GameObject;
 		s_util.destroyGameObject (__note_eff);
 		
 		// Reads _missionCount as it is when the tween finishes. Several calls inside 1.5 seconds
@@ -692,7 +692,7 @@ public class TopUI {
 	}
 	private void duckLightComplete(TweenEvent __data){
         
-		GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+		GameObject __note_eff = __data.parms[0] as GameObject;
 		s_util.destroyGameObject (__note_eff);
 
 	}
@@ -727,7 +727,7 @@ public class TopUI {
     private void BossEnd(TweenEvent __data)
     {
         
-        GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+        GameObject __note_eff = __data.parms[0] as GameObject;
         s_util.destroyGameObject(__note_eff);
 
         // Once the boss count is zero the hit image stays. Otherwise the normal image comes back.
@@ -1273,13 +1273,13 @@ public class TopUI {
 
     private void completeFly(TweenEvent __data)
     {
-        GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+        GameObject __note_eff = __data.parms[0] as GameObject;
         s_util.destroyGameObject(__note_eff);
     }
 
     private void completeText(TweenEvent __data)
     {
-        GameObject __note_eff = ((object[])__data.parms)[0] as GameObject;
+        GameObject __note_eff = __data.parms[0] as GameObject;
         HOTween.To(__note_eff.transform, 0.3f, new TweenParms().Prop("localScale", new Vector3(0.4f, 0.4f, 0.4f))
                    );
     }

@@ -79,10 +79,10 @@ public class TweenBindList
 	/// </summary>
 	public void tweenEnd(TweenEvent __data)
 	{
-		BlockData b = ((object[]) __data.parms)[0] as BlockData;
+		BlockData b = __data.parms[0] as BlockData;
 		// The unboxing casts need float values, which match the Vector2 parts passed in.
-		float xx = (float)(((object[])__data.parms)[1]);
-		float yy = (float)(((object[])__data.parms)[2]);
+		float xx = (float)(__data.parms[1]);
+		float yy = (float)(__data.parms[2]);
 
 		// With no subscriber the landing is still marked as finished.
 		if(drEvent != null)

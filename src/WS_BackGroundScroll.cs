@@ -593,7 +593,7 @@ public class WS_BackGroundScroll : MonoBehaviour {
 	/// </summary>
 	void moveComplete1(TweenEvent __data)
 	{
-		int __Level = (int)((object[])(__data.parms))[0];
+		int __Level = (int)__data.parms[0];
 		
 		int tmpstage = 0;
 		
