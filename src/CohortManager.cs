@@ -48,7 +48,7 @@ public class CohortManager : MonoBehaviour
     {
         if(focusStatus)
         {
-            if (GlobalVariable.c_gv.iGameState == 2 || GlobalVariable.c_gv.iGameState == 3)
+            if (GlobalVariable.c_gv.iGameState == GAME_STATE.START || GlobalVariable.c_gv.iGameState == 3)
             {
                 resumedTime = Time.realtimeSinceStartup;
 
@@ -84,7 +84,7 @@ public class CohortManager : MonoBehaviour
 
                 // Only in state 2, after more than 14400 s (4 h) away, the sale popup is queued
                 // once if the event is running and the level is at least 20.
-                if (GlobalVariable.c_gv.iGameState == 2)
+                if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
                 {
                     if (resumedTime - pausedTime > 14400)
                     {

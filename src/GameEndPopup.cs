@@ -1844,7 +1844,7 @@ public class GameEndPopup : MonoBehaviour {
 		else
 			Loading.instance._Loading.SetActive(false);
 
-		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing", 2);
+		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing", GAME_STATE.START);
 	}
 
 	//다음 레벨 바로 선택함수

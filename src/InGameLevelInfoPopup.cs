@@ -1072,7 +1072,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		
 		_Coin_UI.HideUI();
 		
-		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing" , 2 );
+		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing" , GAME_STATE.START);
 	}
 	
 

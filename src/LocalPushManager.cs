@@ -91,7 +91,7 @@ public class LocalPushManager : MonoBehaviour
             }
             else
             {
-                if( GlobalVariable.c_gv.iGameState == 2 ||
+                if( GlobalVariable.c_gv.iGameState == GAME_STATE.START ||
                     GlobalVariable.c_gv.iGameState == 3)
                 {
                     ShowLocalNotification(FullLife, second);
@@ -111,7 +111,7 @@ public class LocalPushManager : MonoBehaviour
         // At 0 lives in state 2 or 3, a notice is scheduled for when one life returns.
         if (GlobalVariable.c_gv.iLifeCnt ==0) // You can view only when you play 
         {
-            if (GlobalVariable.c_gv.iGameState == 2 ||
+            if (GlobalVariable.c_gv.iGameState == GAME_STATE.START ||
                 GlobalVariable.c_gv.iGameState == 3)
             {
                 ShowLocalNotification(OneLife, GlobalVariable.c_gv.heartRestOneTime);

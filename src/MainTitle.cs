@@ -806,7 +806,7 @@ public class MainTitle : MonoBehaviour
 		{
 			Loading.instance._Loading.SetActive(false);
 		}
-		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing", 2);	 	 
+		c_scenemanager.instance.MoveToScene("WorldMap_Optimizing", GAME_STATE.START);	 	 
 		 
 	}
 }

@@ -135,7 +135,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 		// sound, UI toggles and animation are skipped.
 		if(isTween) return;
 		if(GlobalVariable.c_gv.bEff_on)AudioController.Play(SoundCommon.ONPOPUPFADEIN);
-		if(GlobalVariable.c_gv.iGameState == 2){
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START){
 			_WSLobby.BlockAlpha.SetActive(true);
 		}
 		else{
@@ -172,7 +172,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 		// The lobby blocker and gem UI are restored, and bShowPopup cleared, only when no popups
 		// are queued. Otherwise the next queued popup keeps the screen blocked.
 		if(POPUP_DEFINE.POPUP_MANAGER.Count == 0){
-			if(GlobalVariable.c_gv.iGameState == 2){
+			if(GlobalVariable.c_gv.iGameState == GAME_STATE.START){
 				_WSLobby.BlockAlpha.SetActive(false);
 			}
 			else{
@@ -183,7 +183,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 
 		// Outside game state 2 the gem UI is hidden after every close, even if it was just shown
 		// above.
-		if(GlobalVariable.c_gv.iGameState == 2){
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START){
 		}
 		else{
 			_Jewel_UI.HideUI();
@@ -196,7 +196,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 	public void ShopButton1(){
 		// The pressed button is recorded before the networking check, so it is set even when the
 		// press is then ignored.
-		if(GlobalVariable.c_gv.iGameState == 2)LobbyTopUI.instance.pressedButton = tCoin1.transform.parent;
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)LobbyTopUI.instance.pressedButton = tCoin1.transform.parent;
 		if(GlobalVariable.c_gv.isNetworking) return;
 		if(GlobalVariable.c_gv.bEff_on)AudioController.Play(SoundCommon.ONBUTTONCLICK);
 		// Gem threshold for pack 1. The other packs use 59 and 399, and each target_id here must
@@ -235,7 +235,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 		}
 	}
 	public void ShopButton2(){
-		if(GlobalVariable.c_gv.iGameState == 2)LobbyTopUI.instance.pressedButton = tCoin2.transform.parent;
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)LobbyTopUI.instance.pressedButton = tCoin2.transform.parent;
 		if(GlobalVariable.c_gv.isNetworking) return;
 		if(GlobalVariable.c_gv.bEff_on)AudioController.Play(SoundCommon.ONBUTTONCLICK);
 		if(GlobalVariable.c_gv.myInfo.jewel>=59){
@@ -267,7 +267,7 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 		}
 	}
 	public void ShopButton3(){
-		if(GlobalVariable.c_gv.iGameState == 2)LobbyTopUI.instance.pressedButton = tCoin3.transform.parent;
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)LobbyTopUI.instance.pressedButton = tCoin3.transform.parent;
 		if(GlobalVariable.c_gv.isNetworking) return;
 		if(GlobalVariable.c_gv.bEff_on)AudioController.Play(SoundCommon.ONBUTTONCLICK);
 		if(GlobalVariable.c_gv.myInfo.jewel>=399){

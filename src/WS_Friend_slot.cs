@@ -60,7 +60,7 @@ public class WS_Friend_slot : MonoBehaviour {
 			GlobalVariable.c_gv.sendOneRequest = _uid;
 		}
 		else{
-			if(GlobalVariable.c_gv.iGameState == 2){
+			if(GlobalVariable.c_gv.iGameState == GAME_STATE.START){
 				GameObject.Find("GameStartPopup").GetComponent<WS_GameStartPopUp>().CloseButton();
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_LEVELINFO);
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_ASKFORLIVES);
@@ -251,7 +251,7 @@ public class WS_Friend_slot : MonoBehaviour {
 			cpg.transform.SetParent(base.gameObject.transform);
 			cpg.transform.localPosition = new Vector3(-281.4765f, -386.752f, 0f);
 			// Game state 2 draws the photo on the Picture layer; every other state uses UI.
-			if(GlobalVariable.c_gv.iGameState == 2){
+			if(GlobalVariable.c_gv.iGameState == GAME_STATE.START){
 				cpg.layer = LayerMask.NameToLayer("Picture");
 			}
 			else{

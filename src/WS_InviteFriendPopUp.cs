@@ -22,7 +22,7 @@ public class WS_InviteFriendPopUp : MonoBehaviour
 
 		if(GlobalVariable.c_gv.bEff_on) AudioController.Play(SoundCommon.ONPOPUPFADEIN);
 
-		if(GlobalVariable.c_gv.iGameState == 2)
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 		{
 			_WSLobby.BlockAlpha.SetActive(true);
 		}
@@ -54,7 +54,7 @@ public class WS_InviteFriendPopUp : MonoBehaviour
 	{
 		if(POPUP_DEFINE.POPUP_MANAGER.Count == 0)
 		{
-			if(GlobalVariable.c_gv.iGameState == 2)
+			if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 			{
 				_WSLobby.BlockAlpha.SetActive(false);
 			}

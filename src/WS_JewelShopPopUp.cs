@@ -36,7 +36,7 @@ public class WS_JewelShopPopUp : MonoBehaviour
 
 		if(GlobalVariable.c_gv.bEff_on) AudioController.Play(SoundCommon.ONPOPUPFADEIN);
 
-		if(GlobalVariable.c_gv.iGameState == 2)
+		if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 		{
 			_WSLobby.BlockAlpha.SetActive(true);
 		}
@@ -81,13 +81,13 @@ public class WS_JewelShopPopUp : MonoBehaviour
 	{
 		if(POPUP_DEFINE.POPUP_MANAGER.Count == 0)
 		{
-			if(GlobalVariable.c_gv.iGameState == 2)
+			if(GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 			{
 				_WSLobby.BlockAlpha.SetActive(false);
 			}
 			GlobalVariable.c_gv.bShowPopup = false;
 		}
-		if(GlobalVariable.c_gv.iGameState != 2)
+		if(GlobalVariable.c_gv.iGameState != GAME_STATE.START)
 		{
 			_Jewel_UI.HideUI();
 		}

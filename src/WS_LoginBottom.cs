@@ -31,7 +31,7 @@ public class WS_LoginBottom : MonoBehaviour {
             // Game state 2 is tested before POPUP_STATE, so it wins over whatever popup state is
             // recorded. Here the game start popup is closed and the level info popup is queued in
             // its place.
-            if (GlobalVariable.c_gv.iGameState == 2)
+            if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
             {
                 // GameObject.Find returns null when the popup object is missing or inactive, and
                 // the chained GetComponent call then throws.
@@ -75,7 +75,7 @@ public class WS_LoginBottom : MonoBehaviour {
         // Same popup handling as the offline-login block; the two copies must be kept in step.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            if (GlobalVariable.c_gv.iGameState == 2)
+            if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
             {
                 GameObject.Find("GameStartPopup").GetComponent<WS_GameStartPopUp>().CloseButton();
                 POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_LEVELINFO);

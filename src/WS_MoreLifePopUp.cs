@@ -123,7 +123,7 @@ public class WS_MoreLifePopUp : MonoBehaviour
 
         // In the lobby the shared backdrop blocks input. In other states the jewel counter is
         // shown instead, and TweenCompClose hides it again.
-        if (GlobalVariable.c_gv.iGameState == 2)
+        if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
         {
             _WSLobby.BlockAlpha.SetActive(true);
         }
@@ -201,7 +201,7 @@ public class WS_MoreLifePopUp : MonoBehaviour
 
         // Close2 also queues the XMOTION popup in the lobby, at most once, so it shows after this
         // one closes.
-        if (GlobalVariable.c_gv.iGameState == 2)
+        if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
         {
             {
                 bool isXmotion = false;
@@ -227,14 +227,14 @@ public class WS_MoreLifePopUp : MonoBehaviour
     {
         if (POPUP_DEFINE.POPUP_MANAGER.Count == 0)
         {
-            if (GlobalVariable.c_gv.iGameState == 2)
+            if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
                 _WSLobby.BlockAlpha.SetActive(false);
 
             GlobalVariable.c_gv.bShowPopup = false;
         }
 
 
-        if (GlobalVariable.c_gv.iGameState == 2)
+        if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
         {
 
 
@@ -328,7 +328,7 @@ public class WS_MoreLifePopUp : MonoBehaviour
 
         // In the lobby, HeartManager updates the hearts. Elsewhere the saved life count is
         // increased by 5 directly.
-        if (GlobalVariable.c_gv.iGameState == 2)
+        if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
         {
             _WSLobby._HeartManager.AddHeart_5();
         }

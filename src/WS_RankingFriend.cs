@@ -90,7 +90,7 @@ public class WS_RankingFriend : MonoBehaviour
 		{
 			// Game state 2 is checked before POPUP_STATE, so it wins even when a popup state is
 			// also set. If no branch matches, the tap does nothing.
-			if (GlobalVariable.c_gv.iGameState == 2)
+			if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 			{
 				GameObject.Find("GameStartPopup").GetComponent<WS_GameStartPopUp>().CloseButton();
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_LEVELINFO);
@@ -125,7 +125,7 @@ public class WS_RankingFriend : MonoBehaviour
 		}
 		else if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
-			if (GlobalVariable.c_gv.iGameState == 2)
+			if (GlobalVariable.c_gv.iGameState == GAME_STATE.START)
 			{
 				GameObject.Find("GameStartPopup").GetComponent<WS_GameStartPopUp>().CloseButton();
 				POPUP_DEFINE.POPUP_MANAGER.Add(POPUP_DEFINE.POPUP_LEVELINFO);

@@ -28,7 +28,7 @@ public class WS_StageManager : MonoBehaviour
     {
         // Setup runs only when iGameState is 2; in any other state the scene objects keep their
         // editor state.
-        if (DorteRia.Global.GlobalVariable.c_gv.iGameState != 2)
+        if (DorteRia.Global.GlobalVariable.c_gv.iGameState != DorteRia.Global.GAME_STATE.START)
             return;
 
         int startLevel = 0;

@@ -808,7 +808,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData[0];
 					c_gv.myInfo.coin = xmlData[1];
 
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetCoinText(xmlData[1]);
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData[0]);
@@ -837,7 +837,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData[0];
 					c_gv.myInfo.coin = xmlData[1];
 
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetCoinText(xmlData[1]);
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData[0]);
@@ -868,7 +868,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData[0];
 					c_gv.myInfo.coin = xmlData[1];
 
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetCoinText(xmlData[1]);
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData[0]);
@@ -932,7 +932,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData;
 
 					int jewelValue = c_gv.myInfo.jewel - tempJewel;
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData);
 						
@@ -990,7 +990,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData;
 					int jewelValue = c_gv.myInfo.jewel - tempJewel;
 					
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData);
 						
@@ -1107,7 +1107,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData[0];
 					c_gv.myInfo.coin = xmlData[1];
 
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						if(onCompleteBuyItemEvent!=null)
 						{
@@ -1131,7 +1131,7 @@ namespace DorteRia.Networks
 					c_gv.myInfo.jewel = xmlData[0];
 					c_gv.myInfo.coin = xmlData[1];
 					
-					if(c_gv.iGameState == 2)
+					if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 					{
 						if(onCompleteBuyItemEvent!=null)
 						{
@@ -1263,7 +1263,7 @@ namespace DorteRia.Networks
 				c_gv.myInfo.jewel = xmlData2[0];
 				c_gv.myInfo.coin = xmlData2[1];
 				
-				if(c_gv.iGameState == 2)
+				if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 				{
 					GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetCoinText(xmlData2[1]);
 					GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData2[0]);
@@ -1301,7 +1301,7 @@ namespace DorteRia.Networks
 				c_gv.myInfo.jewel = xmlData4[0];
 				c_gv.myInfo.coin = xmlData4[1];
 				
-				if(c_gv.iGameState == 2)
+				if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 				{
 					GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetCoinText(xmlData4[1]);
 					GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData4[0]);
@@ -1317,7 +1317,7 @@ namespace DorteRia.Networks
 			case TYPE_event_pm_open:
 				int [] xmlData5 = c_xml.getExchangeXMLSorry(resultData);
 				
-				if(c_gv.iGameState == 2)
+				if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 				{
 					if(xmlData5[1] ==1)
 					{
@@ -1339,7 +1339,7 @@ namespace DorteRia.Networks
 			case TYPE_candy_refresh:
 				int xmlData7 = c_xml.getExchangeXML2(resultData);
 				
-				if(c_gv.iGameState == 2)
+				if(c_gv.iGameState == DorteRia.Global.GAME_STATE.START)
 				{
 					GameObject.Find("LobbyUI").GetComponent<LobbyTopUI>().SetJewelText(xmlData7);
 				}
