@@ -120,9 +120,9 @@ public class WS_UnlockPopUp : MonoBehaviour
             long num = DateTime.UtcNow.Ticks;
             if (!GlobalVariable.c_gv.bLogin && !c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2].ContainsKey("free_key_waiting_time"))
             {
-                // Waiting times are in seconds; 0x989680 is 10,000,000 ticks per second, so 3600 s
+                // Waiting times are in seconds; a second is 10,000,000 ticks, so 3600 s
                 // adds 36,000,000,000 ticks to the stored local start.
-                num = c_data.getLocalFreeKeyWaitingTime() + (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * 0x989680L);
+                num = c_data.getLocalFreeKeyWaitingTime() + (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond);
             }
             this.freeTime = num;
             // A server value of 0 restarts the full wait from now; a non-zero value is the seconds
@@ -133,7 +133,7 @@ public class WS_UnlockPopUp : MonoBehaviour
             }
             if (c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2].ContainsKey("free_key_waiting_time") && (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["free_key_waiting_time"]) != 0L))
             {
-                this.freeTime = (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["free_key_waiting_time"]) * 0x989680L) + DateTime.UtcNow.Ticks;
+                this.freeTime = (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["free_key_waiting_time"]) * TimeSpan.TicksPerSecond) + DateTime.UtcNow.Ticks;
             }
         }
     }
@@ -479,7 +479,7 @@ public class WS_UnlockPopUp : MonoBehaviour
     {
         long num = 0L;
         // Reads the box by levelZone - 2, not by stage - 1 as the other lookups do.
-        num = long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * 0x989680L;
+        num = long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond;
         return (DateTime.UtcNow.Ticks + num);
     }
 
@@ -488,7 +488,7 @@ public class WS_UnlockPopUp : MonoBehaviour
     {
         // Converts ticks to whole seconds, then splits into hours (3600 s), minutes and seconds;
         // 37,230 s gives "10:20:30". Hours are not capped at 24.
-        this.ConvertHMS_Time = tick / 0x989680L;
+        this.ConvertHMS_Time = tick / TimeSpan.TicksPerSecond;
         this.ConvertHMS_H = (int) (this.ConvertHMS_Time / 0xe10L);
         this.ConvertHMS_Time -= this.ConvertHMS_H * 0xe10L;
         this.ConvertHMS_M = (int) (this.ConvertHMS_Time / 60L);
