@@ -320,7 +320,7 @@ public class BlockData{
 
 		if(_colorType != string.Empty){
 			// "B0E" gets no sprites at all. getColor reports 0 for it.
-			if(_colorType == "B0E"){
+			if(_colorType == BlockDefine.DB_BLOCK_COLOR_EMPTY){
 				return;
 			}
 			_blockDisobj = s_util.setUnity2DAnimation(_colorType+"_normal");
@@ -438,11 +438,11 @@ public class BlockData{
 				_obstacleIdleEffect = s_util.setUnity2DAnimation (_obstacletypename+"0_down");
 				// A sponge always holds a plain block. It clears any special kind and forces block
 				// type "B00".
-				if(_magicBlockType != 0){
-					_magicBlockType = 0;
+				if(_magicBlockType != BlockDefine.MAGICBLOCK_TYPE_NONE){
+					_magicBlockType = BlockDefine.MAGICBLOCK_TYPE_NONE;
 				}
-				if(_blockType != "B00"){
-					_blockType = "B00";
+				if(_blockType != BlockDefine.DB_BLOCK_COLOR_RANDOM){
+					_blockType = BlockDefine.DB_BLOCK_COLOR_RANDOM;
 						
 				}
 			} else if (_obstacletype.Substring(0, 2) == BlockDefine.DB_BLOCK_OBSTACLE_TYPE_RUBBER_CONE) {
@@ -830,7 +830,7 @@ public class BlockData{
 			// "duck_out" sprite to the bring-down icon. Its colour code is then set to "B01".
 			if(_colorType.Substring(2, 1) == "8" && _obstacletype == BlockDefine.DB_BLOCK_OBSTACLE_TYPE_NONE){
 
-				_colorType = "B01";
+				_colorType = BlockDefine.DB_BLOCK_COLOR_1;
 				GameObject a = null;
 				a= s_util.setUnity2DAnimation("duck_out");
 				
@@ -851,7 +851,7 @@ public class BlockData{
 
 				// Colour "0" is mapped to "1" so the removal effect names below resolve.
 				if(_colorType.Substring(2, 1) == "0"){
-					_colorType = "B01";
+					_colorType = BlockDefine.DB_BLOCK_COLOR_1;
 				}
 
 				if(!__isObsticle){
@@ -1097,7 +1097,7 @@ public class BlockData{
 	/// </summary>
 	public int getColor(){
 		
-		if(_colorType == "B0E" || _colorType == string.Empty){
+		if(_colorType == BlockDefine.DB_BLOCK_COLOR_EMPTY || _colorType == string.Empty){
 			return 0;
 		}
 		int __color =  int.Parse(_colorType.Substring(_colorType.Length-1,1));

@@ -93,7 +93,7 @@ public class BlockUtil : MonoBehaviour {
 	/// </param>
 	public void blockSwap ( int __x1, int __y1, int __x2, int __y2 )
 	{
-		int magicBlockTypeTmp = 0;
+		int magicBlockTypeTmp = BlockDefine.MAGICBLOCK_TYPE_NONE;
 		BlockData block1 = getBlock(__x1,__y1);
 		BlockData block2 = getBlock(__x2,__y2);
 
@@ -477,8 +477,8 @@ public class BlockUtil : MonoBehaviour {
 				_gameManager._shuffleAndHintUtil.shuffle();
 			}
 			
-			int magicBlockTypeTmp1 = 0;
-			int magicBlockTypeTmp2 = 0;
+			int magicBlockTypeTmp1 = BlockDefine.MAGICBLOCK_TYPE_NONE;
+			int magicBlockTypeTmp2 = BlockDefine.MAGICBLOCK_TYPE_NONE;
 			
 			Vector2 magicBlockVector1 = new Vector2(0,0);
 			Vector2 magicBlockVector2 = new Vector2(0,0);
@@ -489,7 +489,7 @@ public class BlockUtil : MonoBehaviour {
 			// For removeArr1 the magic type is read from element 0, but the spawn cell is the last
 			// element, the swapped piece. That piece is then taken out of the list, so it survives
 			// to become the special piece.
-			if(removeArr1.Count >= 3){
+			if(removeArr1.Count >= BlockDefine.BLOCK_MAT03_COUNT){
 
 				magicBlockTypeTmp1 = getMagicType(removeArr1,removeArr1[0]);
 				magicBlockVector1.x = removeArr1[removeArr1.Count - 1]._posX;
@@ -501,7 +501,7 @@ public class BlockUtil : MonoBehaviour {
 				}
 			}
 			
-			if(removeArr2.Count >= 3){
+			if(removeArr2.Count >= BlockDefine.BLOCK_MAT03_COUNT){
 
 				// For the second list both the type and the spawn cell come from the last element,
 				// the swapped block2.
@@ -764,8 +764,8 @@ public class BlockUtil : MonoBehaviour {
 		List<BlockData> removeArr2 = new List<BlockData>();
 		int _Count = __arr.Count;
 		
-		int magicBlockTypeTmp1 = 0;
-		int magicBlockTypeTmp2 = 0;
+		int magicBlockTypeTmp1 = BlockDefine.MAGICBLOCK_TYPE_NONE;
+		int magicBlockTypeTmp2 = BlockDefine.MAGICBLOCK_TYPE_NONE;
 		
 		if (_Count == 2) {
 
@@ -787,7 +787,7 @@ public class BlockUtil : MonoBehaviour {
 			string magicColor1 = string.Empty;
 			string magicColor2 = string.Empty;
 			
-			if(removeArr1.Count >= 3){
+			if(removeArr1.Count >= BlockDefine.BLOCK_MAT03_COUNT){
 
 				magicBlockTypeTmp1 = getMagicType(removeArr1,removeArr1[0]);
 				magicBlockVector1.x = removeArr1[removeArr1.Count - 1]._posX;
@@ -800,7 +800,7 @@ public class BlockUtil : MonoBehaviour {
 				
 			}
 			
-			if(removeArr2.Count >= 3){
+			if(removeArr2.Count >= BlockDefine.BLOCK_MAT03_COUNT){
 				magicBlockTypeTmp2 = getMagicType(removeArr2,removeArr2[removeArr2.Count - 1]);
 				magicBlockVector2.x = removeArr2[removeArr2.Count - 1]._posX;
 				magicBlockVector2.y = removeArr2[removeArr2.Count - 1]._posY;
@@ -891,13 +891,13 @@ public class BlockUtil : MonoBehaviour {
 		int _magicBlockTypeTmp = BlockDefine.MAGICBLOCK_TYPE_NONE;
 		
 		// 매칭이 4개 이상일 경우 매직블럭 타입 설정
-		if (_Count == 4) {
+		if (_Count == BlockDefine.BLOCK_MAT04_COUNT) {
 			if(rowStreak(__blockdata._posX, __blockdata._posY) > 3){
 				_magicBlockTypeTmp = BlockDefine.MAGICBLOCK_TYPE_VERTICAL;
 			}else if(colStreak(__blockdata._posX, __blockdata._posY) > 3){
 				_magicBlockTypeTmp = BlockDefine.MAGICBLOCK_TYPE_HORIZONTAL;
 			}
-		} else if (_Count >= 5) {
+		} else if (_Count >= BlockDefine.BLOCK_MAT05_COUNT) {
 			if (rowStreak(__blockdata._posX, __blockdata._posY) > 4 || colStreak(__blockdata._posX, __blockdata._posY) > 4) {
 				_magicBlockTypeTmp = BlockDefine.MAGICBLOCK_TYPE_WILD;
 			}else{
@@ -985,7 +985,7 @@ public class BlockUtil : MonoBehaviour {
             }
         }
 
-        if (removeArr1.Count >= 3)
+        if (removeArr1.Count >= BlockDefine.BLOCK_MAT03_COUNT)
         {
             if (__isremove == true)
             {
