@@ -64,7 +64,7 @@ public class CohortManager : MonoBehaviour
                     if (GlobalVariable.c_gv.bLogin)
                     {
                         Parameters.Add("access_token", c_facebook.s_userAccessToken);
-                        c_network.setPost(c_url.JEWEL_REFRESH, Parameters, 65, true);
+                        c_network.setPost(c_url.JEWEL_REFRESH, Parameters, c_network.TYPE_banner_load, true);
                     }
                     else
                     {
@@ -73,11 +73,11 @@ public class CohortManager : MonoBehaviour
                         if (GlobalVariable.c_gv.isFBLogin)
                         {
                             Parameters.Add("uid", GlobalVariable.c_gv.sGuest_uid);
-                            c_network.setPost(c_url.JEWEL_REFRESH, Parameters, 65, true);
+                            c_network.setPost(c_url.JEWEL_REFRESH, Parameters, c_network.TYPE_banner_load, true);
                         }
                         else
                         {
-                            c_network.setPost(c_url.JEWEL_REFRESH_NF, Parameters, 66, true);
+                            c_network.setPost(c_url.JEWEL_REFRESH_NF, Parameters, c_network.TYPE_banner_load_local, true);
                         }
                     }
                 }

@@ -1240,7 +1240,7 @@ public class GameEndPopup : MonoBehaviour {
 
 		if(GlobalVariable.c_gv.bLogin) {
 			_postObj.Add("access_token", c_facebook.s_userAccessToken);
-			DorteRia.Networks.c_network.setPost(c_url.GAME_END, _postObj, 1, false);
+			DorteRia.Networks.c_network.setPost(c_url.GAME_END, _postObj, DorteRia.Networks.c_network.TYPE_game_end, false);
 		}
 		else {
 			_postObj.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
@@ -1249,11 +1249,11 @@ public class GameEndPopup : MonoBehaviour {
 			if(GlobalVariable.c_gv.isFBLogin){
 				_postObj.Add("uid", GlobalVariable.c_gv.sGuest_uid);
 
-				DorteRia.Networks.c_network.setPost(c_url.GAME_END, _postObj, 1, false);
+				DorteRia.Networks.c_network.setPost(c_url.GAME_END, _postObj, DorteRia.Networks.c_network.TYPE_game_end, false);
 			}
 			else
 			{
-				DorteRia.Networks.c_network.setPost(c_url.GAME_END_NF, _postObj, 33, false);	
+				DorteRia.Networks.c_network.setPost(c_url.GAME_END_NF, _postObj, DorteRia.Networks.c_network.TYPE_game_fail, false);	
 			}
 		}
 	}
@@ -1289,7 +1289,7 @@ public class GameEndPopup : MonoBehaviour {
 			
 				if(GlobalVariable.c_gv.bLogin) {
 					_postObj.Add("access_token", c_facebook.s_userAccessToken);
-					c_network.setPost(c_url.EXCHANGE, _postObj, 53, false);
+					c_network.setPost(c_url.EXCHANGE, _postObj, c_network.TYPE_tip_ingame_bomb, false);
 				}
 				else {
 					_postObj.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
@@ -1298,11 +1298,11 @@ public class GameEndPopup : MonoBehaviour {
 					if(GlobalVariable.c_gv.isFBLogin){
 						_postObj.Add("uid", GlobalVariable.c_gv.sGuest_uid);
 						
-						c_network.setPost(c_url.EXCHANGE, _postObj, 53, false);
+						c_network.setPost(c_url.EXCHANGE, _postObj, c_network.TYPE_tip_ingame_bomb, false);
 					}
 					else
 					{
-						c_network.setPost(c_url.EXCHANGE_NF, _postObj, 53, false);	
+						c_network.setPost(c_url.EXCHANGE_NF, _postObj, c_network.TYPE_tip_ingame_bomb, false);	
 					}
 				}
 				if(GlobalVariable.c_gv.bEff_on)
@@ -1327,7 +1327,7 @@ public class GameEndPopup : MonoBehaviour {
 
 				if(GlobalVariable.c_gv.bLogin) {
 					_postObj.Add("access_token", c_facebook.s_userAccessToken);
-					c_network.setPost(c_url.EXCHANGE, _postObj, 48, false);
+					c_network.setPost(c_url.EXCHANGE, _postObj, c_network.TYPE_tip_ingame, false);
 				}
 				else {
 					_postObj.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
@@ -1336,11 +1336,11 @@ public class GameEndPopup : MonoBehaviour {
 					if(GlobalVariable.c_gv.isFBLogin){
 						_postObj.Add("uid", GlobalVariable.c_gv.sGuest_uid);
 						
-						c_network.setPost(c_url.EXCHANGE, _postObj, 48, false);
+						c_network.setPost(c_url.EXCHANGE, _postObj, c_network.TYPE_tip_ingame, false);
 					}
 					else
 					{
-						c_network.setPost(c_url.EXCHANGE_NF, _postObj, 48, false);	
+						c_network.setPost(c_url.EXCHANGE_NF, _postObj, c_network.TYPE_tip_ingame, false);	
 					}
 				}
 				if(GlobalVariable.c_gv.bEff_on)

@@ -398,7 +398,7 @@ public class GameQuitPopup : MonoBehaviour {
 			
 			
 			inData.Add("access_token", c_facebook.s_userAccessToken);
-			c_network.setPost( c_url.GAME_END, inData, 1, false);
+			c_network.setPost( c_url.GAME_END, inData, c_network.TYPE_game_end, false);
 			
 		}else{
 			inData.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
@@ -407,10 +407,10 @@ public class GameQuitPopup : MonoBehaviour {
 			if( GlobalVariable.c_gv.isFBLogin ) {
 				
 				inData.Add("uid", GlobalVariable.c_gv.sGuest_uid );
-				c_network.setPost( c_url.GAME_END, inData, 1, false);
+				c_network.setPost( c_url.GAME_END, inData, c_network.TYPE_game_end, false);
 			} else {			// 비로그인, 비 Saas
 				
-				c_network.setPost( c_url.GAME_END_NF, inData, 33, false);
+				c_network.setPost( c_url.GAME_END_NF, inData, c_network.TYPE_game_fail, false);
 			}
 		}
 		

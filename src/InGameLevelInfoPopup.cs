@@ -133,7 +133,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		dic.Add("device", "android" );
 		dic.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString() );
 		
-		c_network.setPost(c_url.CANDY_REFRESH ,dic , 64);
+		c_network.setPost(c_url.CANDY_REFRESH ,dic , c_network.TYPE_candy_refresh);
 		// The handler removes itself when it runs, so each tap registers exactly one callback.
 		c_network.onCompleteCandyRefresh += completeRefresh;
 	}
@@ -1193,7 +1193,7 @@ public class InGameLevelInfoPopup : MonoBehaviour
 				}
 			}
 			dic.Add("access_token",c_facebook.s_userAccessToken);
-			c_network.setPost(c_url.GAME_PLAY , dic , 45);	
+			c_network.setPost(c_url.GAME_PLAY , dic , c_network.TYPE_level_start);	
 		}
 		else
 		{
@@ -1203,11 +1203,11 @@ public class InGameLevelInfoPopup : MonoBehaviour
 			if( GlobalVariable.c_gv.isFBLogin )
 			{
 				dic.Add("uid",GlobalVariable.c_gv.sGuest_uid);
-				c_network.setPost(c_url.GAME_PLAY , dic , 45 );
+				c_network.setPost(c_url.GAME_PLAY , dic , c_network.TYPE_level_start );
 			}
 			else
 			{
-				c_network.setPost(c_url.GAME_PLAY_NF , dic , 44);
+				c_network.setPost(c_url.GAME_PLAY_NF , dic , c_network.TYPE_game_start);
 			}
 		}
 	}

@@ -302,7 +302,7 @@ public class MainTitle : MonoBehaviour
 			obj.Add("device", "android");
 			obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			
-			c_network.setPost(c_url.JOIN_NF, obj, 30 , false);	// automatic login	
+			c_network.setPost(c_url.JOIN_NF, obj, c_network.TYPE_begin , false);	// automatic login	
 		}
 	}
 
@@ -792,7 +792,7 @@ public class MainTitle : MonoBehaviour
 		obj.Add("device", "android");
 		obj.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 
-		c_network.setPost(c_url.GET_MAP_ALL, obj, 54, false);
+		c_network.setPost(c_url.GET_MAP_ALL, obj, c_network.TYPE_select_level_start_sync, false);
 		while (GlobalVariable.c_gv.bParsingEnd == false)
 		{
 			yield return null;

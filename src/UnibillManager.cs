@@ -127,7 +127,7 @@ public class UnibillManager : MonoBehaviour {
         if (DorteRia.Global.GlobalVariable.c_gv.bLogin)
         {
             args.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
-            DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL, args, 12);
+            DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL, args, DorteRia.Networks.c_network.TYPE_store_coin_1);
         }
         else
         {
@@ -138,12 +138,12 @@ public class UnibillManager : MonoBehaviour {
             if (DorteRia.Global.GlobalVariable.c_gv.isFBLogin)
             {
                 args.Add("uid", DorteRia.Global.GlobalVariable.c_gv.sGuest_uid);
-                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL, args, 12);
+                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL, args, DorteRia.Networks.c_network.TYPE_store_coin_1);
             }
             // 게스트 - FB 로그인 상태 아님
             else
             {
-                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL_NF, args, 38);
+                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.BUY_JEWEL_NF, args, DorteRia.Networks.c_network.TYPE_store_coin_1_ORG);
             }
         }
         

@@ -174,7 +174,7 @@ public class WS_BoostItemUnlockPopUp : MonoBehaviour {
 				post.Add("iid", "1");
 				post.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
 				// The request uses code 52 for each of the three items; only the iid differs.
-				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, 52, false);
+				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, DorteRia.Networks.c_network.TYPE_bonus_lobby, false);
 
 				DorteRia.Networks.c_facebook.OpenGraphForItemUnlock("Add Cross Balloon");
 			}
@@ -202,7 +202,7 @@ public class WS_BoostItemUnlockPopUp : MonoBehaviour {
 				System.Collections.Generic.Dictionary<string, string> post = new System.Collections.Generic.Dictionary<string, string>();
 				post.Add("iid", "2");
 				post.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
-				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, 52, false);
+				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, DorteRia.Networks.c_network.TYPE_bonus_lobby, false);
 
 				DorteRia.Networks.c_facebook.OpenGraphForItemUnlock("Add Color Balloon");
 			}
@@ -229,7 +229,7 @@ public class WS_BoostItemUnlockPopUp : MonoBehaviour {
 				System.Collections.Generic.Dictionary<string, string> post = new System.Collections.Generic.Dictionary<string, string>();
 				post.Add("iid", "3");
 				post.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
-				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, 52, false);
+				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.ITEM_REWARD,post, DorteRia.Networks.c_network.TYPE_bonus_lobby, false);
 
 				DorteRia.Networks.c_facebook.OpenGraphForItemUnlock("Add 5 Moves");
 			}

@@ -213,15 +213,15 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			// with id 58 if isFBLogin is set, or to EXCHANGE_NF with id 59 if it is not.
 			if(GlobalVariable.c_gv.bLogin){
 				post.Add("access_token", c_facebook.s_userAccessToken);
-				c_network.setPost(c_url.EXCHANGE, post, 58);
+				c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 			}else{
 				post.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
 				post.Add("ccid", GlobalVariable.c_gv.sCid);
 				if(GlobalVariable.c_gv.isFBLogin){
 					post.Add("uid", GlobalVariable.c_gv.sGuest_uid);
-					c_network.setPost(c_url.EXCHANGE, post, 58);
+					c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 				}else{
-					c_network.setPost(c_url.EXCHANGE_NF, post, 59);
+					c_network.setPost(c_url.EXCHANGE_NF, post, c_network.TYPE_convert_coin);
 				}			
 			}
 		}else{
@@ -248,15 +248,15 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			post.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			if(GlobalVariable.c_gv.bLogin){
 				post.Add("access_token", c_facebook.s_userAccessToken);
-				c_network.setPost(c_url.EXCHANGE, post, 58);
+				c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 			}else{
 				post.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
 				post.Add("ccid", GlobalVariable.c_gv.sCid);
 				if(GlobalVariable.c_gv.isFBLogin){
 					post.Add("uid", GlobalVariable.c_gv.sGuest_uid);
-					c_network.setPost(c_url.EXCHANGE, post, 58);
+					c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 				}else{
-					c_network.setPost(c_url.EXCHANGE_NF, post, 59);
+					c_network.setPost(c_url.EXCHANGE_NF, post, c_network.TYPE_convert_coin);
 				}			
 			}
 		}else{
@@ -280,15 +280,15 @@ public class WS_CoinShopPopUp : MonoBehaviour {
 			post.Add("userversion", GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			if(GlobalVariable.c_gv.bLogin){
 				post.Add("access_token", c_facebook.s_userAccessToken);
-				c_network.setPost(c_url.EXCHANGE, post, 58);
+				c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 			}else{
 				post.Add("unique_id", GlobalVariable.c_gv.sUnique_id);
 				post.Add("ccid", GlobalVariable.c_gv.sCid);
 				if(GlobalVariable.c_gv.isFBLogin){
 					post.Add("uid", GlobalVariable.c_gv.sGuest_uid);
-					c_network.setPost(c_url.EXCHANGE, post, 58);
+					c_network.setPost(c_url.EXCHANGE, post, c_network.TYPE_buy_coin);
 				}else{
-					c_network.setPost(c_url.EXCHANGE_NF, post, 59);
+					c_network.setPost(c_url.EXCHANGE_NF, post, c_network.TYPE_convert_coin);
 				}			
 			}
 		}else{

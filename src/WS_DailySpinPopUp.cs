@@ -343,7 +343,7 @@ public class WS_DailySpinPopUp : MonoBehaviour
 			param.Add("userversion",GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 			param.Add("access_token",DorteRia.Networks.c_facebook.s_userAccessToken);
 
-			DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, 6, false);
+			DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, DorteRia.Networks.c_network.TYPE_item_info, false);
 			DorteRia.Networks.c_network.onCompleteDailySpin += completeSpin;
 		}
 	}
@@ -811,7 +811,7 @@ public class WS_DailySpinPopUp : MonoBehaviour
 		param.Add("userversion",GlobalVariable.c_gv.PRESENT_VERSION.ToString());
 		param.Add("access_token",DorteRia.Networks.c_facebook.s_userAccessToken);
 		
-		DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, 6, false);
+		DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.DAILY_SPIN, param, DorteRia.Networks.c_network.TYPE_item_info, false);
 		// Detached in completeNoSpin, so each paid request triggers at most one spin.
 		DorteRia.Networks.c_network.onCompleteDailySpin += completeNoSpin;
 	}

@@ -139,7 +139,7 @@ public class WS_GameStartPopUp : MonoBehaviour
 
 			// Request id 64 goes to the candy-refresh endpoint, and the completion handler is
 			// attached for the result.
-			c_network.setPost(DorteRia.Define.c_url.CANDY_REFRESH, _dicParam, 64, false);
+			c_network.setPost(DorteRia.Define.c_url.CANDY_REFRESH, _dicParam, c_network.TYPE_candy_refresh, false);
 			c_network.onCompleteCandyRefresh += completeRefresh;
 		}
 	}
@@ -1138,7 +1138,7 @@ public class WS_GameStartPopUp : MonoBehaviour
 			}
 
 			_dicParam.Add("access_token", c_facebook.s_userAccessToken);
-			c_network.setPost(DorteRia.Define.c_url.GAME_PLAY, _dicParam, 45, false);
+			c_network.setPost(DorteRia.Define.c_url.GAME_PLAY, _dicParam, c_network.TYPE_level_start, false);
 		}
 		else
 		{
@@ -1147,12 +1147,12 @@ public class WS_GameStartPopUp : MonoBehaviour
 			
 			if(c_gv.isFBLogin == false)
 			{
-				c_network.setPost(DorteRia.Define.c_url.GAME_PLAY_NF, _dicParam,  44, false);
+				c_network.setPost(DorteRia.Define.c_url.GAME_PLAY_NF, _dicParam,  c_network.TYPE_game_start, false);
 			}
 			else
 			{
 				_dicParam.Add("uid", c_gv.sGuest_uid);
-				c_network.setPost(DorteRia.Define.c_url.GAME_PLAY, _dicParam, 45, false);
+				c_network.setPost(DorteRia.Define.c_url.GAME_PLAY, _dicParam, c_network.TYPE_level_start, false);
 			}
 		}
 	}

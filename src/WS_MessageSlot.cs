@@ -567,7 +567,7 @@ public class WS_MessageSlot : MonoBehaviour {
 			
 			// The coin claim goes to the app server as a gift acceptance, with the Facebook access
 			// token and the grouped sender uids.
-			c_network.setPost(c_url.ACCEPT_GIFT, __query, 24, false);
+			c_network.setPost(c_url.ACCEPT_GIFT, __query, c_network.TYPE_read_message, false);
 			
 		}else if(messageType == "booster_request") {
 			c_facebook.SendMovesAppRequest(senduid_booster_request);

@@ -290,7 +290,7 @@ public class WS_MoreLifePopUp : MonoBehaviour
             if (GlobalVariable.c_gv.bLogin)
             {
                 _p.Add("access_token", c_facebook.s_userAccessToken);
-                c_network.setPost(c_url.EXCHANGE, _p, 49, false);
+                c_network.setPost(c_url.EXCHANGE, _p, c_network.TYPE_tip_ingame_dic, false);
             }
             else
             {
@@ -299,11 +299,11 @@ public class WS_MoreLifePopUp : MonoBehaviour
                 if (GlobalVariable.c_gv.isFBLogin == true)
                 {
                     _p.Add("uid", GlobalVariable.c_gv.sGuest_uid);
-                    c_network.setPost(c_url.EXCHANGE, _p, 49, false);
+                    c_network.setPost(c_url.EXCHANGE, _p, c_network.TYPE_tip_ingame_dic, false);
                 }
                 else
                 {
-                    c_network.setPost(c_url.EXCHANGE_NF, _p, 49, false);
+                    c_network.setPost(c_url.EXCHANGE_NF, _p, c_network.TYPE_tip_ingame_dic, false);
                 }
             }
 

@@ -282,7 +282,7 @@ public class WS_OpenNewStageUnlock : MonoBehaviour {
 			nParam.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
 			// Logged-in players post with their access token; guests send unique_id and ccid,
 			// going to OPEN_GATE with a guest uid when isFBLogin and to OPEN_GATE_NF otherwise.
-			DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE, nParam, 13, false);
+			DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE, nParam, DorteRia.Networks.c_network.TYPE_convert_hurricane, false);
 			
 			int uptoday_star = 0;
 			for (int i = 0; i < DorteRia.Networks.c_xml.gameInfoObj.Count; i++) {
@@ -296,9 +296,9 @@ public class WS_OpenNewStageUnlock : MonoBehaviour {
 			
 			if(DorteRia.Global.GlobalVariable.c_gv.isFBLogin){
 				nParam.Add("uid", DorteRia.Global.GlobalVariable.c_gv.sGuest_uid);
-				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE, nParam, 13, false);
+				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE, nParam, DorteRia.Networks.c_network.TYPE_convert_hurricane, false);
 			}else{
-				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE_NF, nParam, 13, false);
+				DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.OPEN_GATE_NF, nParam, DorteRia.Networks.c_network.TYPE_convert_hurricane, false);
 			}
 		}
 		

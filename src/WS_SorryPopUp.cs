@@ -111,7 +111,7 @@ public class WS_SorryPopUp : MonoBehaviour
 		parameters.Add("device", "android");
 		int userVersion = 133;
 		parameters.Add("userversion", userVersion.ToString());
-		c_network.setPost(c_url.SORRY_REWARD, parameters, 60, false);
+		c_network.setPost(c_url.SORRY_REWARD, parameters, c_network.TYPE_event_pm_open, false);
 		// The handler is subscribed after the post is sent; each tap adds another subscription
 		// until a completion removes one.
 		c_network.onCompleteSorryReward += compleReward;

@@ -442,7 +442,7 @@ public class WS_StageManager : MonoBehaviour
                                 requestDic.Add("access_token", DorteRia.Networks.c_facebook.s_userAccessToken);
                                 // The three unlock requests all use response code 22; they differ
                                 // only in endpoint and identity fields.
-                                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY, requestDic, 22, false);
+                                DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY, requestDic, DorteRia.Networks.c_network.TYPE_tbox_refesh, false);
                             }
                             else
                             {
@@ -452,11 +452,11 @@ public class WS_StageManager : MonoBehaviour
                                 if (DorteRia.Global.GlobalVariable.c_gv.isFBLogin)
                                 {
                                     requestDic.Add("uid", DorteRia.Global.GlobalVariable.c_gv.sGuest_uid);
-                                    DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY, requestDic, 22, false);
+                                    DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY, requestDic, DorteRia.Networks.c_network.TYPE_tbox_refesh, false);
                                 }
                                 else
                                 {
-                                    DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY_NF, requestDic, 22, false);
+                                    DorteRia.Networks.c_network.setPost(DorteRia.Define.c_url.UNLOCK_STAGE_KEY_NF, requestDic, DorteRia.Networks.c_network.TYPE_tbox_refesh, false);
                                 }
                             }
                         }

@@ -5,8 +5,8 @@ namespace DorteRia.Networks
 {
 	/// <summary>
 	/// The request types of c_network: each call of setPost names the reply handler of
-	/// ProcessRecvData by one of these numbers. The numbers the callers pass as plain values are
-	/// fixed by them (e.g. GAME_PLAY 45, GAME_END 1, and the local packet file records 45, 1, 13).
+	/// ProcessRecvData by one of these numbers. The numbers stay as they are: the local packet file
+	/// records them (45 for GAME_PLAY, 1 for GAME_END, 13 for OPEN_GATE).
 	/// </summary>
 	public partial class c_network : MonoBehaviour
 	{
