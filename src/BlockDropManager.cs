@@ -119,7 +119,7 @@ public class BlockDropManager : MonoBehaviour {
 
 								// The gap is a pass-through tile, so the block jumps over the
 								// whole run in one sweep of single-row swaps.
-								int _dcount = getcounttest(__x,__y);
+								int _dcount = getDropThroughCount(__x,__y);
 								if(_dcount > 0){
 									int tc = 0;
 									int bmc = 1;
@@ -155,7 +155,7 @@ public class BlockDropManager : MonoBehaviour {
 	/// the pass-through tiles above that block, so the falling block lands on a tile it can rest
 	/// on.
 	/// </summary>
-	private int getcounttest(int __x, int __y)
+	private int getDropThroughCount(int __x, int __y)
 	{
 		int _x = __x;
 		int _y = __y;
@@ -175,7 +175,7 @@ public class BlockDropManager : MonoBehaviour {
 			__tileblock = _gameManager._tileUtil.getTile(_x, _y);
 
 			if(__targetblock != null){
-				_y = _y-getcounttest2(_x,_y)-1;
+				_y = _y-getDropAbleTileCountAbove(_x,_y)-1;
 				break;
 			}
 
@@ -195,7 +195,7 @@ public class BlockDropManager : MonoBehaviour {
 	/// Counts NormalDropAbleTile tiles directly above row __y, stopping at the first other tile or
 	/// off-board.
 	/// </summary>
-	private int getcounttest2(int __x, int __y)
+	private int getDropAbleTileCountAbove(int __x, int __y)
 	{
 		int _count = 0;
         TileData __tileblock = null;

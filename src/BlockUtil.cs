@@ -1096,24 +1096,24 @@ public class BlockUtil : MonoBehaviour {
 			}else if(magicBlockTypeTmp == BlockDefine.MAGICBLOCK_TYPE_HORIZONTAL){
                 //MAGICBLOCK_TYPE_HORIZONTAL;
 
-				int magicBCheck1 = BlockDefine.BLOCK_COL_TOTAL_COUNT-1;
-				int magicBCheck2 = 0;
+				int runStart = BlockDefine.BLOCK_COL_TOTAL_COUNT-1;
+				int runEnd = 0;
 				
 				for(k=0; k < __blockArr.Count; k++){
-					if(__blockArr[k]._posY < magicBCheck1){
-						magicBCheck1 = __blockArr[k]._posY;
+					if(__blockArr[k]._posY < runStart){
+						runStart = __blockArr[k]._posY;
 					}
-					if(__blockArr[k]._posY > magicBCheck2){
-						magicBCheck2 = __blockArr[k]._posY;
+					if(__blockArr[k]._posY > runEnd){
+						runEnd = __blockArr[k]._posY;
 					}
 				}
 				
 				// The arrow goes on the middle of the run. For y from 2 to 5 the middle is (2+5)/2
 				// = 3, so an even run favours the lower index.
-				int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
+				int runMiddle = (runStart + runEnd) / 2;
 				
 				for(k=0; k < __blockArr.Count; k++){
-					if(__blockArr[k]._posY == magicBCheck3){
+					if(__blockArr[k]._posY == runMiddle){
 					
                         _gameManager._effectManager.addScoreEffect(GameDefine.SCORE_HORIZONTAL, __blockArr[k].x, __blockArr[k].y, false);
                         _gameManager.addScore(GameDefine.SCORE_HORIZONTAL, false);
@@ -1157,22 +1157,22 @@ public class BlockUtil : MonoBehaviour {
                 //MAGICBLOCK_TYPE_VERTICAL;
                 
 				
-				int magicBCheck1 = BlockDefine.BLOCK_ROW_TOTAL_COUNT-1;
-				int magicBCheck2 = 0;
+				int runStart = BlockDefine.BLOCK_ROW_TOTAL_COUNT-1;
+				int runEnd = 0;
 				
 				for(k=0; k < __blockArr.Count; k++){
-					if(__blockArr[k]._posX < magicBCheck1){
-						magicBCheck1 = __blockArr[k]._posX;
+					if(__blockArr[k]._posX < runStart){
+						runStart = __blockArr[k]._posX;
 					}
-					if(__blockArr[k]._posX > magicBCheck2){
-						magicBCheck2 = __blockArr[k]._posX;
+					if(__blockArr[k]._posX > runEnd){
+						runEnd = __blockArr[k]._posX;
 					}
 				}
 				
-				int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
+				int runMiddle = (runStart + runEnd) / 2;
 				
 				for(k=0; k < __blockArr.Count; k++){
-					if(__blockArr[k]._posX == magicBCheck3){
+					if(__blockArr[k]._posX == runMiddle){
 					
                         _gameManager._effectManager.addScoreEffect(GameDefine.SCORE_VERTICAL, __blockArr[k].x, __blockArr[k].y, false);
                         _gameManager.addScore(GameDefine.SCORE_VERTICAL, false);
@@ -1250,22 +1250,22 @@ public class BlockUtil : MonoBehaviour {
             } else if (magicBlockTypeTmp == BlockDefine.MAGICBLOCK_TYPE_WILD) {
                 // MAGICBLOCK_TYPE_WILD
                 if (rowStreak(__blockArr[0]._posX, __blockArr[0]._posY) > 4) {
-					int magicBCheck1 = BlockDefine.BLOCK_ROW_TOTAL_COUNT-1;
-					int magicBCheck2 = 0;
+					int runStart = BlockDefine.BLOCK_ROW_TOTAL_COUNT-1;
+					int runEnd = 0;
 					
 					for(k=0; k < __blockArr.Count; k++){
-						if(__blockArr[k]._posX < magicBCheck1){
-							magicBCheck1 = __blockArr[k]._posX;
+						if(__blockArr[k]._posX < runStart){
+							runStart = __blockArr[k]._posX;
 						}
-						if(__blockArr[k]._posX > magicBCheck2){
-							magicBCheck2 = __blockArr[k]._posX;
+						if(__blockArr[k]._posX > runEnd){
+							runEnd = __blockArr[k]._posX;
 						}
 					}
 					
-					int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
+					int runMiddle = (runStart + runEnd) / 2;
 					
 					for(k=0; k < __blockArr.Count; k++){
-						if(__blockArr[k]._posX == magicBCheck3){
+						if(__blockArr[k]._posX == runMiddle){
 							
 							_gameManager._effectManager.addScoreEffect(GameDefine.SCORE_WILD, __blockArr[k].x, __blockArr[k].y, false);
                             _gameManager.addScore(GameDefine.SCORE_WILD, false);
@@ -1299,22 +1299,22 @@ public class BlockUtil : MonoBehaviour {
 
 				    }
 			    } else if (colStreak(__blockArr[0]._posX, __blockArr[0]._posY) > 4) {
-					int magicBCheck1 = BlockDefine.BLOCK_COL_TOTAL_COUNT-1;
-					int magicBCheck2 = 0;
+					int runStart = BlockDefine.BLOCK_COL_TOTAL_COUNT-1;
+					int runEnd = 0;
 					
 					for(k=0; k < __blockArr.Count; k++){
-						if(__blockArr[k]._posY < magicBCheck1){
-							magicBCheck1 = __blockArr[k]._posY;
+						if(__blockArr[k]._posY < runStart){
+							runStart = __blockArr[k]._posY;
 						}
-						if(__blockArr[k]._posY > magicBCheck2){
-							magicBCheck2 = __blockArr[k]._posY;
+						if(__blockArr[k]._posY > runEnd){
+							runEnd = __blockArr[k]._posY;
 						}
 					}
 					
-					int magicBCheck3 = (magicBCheck1 + magicBCheck2) / 2;
+					int runMiddle = (runStart + runEnd) / 2;
 					
 					for(k=0; k < __blockArr.Count; k++){
-						if(__blockArr[k]._posY == magicBCheck3){
+						if(__blockArr[k]._posY == runMiddle){
 							
 							_gameManager._effectManager.addScoreEffect(GameDefine.SCORE_WILD, __blockArr[k].x, __blockArr[k].y, false);
                             _gameManager.addScore(GameDefine.SCORE_WILD, false);
@@ -2238,11 +2238,11 @@ public class BlockUtil : MonoBehaviour {
 		}
 		else if (__removeType == BlockDefine.BLOCK_REMOVE_TYPE_MAGICBLOCK ||__removeType == BlockDefine.BLOCK_REMOVE_TYPE_MAGICBLOCK_WILD ) {
 
-			Vector2 ag;
-			ag = new Vector2();
+			Vector2 pixelPoint;
+			pixelPoint = new Vector2();
 			for (int i = 0; i < list_count; i++) {
-				ag = getPixcelPointByMapPoint ( (int)__scorePointList[i].x,  (int)__scorePointList[i].y  );
-				_gameManager._effectManager.addScoreEffect(50, ag.x, ag.y, false);
+				pixelPoint = getPixcelPointByMapPoint ( (int)__scorePointList[i].x,  (int)__scorePointList[i].y  );
+				_gameManager._effectManager.addScoreEffect(50, pixelPoint.x, pixelPoint.y, false);
 				_gameManager.addScore(50,false);
 			}
 		}

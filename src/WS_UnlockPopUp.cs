@@ -117,14 +117,14 @@ public class WS_UnlockPopUp : MonoBehaviour
         // (level 41) is the first that passes. The box for the zone must still be unopened.
         if ((((GlobalVariable.c_gv.levelZone >= 3) && (GlobalVariable.c_gv.myInfo.game_level > 0x1a)) && (GlobalVariable.c_gv.myInfo.game_level == (((GlobalVariable.c_gv.levelZone - 2) * 15) + 11))) && (c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["opened"] == "false"))
         {
-            long num = DateTime.UtcNow.Ticks;
+            long freeKeyTime = DateTime.UtcNow.Ticks;
             if (!GlobalVariable.c_gv.bLogin && !c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2].ContainsKey("free_key_waiting_time"))
             {
                 // Waiting times are in seconds; a second is 10,000,000 ticks, so 3600 s
                 // adds 36,000,000,000 ticks to the stored local start.
-                num = c_data.getLocalFreeKeyWaitingTime() + (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond);
+                freeKeyTime = c_data.getLocalFreeKeyWaitingTime() + (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond);
             }
-            this.freeTime = num;
+            this.freeTime = freeKeyTime;
             // A server value of 0 restarts the full wait from now; a non-zero value is the seconds
             // still remaining, counted from now.
             if (c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2].ContainsKey("free_key_waiting_time") && (long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["free_key_waiting_time"]) == 0L))
@@ -276,14 +276,14 @@ public class WS_UnlockPopUp : MonoBehaviour
             tk2dSpriteCollectionSize size = tk2dSpriteCollectionSize.ForTk2dCamera();
             Rect rect = new Rect(0f, 0f, (float) img2D.width, (float) img2D.height);
             Vector2 anchor = new Vector2(rect.width / 2f, rect.height / 2f);
-            GameObject obj2 = tk2dSprite.CreateFromTexture(img2D, size, rect, anchor);
+            GameObject photoSprite = tk2dSprite.CreateFromTexture(img2D, size, rect, anchor);
             // The generated sprite collection is parented to this object, and the sprite itself to
             // Popup_Unlock at the first photo slot.
-            obj2.GetComponent<tk2dSprite>().Collection.transform.parent = base.gameObject.transform;
-            obj2.transform.parent = GameObject.Find("Popup_Unlock").transform;
-            obj2.transform.localPosition = new Vector3(-108.4372f, 26.55939f, -0.1020016f);
-            obj2.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
-            obj2.layer = LayerMask.NameToLayer("Picture");
+            photoSprite.GetComponent<tk2dSprite>().Collection.transform.parent = base.gameObject.transform;
+            photoSprite.transform.parent = GameObject.Find("Popup_Unlock").transform;
+            photoSprite.transform.localPosition = new Vector3(-108.4372f, 26.55939f, -0.1020016f);
+            photoSprite.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
+            photoSprite.layer = LayerMask.NameToLayer("Picture");
             this.PhotoImg1.SetActive(false);
         }
         else
@@ -306,13 +306,13 @@ public class WS_UnlockPopUp : MonoBehaviour
             tk2dSpriteCollectionSize size = tk2dSpriteCollectionSize.ForTk2dCamera();
             Rect rect = new Rect(0f, 0f, (float) img2D.width, (float) img2D.height);
             Vector2 anchor = new Vector2(rect.width / 2f, rect.height / 2f);
-            GameObject obj2 = tk2dSprite.CreateFromTexture(img2D, size, rect, anchor);
-            obj2.GetComponent<tk2dSprite>().Collection.transform.parent = base.gameObject.transform;
-            obj2.transform.parent = GameObject.Find("Popup_Unlock").transform;
+            GameObject photoSprite = tk2dSprite.CreateFromTexture(img2D, size, rect, anchor);
+            photoSprite.GetComponent<tk2dSprite>().Collection.transform.parent = base.gameObject.transform;
+            photoSprite.transform.parent = GameObject.Find("Popup_Unlock").transform;
             // Same placement as SetImg1, shifted to the second slot's x position.
-            obj2.transform.localPosition = new Vector3(-0.8113708f, 26.55939f, -0.1020016f);
-            obj2.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
-            obj2.layer = LayerMask.NameToLayer("Picture");
+            photoSprite.transform.localPosition = new Vector3(-0.8113708f, 26.55939f, -0.1020016f);
+            photoSprite.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
+            photoSprite.layer = LayerMask.NameToLayer("Picture");
             this.PhotoImg2.SetActive(false);
         }
         else

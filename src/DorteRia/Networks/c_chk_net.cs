@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Net.NetworkInformation;
 
 using DorteRia.Util;
-using CC = DorteRia.Global.GlobalVariable.c_gv;
 using DorteRia.Global.GlobalVariable;
 
 namespace DorteRia.Networks
@@ -12,9 +11,9 @@ namespace DorteRia.Networks
 		void Awake()
 		{
 			// Records the time the check ran, which is the moment this component woke.
-			CC.tNettime = System.DateTime.Now;
+			c_gv.tNettime = System.DateTime.Now;
 			// Checked once per Awake, so the flag reflects reachability at startup only.
-			CC.bNetConn = bConnNet();
+			c_gv.bNetConn = bConnNet();
 		}
 
 		void Update()
