@@ -1100,8 +1100,7 @@ public class BlockData{
 		if(_colorType == BlockDefine.DB_BLOCK_COLOR_EMPTY || _colorType == string.Empty){
 			return 0;
 		}
-		int __color =  int.Parse(_colorType.Substring(_colorType.Length-1,1));
-		return __color;
+		return int.Parse(_colorType.Substring(_colorType.Length-1,1));
 	}
 
 	public int getMagicBlock(){

@@ -1706,10 +1706,8 @@ public class BlockUtil : MonoBehaviour {
         BlockData tmp1 = getBlock(__x1,__y1);
         BlockData tmp2 = getBlock(__x2,__y2);
 		
-		BlockData t1 = tmp1;
-		
 		_blockList[__x1][__y1] = tmp2;
-		_blockList[__x2][__y2] = t1;
+		_blockList[__x2][__y2] = tmp1;
 
         GameObject obj1;
         if (tmp1._obstacletype != BlockDefine.DB_BLOCK_OBSTACLE_TYPE_NONE)

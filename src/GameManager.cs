@@ -737,14 +737,12 @@ public class GameManager : MonoBehaviour
 	
 	public BlockData getNewBlock(int __x , int __y)
 	{
-		BlockData tmpBloc = _blockDropManager._newblockDropManager.getNewBlock(__x , __y);
-		return tmpBloc;
+		return _blockDropManager._newblockDropManager.getNewBlock(__x , __y);
 	}
 
 	public BlockData getNewBlockByFaucet(int __x , int __y , TileData __tile)
 	{
-		BlockData tmpBloc = _blockDropManager._newblockDropManager.getNewBlockByFaucet(__x , __y , __tile);
-		return tmpBloc;
+		return _blockDropManager._newblockDropManager.getNewBlockByFaucet(__x , __y , __tile);
 	}
 	
 	public void addchildBlock(BlockData __block)

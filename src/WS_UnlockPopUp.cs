@@ -113,9 +113,9 @@ public class WS_UnlockPopUp : MonoBehaviour
     private void Start()
     {
         // Runs only from level zone 3 up, past level 26, and when the player sits exactly on the
-        // zone's gate level, (zone - 2) * 15 + 11; zone 3 gives 26, which 0x1a excludes, so zone 4
+        // zone's gate level, (zone - 2) * 15 + 11; zone 3 gives 26, which > 26 excludes, so zone 4
         // (level 41) is the first that passes. The box for the zone must still be unopened.
-        if ((((GlobalVariable.c_gv.levelZone >= 3) && (GlobalVariable.c_gv.myInfo.game_level > 0x1a)) && (GlobalVariable.c_gv.myInfo.game_level == (((GlobalVariable.c_gv.levelZone - 2) * 15) + 11))) && (c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["opened"] == "false"))
+        if ((((GlobalVariable.c_gv.levelZone >= 3) && (GlobalVariable.c_gv.myInfo.game_level > 26)) && (GlobalVariable.c_gv.myInfo.game_level == (((GlobalVariable.c_gv.levelZone - 2) * 15) + 11))) && (c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["opened"] == "false"))
         {
             long freeKeyTime = DateTime.UtcNow.Ticks;
             if (!GlobalVariable.c_gv.bLogin && !c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2].ContainsKey("free_key_waiting_time"))
@@ -351,7 +351,7 @@ public class WS_UnlockPopUp : MonoBehaviour
                 this.initTBox();
                 if (GlobalVariable.c_gv.bLogin)
                 {
-                    this.ButtonText.GetComponent<tk2dTextMesh>().text = s_XMLData.gameTextObj[0x63]["text"];
+                    this.ButtonText.GetComponent<tk2dTextMesh>().text = s_XMLData.gameTextObj[99]["text"];
                 }
                 else
                 {
@@ -477,10 +477,8 @@ public class WS_UnlockPopUp : MonoBehaviour
     //フリーアンロック時間を登録します！//
     private long SetUnlockTime()
     {
-        long num = 0L;
         // Reads the box by levelZone - 2, not by stage - 1 as the other lookups do.
-        num = long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond;
-        return (DateTime.UtcNow.Ticks + num);
+        return DateTime.UtcNow.Ticks + long.Parse(c_xml.tBoxInfoObj[GlobalVariable.c_gv.levelZone - 2]["key_waiting_time"]) * TimeSpan.TicksPerSecond;
     }
 
     //時間を表示文字列で変換します	//
@@ -489,8 +487,8 @@ public class WS_UnlockPopUp : MonoBehaviour
         // Converts ticks to whole seconds, then splits into hours (3600 s), minutes and seconds;
         // 37,230 s gives "10:20:30". Hours are not capped at 24.
         this.ConvertHMS_Time = tick / TimeSpan.TicksPerSecond;
-        this.ConvertHMS_H = (int) (this.ConvertHMS_Time / 0xe10L);
-        this.ConvertHMS_Time -= this.ConvertHMS_H * 0xe10L;
+        this.ConvertHMS_H = (int) (this.ConvertHMS_Time / 3600L);
+        this.ConvertHMS_Time -= this.ConvertHMS_H * 3600L;
         this.ConvertHMS_M = (int) (this.ConvertHMS_Time / 60L);
         this.ConvertHMS_Time -= this.ConvertHMS_M * 60L;
         this.ConvertHMS_S = (int) this.ConvertHMS_Time;

@@ -43,8 +43,7 @@ public class s_util : MonoBehaviour {
 
     public static GameObject LoadAnimatedSprite(string __fileName)
 	{
-		GameObject ani = GameObject.Instantiate(Resources.Load("Ani/" + __fileName)) as GameObject;
-		return ani;
+		return GameObject.Instantiate(Resources.Load("Ani/" + __fileName)) as GameObject;
 	}
 	
 	public static GameObject LoadLobbyBG(string __fileName)
@@ -60,8 +59,7 @@ public class s_util : MonoBehaviour {
 	
 	public static GameObject LoadTextMesh(string __fileName)
     {
-		GameObject ani = GameObject.Instantiate(Resources.Load("UI/" + __fileName)) as GameObject;
-		return ani;
+		return GameObject.Instantiate(Resources.Load("UI/" + __fileName)) as GameObject;
 	}
 	
 	public static void setTextMesh(GameObject spr, string _scr, float __x, float __y, int __idx) {

@@ -536,8 +536,7 @@ namespace DorteRia.Data
                             }
                         }
 
-                        string jsonString = JsonFx.Json.JsonWriter.Serialize(al);
-                        return jsonString;
+                        return JsonFx.Json.JsonWriter.Serialize(al);
                     }
                 }
             }
