@@ -943,28 +943,18 @@ public class InGameLevelInfoPopup : MonoBehaviour
 		}
 	}
 	
-	private bool hasStartButtonScale = false;
-	private Vector3 startButtonScale;
-	
 	/// <summary>
 	/// The start button pulses between its current scale and 1.07 times it, looping in yoyo until
-	/// stopped. The base is read on the first run and restored before each new pulse.
+	/// stopped. A pulse still running from an earlier showing is kept.
 	/// </summary>
 	public void TweenComp()
 	{
-		HOTween.Kill( buttonStart.transform );
-		if( !hasStartButtonScale )
-		{
-			startButtonScale = buttonStart.transform.localScale;
-			hasStartButtonScale = true;
-		}
-		buttonStart.transform.localScale = startButtonScale;
-		
-		HOTween.To ( buttonStart.transform , 0.7f , new TweenParms()
-					.Prop( "localScale" , startButtonScale * 1.07f )
-					.Ease( EaseType.EaseInBack )
-					.Loops(int.MaxValue , LoopType.Yoyo)
-		);
+		if( !HOTween.IsTweening( buttonStart.transform ) )
+			HOTween.To ( buttonStart.transform , 0.7f , new TweenParms()
+						.Prop( "localScale" , buttonStart.transform.localScale * 1.07f )
+						.Ease( EaseType.EaseInBack )
+						.Loops(int.MaxValue , LoopType.Yoyo)
+			);
 		
 		isTween = false;
 	}

@@ -28,9 +28,6 @@ public class WS_CohortPopUp : MonoBehaviour {
 
     int cohortLid;
 
-    Tweener buyTween;
-    Vector3 buyBaseScale;
-
 	// Use this for initialization
 	void Start () 
 	{
@@ -92,15 +89,8 @@ public class WS_CohortPopUp : MonoBehaviour {
 
     public void TweenComp()
     {
-        if(buyTween == null)
-            buyBaseScale = buttonBuy.transform.localScale;
-        else
-        {
-            buyTween.Kill();
-            buttonBuy.transform.localScale = buyBaseScale;
-        }
-
-        buyTween = HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buyBaseScale * 1.07f)
+        if(!HOTween.IsTweening(buttonBuy.transform))
+            HOTween.To(buttonBuy.transform, 0.7f, new TweenParms().Prop("localScale", buttonBuy.transform.localScale * 1.07f)
 			.Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		
 		isTween = false;

@@ -110,9 +110,6 @@ public class WS_GameStartPopUp : MonoBehaviour
 	public GameObject CandyText;
 	public GameObject CandyGuage;
 
-	private bool frameScaleSaved = false;
-	private Vector3 frameBaseScale;
-
 	public GameObject ObjFBLogin;	
 	public GameObject reWardObj;
 	public GameObject FriendObj;
@@ -963,15 +960,9 @@ public class WS_GameStartPopUp : MonoBehaviour
 		}
 		
 		// The start button frame pulses in an endless yoyo loop, growing 7 percent from its
-		// resting scale.
-		HOTween.Kill(tStartButtonFrame.transform);
-		if(frameScaleSaved == false)
-		{
-			frameBaseScale = tStartButtonFrame.transform.localScale;
-			frameScaleSaved = true;
-		}
-		tStartButtonFrame.transform.localScale = frameBaseScale;
-		HOTween.To(tStartButtonFrame.transform, 0.7f, new TweenParms().Prop("localScale", frameBaseScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
+		// current scale; a pulse still running from an earlier showing is kept.
+		if(!HOTween.IsTweening(tStartButtonFrame.transform))
+			HOTween.To(tStartButtonFrame.transform, 0.7f, new TweenParms().Prop("localScale", tStartButtonFrame.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue,LoopType.Yoyo));
 		
 		isTween = false;
 	}

@@ -27,8 +27,6 @@ public class WS_StageContinuePopUp : MonoBehaviour
 
 	public GameObject buttonOkay;
 
-	private Vector3? buttonOkayScale;
-
 	private void initText()
 	{
 		// Korean builds write the text into EasyFontTextMesh labels, others into tk2d labels; only
@@ -82,13 +80,8 @@ public class WS_StageContinuePopUp : MonoBehaviour
 	public void TweenComp()
 	{
 		// Once the slide-in ends, the OK button pulses by 7% without end in Yoyo mode.
-		HOTween.Kill(buttonOkay.transform);
-		if (!buttonOkayScale.HasValue)
-		{
-			buttonOkayScale = buttonOkay.transform.localScale;
-		}
-		buttonOkay.transform.localScale = buttonOkayScale.Value;
-		HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkayScale.Value * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
+		if (!HOTween.IsTweening(buttonOkay.transform))
+			HOTween.To(buttonOkay.transform, 0.7f, new TweenParms().Prop("localScale", buttonOkay.transform.localScale * 1.07f).Ease(EaseType.EaseInBack).Loops(int.MaxValue, LoopType.Yoyo));
 		isTween = false;
 	}
 

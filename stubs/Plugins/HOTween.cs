@@ -165,12 +165,6 @@ namespace Holoville.HOTween
 			get { return _target; }
 		}
 
-		// Stops the tween where it stands, without its OnComplete.
-		public void Kill()
-		{
-			HOTween.Kill(this);
-		}
-
 		internal bool TargetDestroyed
 		{
 			get { return _target is UnityEngine.Object && (UnityEngine.Object)_target == null; }
@@ -404,12 +398,6 @@ namespace Holoville.HOTween
 		public static Tweener From(object target, float duration, TweenParms parms)
 		{
 			return Add(new Tweener(target, duration, parms, true));
-		}
-
-		// Stops every tween of the target where it stands; answers how many were stopped.
-		public static int Kill(object target)
-		{
-			return _runner == null ? 0 : _runner._tweens.RemoveAll(t => t == target || t.Target == target);
 		}
 
 		public static bool IsTweening(object target)
