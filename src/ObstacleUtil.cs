@@ -163,8 +163,7 @@ public class ObstacleUtil : MonoBehaviour {
 		// a 0.3 s delay; otherwise factories run at once.
 		if( _delayAfterTimeObstacle)
 		{
-			// This call also decrements factory counters above 1, so together with
-			// afterTimeObstacleRun each factory loses one count per turn.
+			// afterTimeObstacleRun counts every factory down once, after the delay when one fires.
 			float isDelay = getAfterTimeObstacle();
 			if( isDelay > 0)
 			{
@@ -174,6 +173,8 @@ public class ObstacleUtil : MonoBehaviour {
 				_isDropDelay = isDelay + 0.3f;
 				_isBlockDrop = true;
 				_isMouseBlock = true;
+			}else{
+				StartCoroutine(afterTimeObstacleRun(0f));
 			}
 		}else{
 			StartCoroutine(afterTimeObstacleRun(0f));
@@ -228,7 +229,7 @@ public class ObstacleUtil : MonoBehaviour {
 
 	/// <summary>
 	/// Returns 0.8 when some factory fires next and at least one plain normal block exists,
-	/// otherwise 0; factories not at 1 are decremented here as a side effect.
+	/// otherwise 0.
 	/// </summary>
 	private float getAfterTimeObstacle()
 	{
@@ -245,16 +246,13 @@ public class ObstacleUtil : MonoBehaviour {
 					if( tempBlock is Obstacle_BalloonFactory || tempBlock is Obstacle_BalloonFactory2 || tempBlock is Obstacle_BalloonFactory3 || tempBlock is Obstacle_BalloonFactory4 
 					  || tempBlock is Obstacle_TubeFactory || tempBlock is Obstacle_TubeFactory2 || tempBlock is Obstacle_TubeFactory3 || tempBlock is Obstacle_TubeFactory4 )
 					{
-						// A factory at 1 is left untouched here; afterTimeObstacleRun takes it to
-						// 0 and fires it.
+						// afterTimeObstacleRun takes a factory at 1 to 0 and fires it.
 						if( tempBlock._obstacleValue == 1)
 						{
 							if( getNormalBlock().Count > 0)
 							{
 								isDelayTime = 0.8f;
 							}
-						}else{
-							tempBlock._obstacleValue--;
 						}
 					}
 				}
