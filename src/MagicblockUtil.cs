@@ -22,7 +22,8 @@ public class MagicblockUtil : MonoBehaviour
 		int rowColCnt;
 		List<BlockData> removeBlockArr = new List<BlockData>();
 		BlockData tmp;
-		// Clears the whole row at __point.y; empty cells get their tile removed instead.
+		// Clears the whole row at __point.y; empty cells get their tile removed instead, up to the
+		// stop blocks.
 		if (__type == BlockDefine.MAGICBLOCK_TYPE_HORIZONTAL) {
 			
 			for (rowColCnt=0; rowColCnt < BlockDefine.BLOCK_COL_TOTAL_COUNT; rowColCnt++) {
@@ -35,7 +36,7 @@ public class MagicblockUtil : MonoBehaviour
 					tmp = _gameManager._blockUtil.getBlock (cnt, rowColCnt);
 					if (tmp != null) {
 						removeBlockArr.Add (tmp);
-					} else {
+					} else if (!isMagicblockStopBetween (__point, cnt, (int)(__point.y))) {
 						_gameManager._tileUtil.tileremove (cnt, (int)(__point.y), -1);
 					}
 				}
@@ -63,7 +64,7 @@ public class MagicblockUtil : MonoBehaviour
 					tmp = _gameManager._blockUtil.getBlock (cnt, rowColCnt);
 					if (tmp != null) {
 						removeBlockArr.Add (tmp);
-					} else {
+					} else if (!isMagicblockStopBetween (__point, (int)(__point.x), rowColCnt)) {
 						_gameManager._tileUtil.tileremove ((int)(__point.x), rowColCnt, -1);
 					}
 				}
@@ -86,7 +87,7 @@ public class MagicblockUtil : MonoBehaviour
 						tmp = _gameManager._blockUtil.getBlock (cnt, rowColCnt);
 						if (tmp != null) {
 							removeBlockArr.Add (tmp);
-						} else {
+						} else if (!isMagicblockStopBetween (__point, cnt, rowColCnt)) {
 							_gameManager._tileUtil.tileremove (cnt, rowColCnt, -1);
 						}
 					}
@@ -405,6 +406,23 @@ public class MagicblockUtil : MonoBehaviour
 		_isDelay = false;
 	}
 	
+	/// <summary>
+	/// Whether a stop block stands on the line between the point and (__x, __y): an empty cell
+	/// there keeps its tile, as blocks beyond a stop are spared.
+	/// </summary>
+	private bool isMagicblockStopBetween (Vector2 __point, int __x, int __y)
+	{
+		int stepX = Math.Sign (__x - (int)__point.x);
+		int stepY = Math.Sign (__y - (int)__point.y);
+		for (int x = (int)__point.x + stepX, y = (int)__point.y + stepY; x != __x || y != __y; x += stepX, y += stepY) {
+			BlockData tmp = _gameManager._blockUtil.getBlock (x, y);
+			if (tmp != null && tmp._isMagicblockStop) {
+				return true;
+			}
+		}
+		return false;
+	}
+
 	/// <summary>
 	/// Narrows a line clear to the span between the nearest stop blocks on each side of the point.
 	/// Stop blocks themselves stay in the result.

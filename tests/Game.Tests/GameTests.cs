@@ -185,6 +185,11 @@ public class GameTests
 		Assert.DoesNotContain("BH2_normal", output);
 		Assert.DoesNotContain("BV4_normal", output);
 		Assert.Equal(0, Count(output, "O10_normal"));
+		// Level 14: the line block's row ends at the blocker; the broken tile beyond it, with no
+		// block on it, is not hit.
+		output = InLevel(14, Then(Swipe(4, 3, 5, 3), "wait 1", "show"));
+		Assert.DoesNotContain("BH4_normal", output);
+		Assert.Contains("Eff_Tile_Step02_normal", output);
 	}
 
 	[Fact]
