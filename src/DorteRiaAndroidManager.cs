@@ -65,6 +65,7 @@ public class DorteRiaAndroidManager : MonoBehaviour {
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		curActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		mGoogleGameServiceManager = curActivity.Get<AndroidJavaObject>("mGoogleGameServiceManager");
+		mDorteRiaAndroidUtils = new AndroidJavaClass("com.dorteria.common.DorteRiaAndroidUtils");
 		ACH_STAGE_CLEAR = new string[]{ACH_STAGE_1_CLEAR, ACH_STAGE_2_CLEAR, ACH_STAGE_3_CLEAR, ACH_STAGE_4_CLEAR, ACH_STAGE_5_CLEAR, ACH_STAGE_6_CLEAR, ACH_STAGE_7_CLEAR, ACH_STAGE_8_CLEAR, ACH_STAGE_9_CLEAR, ACH_STAGE_10_CLEAR,
 			ACH_STAGE_11_CLEAR, ACH_STAGE_12_CLEAR, ACH_STAGE_13_CLEAR, ACH_STAGE_14_CLEAR, ACH_STAGE_15_CLEAR, ACH_STAGE_16_CLEAR, ACH_STAGE_17_CLEAR, ACH_STAGE_18_CLEAR, ACH_STAGE_19_CLEAR, ACH_STAGE_20_CLEAR,
 			ACH_STAGE_21_CLEAR, ACH_STAGE_22_CLEAR, ACH_STAGE_23_CLEAR, ACH_STAGE_24_CLEAR, ACH_STAGE_25_CLEAR, ACH_STAGE_26_CLEAR, ACH_STAGE_27_CLEAR, ACH_STAGE_28_CLEAR, ACH_STAGE_29_CLEAR, ACH_STAGE_30_CLEAR,

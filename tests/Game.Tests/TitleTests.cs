@@ -5,8 +5,9 @@ public class TitleTests
 	[Fact]
 	public void StartShowsTheTitleWithItsTexts()
 	{
-		string output = GameRun.Play("wait 2", "show Title");
+		string output = GameRun.Play("wait 2", "show Title", "send DorteRiaAndroidManager GetFreeDiskspace");
 		Assert.Contains("scene: MainScene", output);
+		Assert.DoesNotContain("Exception", output);
 		Assert.Contains("tGuest \"text 201\"", output);
 		Assert.Contains("_verText \"1.3.3\"", output);
 		// The lobby background bundle came from the server stand-in, then the login buttons showed.
