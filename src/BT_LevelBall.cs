@@ -173,6 +173,6 @@ public class BT_LevelBall : MonoBehaviour {
 	public void Click_Back()
 	{
 		Debug.Log ("Click_LevelBall");
-		Application.LoadLevel ("GameTest");
+		Application.LoadLevel ("MainScene");
 	}
 }
