@@ -198,10 +198,11 @@ public class GameTests
 		// Level 13: the factories at 1 fire (one balloon, one sponge); those at 2 wait for the next
 		// move. A later match may pop what they made.
 		string output = InLevel(13, Then(Swipe(3, 4, 4, 4), "wait 3", "show"));
-		int made = Count(output, "C20_normal") + Count(output, "O40_normal");
-		Assert.InRange(Count(output, "C20_normal"), 0, 1);
-		Assert.InRange(Count(output, "O40_normal"), 0, 1);
-		Assert.InRange(made, 1, 2);
+		int balloons = Count(output, "C20_normal");
+		int sponges = Count(output, "O40_normal");
+		Assert.InRange(balloons, 0, 1);
+		Assert.InRange(sponges, 0, 1);
+		Assert.InRange(balloons + sponges, 1, 2);
 	}
 
 	[Fact]
